@@ -7,18 +7,13 @@ using System.Text;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
 using DevComponents.Editors;
-using SoldaNex.AppLoader;
 using SoldaNex.Log;
-using SoldaNex.SpiderLib;
-using SoldaNex.BLL;
-using SoldaNex.EncodeLib;
 using SoldaNex.DB;
 using SoldaNex.MediaLib;
 using SoldaNex.NetLib;
 using SoldaNex.NativeLib;
 using SoldaNex.UI;
 using SoldaNex.TypeLib;
-using SoldaNex.EntLib;
 using SoldaNex.FileLib;
 using System.Web;
 

@@ -6,7 +6,6 @@ using System.Reflection;
 using System.IO;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls; 
-using SoldaNex.BizTask;
 using SoldaNex.Biz;
 using SoldaNex.Data;
 using SoldaNex.DB;

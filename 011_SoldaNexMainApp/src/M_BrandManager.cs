@@ -600,7 +600,7 @@ namespace SoldaNex.MainApp
         }
 
         /// <summary>
-        /// 全部取消选择
+        /// 反选
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
@@ -612,7 +612,7 @@ namespace SoldaNex.MainApp
                 foreach (DataRow dr in dt.Rows)
                 {
                     if (dr.Table.Columns.IndexOf("selected") != -1)
-                        dr["selected"] = false;
+                        dr["selected"] = dr.IsNull("selected") || !(bool)dr["selected"];
                 }
                 ShowSelectedInfo();
             }
@@ -765,6 +765,8 @@ namespace SoldaNex.MainApp
                 {
                     SDM.DataProvider.UpdateBrand(changedDataSet);
                 }
+                _dsBrand.AcceptChanges();
+                changedRows.Clear();
 
                 MessageBoxEx.Show("保存成功！");
             }

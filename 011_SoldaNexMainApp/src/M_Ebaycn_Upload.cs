@@ -16,8 +16,6 @@ namespace SoldaNex.MainApp
 	using SoldaNex.UI;
 	using SoldaNex.TypeLib;
     using SoldaNex.DB;
-    using SoldaNex.DB.SQLServerDAL;
-    using SoldaNex.WebService.Taobao;
     using SoldaNex.Data;
     using SoldaNex.TextLib;
     using SoldaNex.Task;

@@ -65,7 +65,7 @@ namespace SoldaNex.MainApp
             _shopId = shopId;
 
             // All data access for this control goes through the manager of this one shop.
-            SDM = SoldaNex.DB.DataManager.SDM(shopId);
+            SDM = DataManager.SDM(shopId);
 
             this.InitGrid();
             this.ShowList();
@@ -599,7 +599,7 @@ namespace SoldaNex.MainApp
                 foreach (DataRow dr in dt.Rows)
                 {
                     if (dr.Table.Columns.IndexOf("selected") != -1)
-                        dr["selected"] = false;
+                        dr["selected"] = dr.IsNull("selected") || !(bool)dr["selected"];
                 }
                 this.ShowSelectedInfo();
             }
@@ -736,6 +736,8 @@ namespace SoldaNex.MainApp
                 {
                     SDM.DataProvider.UpdateGoodsType(ds);
                 }
+                _dsType.AcceptChanges();
+                changedRows.Clear();
 
                 MessageBoxEx.Show("保存成功！");
             }
@@ -795,7 +797,7 @@ namespace SoldaNex.MainApp
             {
                 // Imported rows go straight to UpdateGoodsType and bypass changedRows. An empty
                 // parse result leaves everything as it was.
-                ShopDataSet ds = SoldaNex.Biz.BizManager.GetGoodsBiz(_shopId).ParseGoodsTypeFromXml(ofg.FileName);
+                ShopDataSet ds = BizManager.GetGoodsBiz(_shopId).ParseGoodsTypeFromXml(ofg.FileName);
                 if (ds.goods_type.Count > 0)
                 {
                     DataManager.SDM(_shopId).DataProvider.UpdateGoodsType(ds);

@@ -10,6 +10,7 @@ namespace SoldaNex.MainApp
 	using System.Threading;
 	using System.Windows.Forms;
 	using DevComponents.DotNetBar;
+	using DevComponents.DotNetBar.Controls;
 	using SoldaNex.UI;
 	using SoldaNex.FileLib;
 	using SoldaNex.NetLib;

@@ -572,7 +572,7 @@ namespace SoldaNex.MainApp
                 {
                     if(row.Table.Columns.IndexOf("selected") != -1 )
                     {
-                        row["selected"] = false;
+                        row["selected"] = row.IsNull("selected") || !(bool)row["selected"];
                     }
                 }
                 ShowSelectedInfo();
@@ -587,6 +587,7 @@ namespace SoldaNex.MainApp
             ShopDataSet.member_lvRow newRow = dsNew.member_lv.Newmember_lvRow();
             newRow.member_lv_guid = Guid.NewGuid().ToString();
             newRow.sync_state = (int)SyncStates.Added;
+            newRow["disabled"] = false;
             dsNew.member_lv.Addmember_lvRow(newRow);
 
             EditMemberLVForm frmEdit = new EditMemberLVForm(_shopId,dsNew,EditMode.Add);
@@ -709,6 +710,8 @@ namespace SoldaNex.MainApp
                 {
                     SDM.DataProvider.UpdateMemberLV( chgedDS );
                 }
+                _dsMemberLV.AcceptChanges();
+                changedRows.Clear();
                 MessageBoxEx.Show("保存成功！");
             }
             catch (Exception ex)

@@ -17,14 +17,8 @@ using SoldaNex.UI;
 
 using ConvertHelper = SoldaNex.TypeLib.ConvertHelper;
 using TextHelper = SoldaNex.TextLib.TextHelper;
-using TextLibProvider = SoldaNex.TextLib.TextLibProvider;
 using CSVHelper = SoldaNex.TextLib.CSVHelper;
 using CSVTranStepEventArgs = SoldaNex.TextLib.CSVTranStepEventArgs;
-using EnumHelper = SoldaNex.UI.EnumHelper;
-using DataCtrlHelper = SoldaNex.UI.DataCtrlHelper;
-using Message = SoldaNex.UI.Message;
-using ShopServiceProvider = SoldaNex.WebService.ShopServiceProvider;
-using DataEntryForm = SoldaNex.UI.DataEntryForm;
 
 namespace SoldaNex.MainApp
 {

@@ -11,7 +11,6 @@ using System.Threading;
 
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
-using DevComponents.DotNetBar.Rendering;
 using System.ComponentModel;
 using System.Drawing.Design;
 

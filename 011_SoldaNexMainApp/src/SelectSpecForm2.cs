@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using DevComponents.DotNetBar.Controls;
 using DevComponents.DotNetBar;
-using DevComponents.DotNetBar.Rendering;
 
 using SoldaNex.Data;
 using SoldaNex.DB;

@@ -1,0 +1,318 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+
+using SoldaNex.Biz;
+using SoldaNex.DB;
+using SoldaNex.Plugin;
+using SoldaNex.UI;
+
+namespace SoldaNex.MainApp
+{
+    /// <summary>
+    /// 助理主窗口：左边是助理数据库中的店铺，右边是各模块的选项卡。打开一个店铺后显示该店铺的模块，
+    /// 与店铺无关的模块一直都在。主窗口也是模块的事件中心（IUIObserver、IEventServer），
+    /// 并在打开店铺时初始化插件。
+    /// </summary>
+    public class MainForm : System.Windows.Forms.Form, IUIObserver, IEventServer
+    {
+        private System.Windows.Forms.ListBox lstShops;
+        private System.Windows.Forms.Splitter splitter1;
+        private System.Windows.Forms.TabControl tabModules;
+        private System.Windows.Forms.MainMenu mainMenu1;
+        private System.Windows.Forms.MenuItem miShop;
+        private System.Windows.Forms.MenuItem miOpenShop;
+        private System.Windows.Forms.MenuItem menuItem1;
+        private System.Windows.Forms.MenuItem miExit;
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary>
+        /// 当前打开的店铺，0为没有
+        /// </summary>
+        private int _shopId = 0;
+
+        /// <summary>
+        /// 当前店铺的模块选项卡，排在与店铺无关的选项卡之前
+        /// </summary>
+        private ArrayList _shopPages = new ArrayList();
+
+        /// <summary>
+        /// 每个IEventClient模块尚未取走的事件（事件名|参数）
+        /// </summary>
+        private Hashtable _events = new Hashtable();
+
+        private ArrayList _plugins = new ArrayList();
+        private PluginSite _pluginSite = new PluginSite();
+
+        public MainForm()
+        {
+            InitializeComponent();
+
+            Text = SysConfig.AppName;
+
+            InitShops();
+            InitPlugins();
+        }
+
+        /// <summary>
+        /// Clean up any resources being used.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                if (components != null)
+                {
+                    components.Dispose();
+                }
+            }
+            base.Dispose(disposing);
+        }
+
+        #region 店铺和模块
+
+        private void InitShops()
+        {
+            lstShops.Items.Clear();
+            foreach (AssisDB.ShopRow row in DataManager.ADM.DataProvider.GetAllShopConfig().Shop)
+            {
+                lstShops.Items.Add(new IdNameListItem(row.ShopID, "", Convert.ToString(row["ShopName"])));
+            }
+        }
+
+        /// <summary>
+        /// 打开店铺：没有数据目录时先建立，再换上该店铺的模块并初始化插件
+        /// </summary>
+        public void OpenShop(int shopId)
+        {
+            DataManager.ADM.InitShopData(shopId);
+
+            foreach (TabPage page in _shopPages)
+            {
+                tabModules.TabPages.Remove(page);
+                _events.Remove(page.Controls[0]);
+                page.Dispose();
+            }
+            _shopPages.Clear();
+            _shopId = shopId;
+
+            AddShopModule("品牌管理", new M_BrandManager(shopId));
+            AddShopModule("商品类型", new M_GoodsTypeManager(shopId));
+            AddShopModule("会员等级", new M_MemberLVManager(shopId));
+            tabModules.SelectedIndex = 0;
+
+            foreach (IPluginInit plugin in _plugins)
+            {
+                plugin.InitShop(_pluginSite, shopId);
+            }
+
+            AssisDB.ShopRow shop = DataManager.ADM.DataProvider.GetShopByID(shopId).Shop[0];
+            App.SubmitStat(Convert.ToString(shop["CertClientId"]), DataManager.ADM.GetShopDomainByApiUrl(Convert.ToString(shop["ApiURL"])), StatActionType.running, 0);
+        }
+
+        private void AddShopModule(string text, Control module)
+        {
+            TabPage page = AddModule(text, module);
+            tabModules.TabPages.Insert(_shopPages.Count, page);
+            _shopPages.Add(page);
+        }
+
+        /// <summary>
+        /// 模块放进一个选项卡，并在事件中心登记
+        /// </summary>
+        private TabPage AddModule(string text, Control module)
+        {
+            if (module is IUINotifier)
+            {
+                ((IUINotifier)module).RegisterUIObserver(this);
+            }
+            if (module is IEventClient)
+            {
+                ((IEventClient)module).RegisterEventServer(this);
+                _events[module] = new ArrayList();
+            }
+            module.Dock = DockStyle.Fill;
+            TabPage page = new TabPage(text);
+            page.Controls.Add(module);
+            return page;
+        }
+
+        /// <summary>
+        /// 插件目录中每个实现IPluginInit的类
+        /// </summary>
+        private void InitPlugins()
+        {
+            if (Directory.Exists(SysConfig.AssisPluginDir))
+            {
+                foreach (string file in Directory.GetFiles(SysConfig.AssisPluginDir, "*.dll"))
+                {
+                    foreach (Type type in Assembly.LoadFrom(file).GetTypes())
+                    {
+                        if (typeof(IPluginInit).IsAssignableFrom(type) && !type.IsAbstract)
+                        {
+                            _plugins.Add(Activator.CreateInstance(type));
+                        }
+                    }
+                }
+            }
+        }
+
+        #endregion
+
+        #region IUIObserver, IEventServer 成员
+
+        /// <summary>
+        /// 事件留给发出者以外的每个模块，模块进入时取走
+        /// </summary>
+        public void NotifyEvent(object sender, string evt, object arg)
+        {
+            string key = EventKey(evt, arg);
+            foreach (DictionaryEntry de in _events)
+            {
+                ArrayList evts = (ArrayList)de.Value;
+                if (de.Key != sender && !evts.Contains(key))
+                {
+                    evts.Add(key);
+                }
+            }
+        }
+
+        public bool FindEvent(object sender, string evt, object arg)
+        {
+            ArrayList evts = (ArrayList)_events[sender];
+            return evts != null && evts.Contains(EventKey(evt, arg));
+        }
+
+        public void ClearEvent(object sender, string evt, object arg)
+        {
+            ArrayList evts = (ArrayList)_events[sender];
+            if (evts != null)
+            {
+                evts.Remove(EventKey(evt, arg));
+            }
+        }
+
+        /// <summary>
+        /// 参数按值比较（店铺ID）
+        /// </summary>
+        private static string EventKey(string evt, object arg)
+        {
+            return evt + "|" + Convert.ToString(arg);
+        }
+
+        #endregion
+
+        #region Windows Form Designer generated code
+        /// <summary>
+        /// Required method for Designer support - do not modify
+        /// the contents of this method with the code editor.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.lstShops = new System.Windows.Forms.ListBox();
+            this.splitter1 = new System.Windows.Forms.Splitter();
+            this.tabModules = new System.Windows.Forms.TabControl();
+            this.mainMenu1 = new System.Windows.Forms.MainMenu();
+            this.miShop = new System.Windows.Forms.MenuItem();
+            this.miOpenShop = new System.Windows.Forms.MenuItem();
+            this.menuItem1 = new System.Windows.Forms.MenuItem();
+            this.miExit = new System.Windows.Forms.MenuItem();
+            this.SuspendLayout();
+            // 
+            // lstShops
+            // 
+            this.lstShops.Dock = System.Windows.Forms.DockStyle.Left;
+            this.lstShops.IntegralHeight = false;
+            this.lstShops.ItemHeight = 14;
+            this.lstShops.Location = new System.Drawing.Point(0, 0);
+            this.lstShops.Name = "lstShops";
+            this.lstShops.Size = new System.Drawing.Size(160, 566);
+            this.lstShops.TabIndex = 0;
+            this.lstShops.DoubleClick += new System.EventHandler(this.miOpenShop_Click);
+            // 
+            // splitter1
+            // 
+            this.splitter1.Location = new System.Drawing.Point(160, 0);
+            this.splitter1.Name = "splitter1";
+            this.splitter1.Size = new System.Drawing.Size(3, 566);
+            this.splitter1.TabIndex = 1;
+            this.splitter1.TabStop = false;
+            // 
+            // tabModules
+            // 
+            this.tabModules.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tabModules.Location = new System.Drawing.Point(163, 0);
+            this.tabModules.Name = "tabModules";
+            this.tabModules.Size = new System.Drawing.Size(729, 566);
+            this.tabModules.TabIndex = 2;
+            // 
+            // mainMenu1
+            // 
+            this.mainMenu1.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+                this.miShop});
+            // 
+            // miShop
+            // 
+            this.miShop.Index = 0;
+            this.miShop.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+                this.miOpenShop,
+                this.menuItem1,
+                this.miExit});
+            this.miShop.Text = "店铺(&S)";
+            // 
+            // miOpenShop
+            // 
+            this.miOpenShop.Index = 0;
+            this.miOpenShop.Text = "打开店铺(&O)";
+            this.miOpenShop.Click += new System.EventHandler(this.miOpenShop_Click);
+            // 
+            // menuItem1
+            // 
+            this.menuItem1.Index = 1;
+            this.menuItem1.Text = "-";
+            // 
+            // miExit
+            // 
+            this.miExit.Index = 2;
+            this.miExit.Text = "退出(&X)";
+            this.miExit.Click += new System.EventHandler(this.miExit_Click);
+            // 
+            // MainForm
+            // 
+            this.AutoScaleBaseSize = new System.Drawing.Size(6, 14);
+            this.ClientSize = new System.Drawing.Size(892, 566);
+            this.Controls.Add(this.tabModules);
+            this.Controls.Add(this.splitter1);
+            this.Controls.Add(this.lstShops);
+            this.Menu = this.mainMenu1;
+            this.Name = "MainForm";
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+            this.Text = "MainForm";
+            this.ResumeLayout(false);
+
+        }
+        #endregion
+
+        #region 菜单
+
+        private void miOpenShop_Click(object sender, EventArgs e)
+        {
+            IdNameListItem item = lstShops.SelectedItem as IdNameListItem;
+            if (item == null)
+            {
+                DevComponents.DotNetBar.MessageBoxEx.Show("请选择要打开的店铺！");
+                return;
+            }
+            OpenShop(item.ID);
+        }
+
+        private void miExit_Click(object sender, EventArgs e)
+        {
+            Close();
+        }
+
+        #endregion
+    }
+}
