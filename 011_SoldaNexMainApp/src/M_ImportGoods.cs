@@ -45,6 +45,7 @@ namespace SoldaNex.MainApp
 		private DevComponents.DotNetBar.LabelX lblInfo;
 		private DevComponents.DotNetBar.Controls.ProgressBarX pbTask;
 		private bool _importOK;
+		private bool _importing;
 		private DevComponents.DotNetBar.Controls.ComboBoxEx cmbCats;
 		private DevComponents.DotNetBar.LabelX labelX5;
 		private int _importGoodsCount;
@@ -142,6 +143,7 @@ namespace SoldaNex.MainApp
 
 		private void ImportComplete()
 		{
+			_importing = false;
 			btnStartImport.Visible = true;
 			btnStopImport.Visible = false;
 			txtFile.Enabled = true;
@@ -151,11 +153,28 @@ namespace SoldaNex.MainApp
 			rbtXML.Enabled = true;
 		}
 
+		private delegate void SetProgressHandler(int value);
+
+		/// <summary>
+		/// 导入在工作线程中进行，进度条要在界面线程中设置；停止导入后还在排队的进度不再设置
+		/// </summary>
+		private void SetProgress(int value)
+		{
+			if (pbTask.InvokeRequired)
+			{
+				pbTask.Invoke(new SetProgressHandler(SetProgress), new object[] { value });
+			}
+			else if (_importing)
+			{
+				pbTask.Value = value;
+			}
+		}
+
 		private void CSVStep(CSVTranStepEventArgs arg)
 		{
 			if (arg.LineCount > 0)
 			{
-				pbTask.Value = 5 + (int)(35 * arg.LineIndex / arg.LineCount);
+				SetProgress(5 + (int)(35 * arg.LineIndex / arg.LineCount));
 			}
 		}
 
@@ -182,7 +201,7 @@ namespace SoldaNex.MainApp
 				foreach (TBData.ItemsRow r in ds.Items)
 				{
 					ri++;
-					pbTask.Value = 60 + (int)(35 * ri / ds.Items.Count);
+					SetProgress(60 + (int)(35 * ri / ds.Items.Count));
 					rGoods = dsGoodsImport.goods.NewgoodsRow();
 					biz.InitNewGoods(rGoods, catName);
 					ArrayList imgs = new ArrayList();
@@ -273,7 +292,7 @@ namespace SoldaNex.MainApp
 				foreach (TBData.ItemsRow r in ds.Items)
 				{
 					ri++;
-					pbTask.Value = 60 + (int)(35 * ri / ds.Items.Count);
+					SetProgress(60 + (int)(35 * ri / ds.Items.Count));
 					rGoods = dsGoodsImport.goods.NewgoodsRow();
 					biz.InitNewGoods(rGoods, catName);
 					if (!r.IsItemBigImgNull())
@@ -331,7 +350,7 @@ namespace SoldaNex.MainApp
 				foreach (TBData.ItemsRow r in ds.Items)
 				{
 					ri++;
-					pbTask.Value = 60 + (int)(35 * ri / ds.Items.Count);
+					SetProgress(60 + (int)(35 * ri / ds.Items.Count));
 					rGoods = dsGoodsImport.goods.NewgoodsRow();
 					biz.InitNewGoods(rGoods, catName);
 					string path = "";
@@ -386,7 +405,7 @@ namespace SoldaNex.MainApp
 				foreach (TBData.ItemsRow r in ds.Items)
 				{
 					ri++;
-					pbTask.Value = 60 + (int)(35 * ri / ds.Items.Count);
+					SetProgress(60 + (int)(35 * ri / ds.Items.Count));
 					rGoods = dsGoodsImport.goods.NewgoodsRow();
 					biz.InitNewGoods(rGoods, catName);
 					ArrayList imgs = new ArrayList();
@@ -628,10 +647,10 @@ namespace SoldaNex.MainApp
 							cols.Add(col.ColumnName, cm);
 						}
 					}
-					pbTask.Value = 45 + (int)(15.0 * i++ / m);
+					SetProgress(45 + (int)(15.0 * i++ / m));
 				}
 
-				pbTask.Value = 60;
+				SetProgress(60);
 
 				//判断是否正确的模式
 				bool flag = true;
@@ -1013,7 +1032,7 @@ namespace SoldaNex.MainApp
 							}
 						}
 					}
-					pbTask.Value = 60 + (int)(35.0 * ti++ / ml);
+					SetProgress(60 + (int)(35.0 * ti++ / ml));
 				}
 
 
@@ -1196,8 +1215,9 @@ namespace SoldaNex.MainApp
 				SDM.DataProvider.InitGoodsTimeData(dsImport);
 
 				SDM.DataProvider.UpdateGimages(dsGimages);
-				pbTask.Value = 98;
+				SetProgress(98);
 				SDM.DataProvider.UpdateGoods(dsImport);
+				SDM.DataProvider.UpdateGoodsLVPrice(dsImport);
 				SDM.DataProvider.UpdateGoodsSpecIndex(dsGoodsSpecIndex);
 				_importGoodsCount = dsImport.goods.Count;
 				_importProductsCount = dsImport.products.Count;
@@ -1256,10 +1276,10 @@ namespace SoldaNex.MainApp
 							}
 						}
 					}
-					pbTask.Value = 45 + (int)(15.0 * i++ / m);
+					SetProgress(45 + (int)(15.0 * i++ / m));
 				}
 
-				pbTask.Value = 60;
+				SetProgress(60);
 
 				//判断是否正确的模式
 				bool flag = true;
@@ -1387,7 +1407,7 @@ namespace SoldaNex.MainApp
 					}
 					dsImport.goods.AddgoodsRow(rGoods);
 
-					pbTask.Value = 60 + (int)(35.0 * ti++ / ml);
+					SetProgress(60 + (int)(35.0 * ti++ / ml));
 				}
 
 				foreach (ShopDataSet.goodsRow r in dsImport.goods)
@@ -1399,7 +1419,7 @@ namespace SoldaNex.MainApp
 
 				//最后确保在匹配产品和商品中的图片
 				SDM.DataProvider.InitGoodsTimeData(dsImport);
-				pbTask.Value = 98;
+				SetProgress(98);
 				SDM.DataProvider.UpdateGoods(dsImport);
 				SDM.DataProvider.UpdateGimages(dsGimages);
 				_importGoodsCount = dsImport.goods.Count;
@@ -1463,10 +1483,10 @@ namespace SoldaNex.MainApp
 							}
 						}
 					}
-					pbTask.Value = 45 + (int)(15.0 * i++ / m);
+					SetProgress(45 + (int)(15.0 * i++ / m));
 				}
 
-				pbTask.Value = 60;
+				SetProgress(60);
 
 				//判断是否正确的模式
 				bool flag = true;
@@ -1576,7 +1596,7 @@ namespace SoldaNex.MainApp
 				    }
 					dsImport.goods.AddgoodsRow(rGoods);
 
-					pbTask.Value = 60 + (int)(35.0 * ti++ / ml);
+					SetProgress(60 + (int)(35.0 * ti++ / ml));
 				}
 
 				foreach (ShopDataSet.goodsRow r in dsImport.goods)
@@ -1588,7 +1608,7 @@ namespace SoldaNex.MainApp
 
 				//最后确保在匹配产品和商品中的图片
 				SDM.DataProvider.InitGoodsTimeData(dsImport);
-				pbTask.Value = 98;
+				SetProgress(98);
 				SDM.DataProvider.UpdateGoods(dsImport);
 				_importGoodsCount = dsImport.goods.Count;
 				_importProductsCount = dsImport.products.Count;
@@ -1956,6 +1976,7 @@ namespace SoldaNex.MainApp
 			rbtCSV.Enabled = false;
 			rbtXML.Enabled = false;
 			this._importOK = false;
+			this._importing = true;
 			this._importGoodsCount = 0;
 			this._importProductsCount = 0;
 

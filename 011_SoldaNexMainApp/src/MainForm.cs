@@ -101,6 +101,7 @@ namespace SoldaNex.MainApp
             AddShopModule("品牌管理", new M_BrandManager(shopId));
             AddShopModule("商品类型", new M_GoodsTypeManager(shopId));
             AddShopModule("会员等级", new M_MemberLVManager(shopId));
+            AddShopModule("商品导入", new M_ImportGoods(shopId));
             tabModules.SelectedIndex = 0;
 
             foreach (IPluginInit plugin in _plugins)

@@ -516,8 +516,21 @@ namespace DevComponents.DotNetBar.Controls
         public ElementStyle Border = new ElementStyle();
     }
 
+    /// <summary>
+    /// The forms set an owner-draw mode on it: like DotNetBar's combo it then draws each item's text itself.
+    /// </summary>
     public class ComboBoxEx : ComboBox
     {
+        protected override void OnDrawItem(DrawItemEventArgs e)
+        {
+            e.DrawBackground();
+            if (e.Index >= 0)
+            {
+                TextRenderer.DrawText(e.Graphics, GetItemText(Items[e.Index]), e.Font, e.Bounds, e.ForeColor, TextFormatFlags.Left | TextFormatFlags.VerticalCenter);
+            }
+            e.DrawFocusRectangle();
+            base.OnDrawItem(e);
+        }
     }
 
     public class ProgressBarX : ProgressBar

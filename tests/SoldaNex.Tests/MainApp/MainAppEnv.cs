@@ -70,6 +70,29 @@ namespace SoldaNex.Tests.MainApp
         /// answered by the next of the answers (cancelled when none is left); returns the dialogs.</summary>
         public static ArrayList Click(object module, string handler, params Action<Form>[] answers)
         {
+            return Answering(delegate
+            {
+                module.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(module, new object[] { module, EventArgs.Empty });
+            }, answers);
+        }
+
+        /// <summary>Pumps the UI (at most 60 s) until done, e.g. until a module's task has ended, with the
+        /// dialogs answered as in Click; returns the dialogs.</summary>
+        public static ArrayList WaitFor(Func<bool> done, params Action<Form>[] answers)
+        {
+            return Answering(delegate
+            {
+                DateTime end = DateTime.Now.AddSeconds(60);
+                while (!done() && DateTime.Now < end)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(10);
+                }
+            }, answers);
+        }
+
+        private static ArrayList Answering(Action run, Action<Form>[] answers)
+        {
             ArrayList seen = new ArrayList();
             Timer timer = new Timer();
             timer.Interval = 50;
@@ -93,7 +116,7 @@ namespace SoldaNex.Tests.MainApp
             timer.Start();
             try
             {
-                module.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(module, new object[] { module, EventArgs.Empty });
+                run();
             }
             finally
             {
