@@ -53,6 +53,8 @@ namespace SoldaNex.MainApp
 			}
 			else
 			{
+				// 各模块列出的店铺未必打开过，先从模板建立其数据目录
+				ADM.InitShopData(shopId);
 				string shopDataFile = ADM.GetShopDataFile(shopId);
 
 				sdm = new ShopDataManager(shopId,shopDataFile,ADM);

@@ -153,7 +153,7 @@ namespace SoldaNex.MainApp
         {
             // With no records the division would throw, so the bar is left where it is.
             if (arg.RecordCount > 0)
-                pbCSV.Value = 20 + 80 * arg.RecordIndex / arg.RecordCount;
+                TaskProgress.SetValue(pbCSV, 20 + 80 * arg.RecordIndex / arg.RecordCount);
         }
         /// <summary>
         /// Runs as the scheduler task; builds the item table from the chosen shop and categories,
@@ -249,7 +249,7 @@ namespace SoldaNex.MainApp
             }
             // 20 marks the end of data gathering; CSVStep moves the bar through 20 to 100 while
             // the file is written.
-            pbCSV.Value = 20;
+            TaskProgress.SetValue(pbCSV, 20);
             CSVConfig tcf = new CSVConfig();
             tcf.ReadXml(SysConfig.EbaycnCsvRuleFile);
             // FileMode.Create overwrites a file of the same name.

@@ -45,7 +45,6 @@ namespace SoldaNex.MainApp
 		private DevComponents.DotNetBar.LabelX lblInfo;
 		private DevComponents.DotNetBar.Controls.ProgressBarX pbTask;
 		private bool _importOK;
-		private bool _importing;
 		private DevComponents.DotNetBar.Controls.ComboBoxEx cmbCats;
 		private DevComponents.DotNetBar.LabelX labelX5;
 		private int _importGoodsCount;
@@ -143,7 +142,6 @@ namespace SoldaNex.MainApp
 
 		private void ImportComplete()
 		{
-			_importing = false;
 			btnStartImport.Visible = true;
 			btnStopImport.Visible = false;
 			txtFile.Enabled = true;
@@ -153,28 +151,11 @@ namespace SoldaNex.MainApp
 			rbtXML.Enabled = true;
 		}
 
-		private delegate void SetProgressHandler(int value);
-
-		/// <summary>
-		/// 导入在工作线程中进行，进度条要在界面线程中设置；停止导入后还在排队的进度不再设置
-		/// </summary>
-		private void SetProgress(int value)
-		{
-			if (pbTask.InvokeRequired)
-			{
-				pbTask.Invoke(new SetProgressHandler(SetProgress), new object[] { value });
-			}
-			else if (_importing)
-			{
-				pbTask.Value = value;
-			}
-		}
-
 		private void CSVStep(CSVTranStepEventArgs arg)
 		{
 			if (arg.LineCount > 0)
 			{
-				SetProgress(5 + (int)(35 * arg.LineIndex / arg.LineCount));
+				TaskProgress.SetValue(pbTask, 5 + (int)(35 * arg.LineIndex / arg.LineCount));
 			}
 		}
 
@@ -201,7 +182,7 @@ namespace SoldaNex.MainApp
 				foreach (TBData.ItemsRow r in ds.Items)
 				{
 					ri++;
-					SetProgress(60 + (int)(35 * ri / ds.Items.Count));
+					TaskProgress.SetValue(pbTask, 60 + (int)(35 * ri / ds.Items.Count));
 					rGoods = dsGoodsImport.goods.NewgoodsRow();
 					biz.InitNewGoods(rGoods, catName);
 					ArrayList imgs = new ArrayList();
@@ -292,7 +273,7 @@ namespace SoldaNex.MainApp
 				foreach (TBData.ItemsRow r in ds.Items)
 				{
 					ri++;
-					SetProgress(60 + (int)(35 * ri / ds.Items.Count));
+					TaskProgress.SetValue(pbTask, 60 + (int)(35 * ri / ds.Items.Count));
 					rGoods = dsGoodsImport.goods.NewgoodsRow();
 					biz.InitNewGoods(rGoods, catName);
 					if (!r.IsItemBigImgNull())
@@ -350,7 +331,7 @@ namespace SoldaNex.MainApp
 				foreach (TBData.ItemsRow r in ds.Items)
 				{
 					ri++;
-					SetProgress(60 + (int)(35 * ri / ds.Items.Count));
+					TaskProgress.SetValue(pbTask, 60 + (int)(35 * ri / ds.Items.Count));
 					rGoods = dsGoodsImport.goods.NewgoodsRow();
 					biz.InitNewGoods(rGoods, catName);
 					string path = "";
@@ -405,7 +386,7 @@ namespace SoldaNex.MainApp
 				foreach (TBData.ItemsRow r in ds.Items)
 				{
 					ri++;
-					SetProgress(60 + (int)(35 * ri / ds.Items.Count));
+					TaskProgress.SetValue(pbTask, 60 + (int)(35 * ri / ds.Items.Count));
 					rGoods = dsGoodsImport.goods.NewgoodsRow();
 					biz.InitNewGoods(rGoods, catName);
 					ArrayList imgs = new ArrayList();
@@ -647,10 +628,10 @@ namespace SoldaNex.MainApp
 							cols.Add(col.ColumnName, cm);
 						}
 					}
-					SetProgress(45 + (int)(15.0 * i++ / m));
+					TaskProgress.SetValue(pbTask, 45 + (int)(15.0 * i++ / m));
 				}
 
-				SetProgress(60);
+				TaskProgress.SetValue(pbTask, 60);
 
 				//判断是否正确的模式
 				bool flag = true;
@@ -1032,7 +1013,7 @@ namespace SoldaNex.MainApp
 							}
 						}
 					}
-					SetProgress(60 + (int)(35.0 * ti++ / ml));
+					TaskProgress.SetValue(pbTask, 60 + (int)(35.0 * ti++ / ml));
 				}
 
 
@@ -1215,7 +1196,7 @@ namespace SoldaNex.MainApp
 				SDM.DataProvider.InitGoodsTimeData(dsImport);
 
 				SDM.DataProvider.UpdateGimages(dsGimages);
-				SetProgress(98);
+				TaskProgress.SetValue(pbTask, 98);
 				SDM.DataProvider.UpdateGoods(dsImport);
 				SDM.DataProvider.UpdateGoodsLVPrice(dsImport);
 				SDM.DataProvider.UpdateGoodsSpecIndex(dsGoodsSpecIndex);
@@ -1276,10 +1257,10 @@ namespace SoldaNex.MainApp
 							}
 						}
 					}
-					SetProgress(45 + (int)(15.0 * i++ / m));
+					TaskProgress.SetValue(pbTask, 45 + (int)(15.0 * i++ / m));
 				}
 
-				SetProgress(60);
+				TaskProgress.SetValue(pbTask, 60);
 
 				//判断是否正确的模式
 				bool flag = true;
@@ -1407,7 +1388,7 @@ namespace SoldaNex.MainApp
 					}
 					dsImport.goods.AddgoodsRow(rGoods);
 
-					SetProgress(60 + (int)(35.0 * ti++ / ml));
+					TaskProgress.SetValue(pbTask, 60 + (int)(35.0 * ti++ / ml));
 				}
 
 				foreach (ShopDataSet.goodsRow r in dsImport.goods)
@@ -1419,7 +1400,7 @@ namespace SoldaNex.MainApp
 
 				//最后确保在匹配产品和商品中的图片
 				SDM.DataProvider.InitGoodsTimeData(dsImport);
-				SetProgress(98);
+				TaskProgress.SetValue(pbTask, 98);
 				SDM.DataProvider.UpdateGoods(dsImport);
 				SDM.DataProvider.UpdateGimages(dsGimages);
 				_importGoodsCount = dsImport.goods.Count;
@@ -1483,10 +1464,10 @@ namespace SoldaNex.MainApp
 							}
 						}
 					}
-					SetProgress(45 + (int)(15.0 * i++ / m));
+					TaskProgress.SetValue(pbTask, 45 + (int)(15.0 * i++ / m));
 				}
 
-				SetProgress(60);
+				TaskProgress.SetValue(pbTask, 60);
 
 				//判断是否正确的模式
 				bool flag = true;
@@ -1596,7 +1577,7 @@ namespace SoldaNex.MainApp
 				    }
 					dsImport.goods.AddgoodsRow(rGoods);
 
-					SetProgress(60 + (int)(35.0 * ti++ / ml));
+					TaskProgress.SetValue(pbTask, 60 + (int)(35.0 * ti++ / ml));
 				}
 
 				foreach (ShopDataSet.goodsRow r in dsImport.goods)
@@ -1608,7 +1589,7 @@ namespace SoldaNex.MainApp
 
 				//最后确保在匹配产品和商品中的图片
 				SDM.DataProvider.InitGoodsTimeData(dsImport);
-				SetProgress(98);
+				TaskProgress.SetValue(pbTask, 98);
 				SDM.DataProvider.UpdateGoods(dsImport);
 				_importGoodsCount = dsImport.goods.Count;
 				_importProductsCount = dsImport.products.Count;
@@ -1976,7 +1957,6 @@ namespace SoldaNex.MainApp
 			rbtCSV.Enabled = false;
 			rbtXML.Enabled = false;
 			this._importOK = false;
-			this._importing = true;
 			this._importGoodsCount = 0;
 			this._importProductsCount = 0;
 

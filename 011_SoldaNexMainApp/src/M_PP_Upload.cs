@@ -374,7 +374,7 @@ namespace SoldaNex.MainApp
                 // last 80. Multiplying before dividing keeps integer math from truncating to 0;
                 // e.g. row 50 of 200 gives 20 + 4000 / 200 = 40. A zero count leaves the bar alone
                 // to avoid dividing by zero.
-                pbCSV.Value = 20 + 80 * arg.RecordIndex / arg.RecordCount;
+                TaskProgress.SetValue(pbCSV, 20 + 80 * arg.RecordIndex / arg.RecordCount);
             }
         }
 
@@ -396,9 +396,9 @@ namespace SoldaNex.MainApp
             {
                 ArrayList catList = new ArrayList();
 
-                ShopDataSet sds = DataManager.SDM(this._shopId).DataProvider.GetAllCatsByGuids(this._catDB.goods_cat, (string[])sGuids.ToArray(typeof(string)));
+                ShopDataSet.goods_catRow[] sds = DataManager.SDM(this._shopId).DataProvider.GetAllCatsByGuids(this._catDB.goods_cat, (string[])sGuids.ToArray(typeof(string)));
 
-                foreach (ShopDataSet.goods_catRow gc in sds.goods_cat)
+                foreach (ShopDataSet.goods_catRow gc in sds)
                 {
                     // Single quotes are doubled because the GUID is spliced into a quoted filter
                     // literal.
@@ -482,7 +482,7 @@ namespace SoldaNex.MainApp
                 }
             }
 
-            pbCSV.Value = 20;
+            TaskProgress.SetValue(pbCSV, 20);
 
             CSVConfig csvCfg = new CSVConfig();
             csvCfg.ReadXml(SysConfig.PaipaiCsvRuleFile);

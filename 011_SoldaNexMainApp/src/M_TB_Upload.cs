@@ -157,6 +157,9 @@ namespace SoldaNex.MainApp
             {
                 pbCSV.Value = 100;
                 lblCSV.Text = "导出成功，共导出 " + _csv_exportcount.ToString() + " 个商品。";
+                // Stores the start time of this run once its file is written; "since last export"
+                // mode reads it back for this shop.
+                SysConfig.SetLastTBExportGoodsTime(_shopId, _srartExportTime);
             }
             else
             {
@@ -182,9 +185,6 @@ namespace SoldaNex.MainApp
             cmbShopsCSV.Enabled = true;
             lstCat.Enabled = true;
             cmbEnc.Enabled = true;
-            // Stores the start time of this run; "since last export" mode reads it back for this
-            // shop.
-            SysConfig.SetLastTBExportGoodsTime(_shopId, _srartExportTime);
         }
 
         private void CSVStep(CSVTranStepEventArgs arg)
@@ -195,7 +195,7 @@ namespace SoldaNex.MainApp
                 // gathered. Multiplying before dividing keeps integer math from truncating to 0;
                 // record 50 of 200 gives 20 + 4000 / 200 = 40. The count check avoids dividing by
                 // zero.
-                pbCSV.Value = 20 + 80 * arg.RecordIndex / arg.RecordCount;
+                TaskProgress.SetValue(pbCSV, 20 + 80 * arg.RecordIndex / arg.RecordCount);
             }
         }
 
@@ -263,7 +263,7 @@ namespace SoldaNex.MainApp
             }
 
 
-            // Taken before the goods query and saved as the last export time by ExportComplete, so
+            // Taken before the goods query and saved as the last export time by ExportCSVComplete, so
             // edits made while this export runs fall after the stored time and are picked up by
             // the next "since last export" run.
             _srartExportTime = DateTime.Now;
@@ -377,7 +377,7 @@ namespace SoldaNex.MainApp
             }
 
             // Data gathering ends here at 20%; CSVStep moves the bar from 20 to 100.
-            pbCSV.Value = 20;
+            TaskProgress.SetValue(pbCSV, 20);
 
             CSVConfig csvConfig = new CSVConfig();
             csvConfig.ReadXml(SysConfig.TaobaoCsvRuleFile);

@@ -127,7 +127,7 @@ namespace SoldaNex.MainApp
 		private void CSVStep(CSVTranStepEventArgs arg)
 		{
 			if (arg.RecordCount > 0)
-				pbCSV.Value = 20 + 80 * arg.RecordIndex / arg.RecordCount;
+				TaskProgress.SetValue(pbCSV, 20 + 80 * arg.RecordIndex / arg.RecordCount);
 		}
 		/// <summary>
 		/// 导出CSV
@@ -241,7 +241,7 @@ namespace SoldaNex.MainApp
 
 			}
 
-			pbCSV.Value = 20;
+			TaskProgress.SetValue(pbCSV, 20);
 				CSVConfig csvConfig = new CSVConfig();
 				csvConfig.ReadXml(SysConfig.YouaCsvRuleFile);
 

@@ -53,6 +53,10 @@ namespace SoldaNex.MainApp
             Text = SysConfig.AppName;
 
             InitShops();
+            tabModules.TabPages.Add(AddModule("上传到淘宝", new M_TB_Upload()));
+            tabModules.TabPages.Add(AddModule("上传到拍拍", new M_PP_Upload()));
+            tabModules.TabPages.Add(AddModule("上传到易趣", new M_Ebaycn_Upload()));
+            tabModules.TabPages.Add(AddModule("上传到有啊", new M_YOUA_Upload()));
             InitPlugins();
         }
 

@@ -789,7 +789,7 @@ namespace SoldaNex.MainApp
         {
             if (arg.RecordCount > 0)
             {
-                this.SetTaskProgress(20 + 80 * (arg.RecordIndex / arg.RecordCount));
+                this.SetTaskProgress(20 + 80 * arg.RecordIndex / arg.RecordCount);
             }
         }
 

@@ -28,7 +28,7 @@ namespace SoldaNex.MainApp
             }
             set
             {
-                this.pgb.Value = value;
+                TaskProgress.SetValue(this.pgb, value);
             }
         }
 		public WaitingForm(System.Threading.ThreadStart task)

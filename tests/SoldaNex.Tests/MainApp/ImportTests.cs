@@ -1,7 +1,10 @@
+using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Linq;
 using System.Text;
+using System.Threading;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using SoldaNex.DB;
@@ -45,7 +48,7 @@ namespace SoldaNex.Tests.MainApp
             return cat.cat_guid;
         }
 
-        static void Choose(Control module, string combo, string name)
+        public static void Choose(Control module, string combo, string name)
         {
             ComboBox cmb = (ComboBox)Find(module, combo);
             for (int i = 0; i < cmb.Items.Count; i++)
@@ -91,7 +94,34 @@ namespace SoldaNex.Tests.MainApp
             }
         }
 
-        static void Png(string file)
+        [Fact]
+        public void AStoppedImportSavesNothingAndLeavesItsBarEmpty()
+        {
+            int shopId = NewShop("停止导入店");
+            string catGuid = ShopWithCategory(shopId);
+            using (TempDir dir = new TempDir())
+            using (MainForm form = new MainForm())
+            {
+                File.WriteAllText(dir.File("goods.csv"), "商品名称,销售价\r\n" + string.Concat(Enumerable.Repeat("红T恤,19.90\r\n", 50)), Encoding.GetEncoding("GB2312"));
+                form.Show();
+                form.OpenShop(shopId);
+                M_ImportGoods ig = Module<M_ImportGoods>(form);
+                Choose(ig, "cmbSource", "EX_472");
+                Choose(ig, "cmbCats", catGuid);
+                Find(ig, "txtFile").Text = dir.File("goods.csv");
+                ProgressBar bar = (ProgressBar)Find(ig, "pbTask");
+                Click(ig, "btnStartImport_Click");
+                // the task waits for the window to show its first progress, which comes after the stop
+                Thread.Sleep(1000);
+                Click(ig, "btnStopImport_Click");
+                DateTime end = DateTime.Now.AddSeconds(1);
+                WaitFor(delegate { return DateTime.Now > end; });
+                Assert.Equal(0, bar.Value);
+                Assert.Empty(DataManager.SDM(shopId).DataProvider.GetTable("goods", "", null).goods);
+            }
+        }
+
+        public static void Png(string file)
         {
             Directory.CreateDirectory(Path.GetDirectoryName(file));
             using (Bitmap b = new Bitmap(4, 3))
