@@ -3,6 +3,7 @@ using System.Data;
 using SoldaNex.DB;
 using SoldaNex.TypeLib;
 using System.Collections;
+using System.Windows.Forms;
 
 namespace SoldaNex.MainApp
 {

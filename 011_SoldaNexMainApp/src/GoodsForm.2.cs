@@ -23,10 +23,10 @@ namespace SoldaNex.MainApp
     {
         private void SaveData()
         {
-            // A null sync_state counts as a new record (1). A record added in this form that
-            // already has a sync state is flagged as changed (2).
+            // A null sync_state counts as a new record (1). A record edited in this form that
+            // already has another sync state is flagged as changed (2).
             if (_gr.Issync_stateNull()) _gr.sync_state = 1;
-            if (_editMode == EditMode.Add && _gr.sync_state != 1)
+            if (_editMode == EditMode.Edit && _gr.sync_state != 1)
                 _gr.sync_state = 2;
 
             _gr.cat_guid = FormHelper.GetSelectedItem(cmbCat).GUID;
@@ -34,16 +34,16 @@ namespace SoldaNex.MainApp
             _gr.name = txtName.Text;
             _gr.bn = txtBn.Text;
             _gr.unit = txtUnit.Text;
-            _gr.weight = txtWeight.Text.ParseDecimal(0);
-            _gr.price = txtPrice.Text.ParseDecimal(0);
-            _gr.cost = txtCost.Text.ParseDecimal(0);
-            _gr.store = txtStore.Text.ParseInt(0);
-            _gr.mktprice = txtMarketPrice.Text.ParseDecimal(0);
-            _gr.score = txtScore.Text.ParseInt(0);
+            _gr.weight = ConvertHelper.ParseDecimal(txtWeight.Text, 0);
+            _gr.price = ConvertHelper.ParseDecimal(txtPrice.Text, 0);
+            _gr.cost = ConvertHelper.ParseDecimal(txtCost.Text, 0);
+            _gr.store = ConvertHelper.ParseInt(txtStore.Text, 0);
+            _gr.mktprice = ConvertHelper.ParseDecimal(txtMarketPrice.Text, 0);
+            _gr.score = ConvertHelper.ParseInt(txtScore.Text, 0);
             _gr.marketable = rbtPubY.Checked;
             // The timestamp is in Unix seconds shifted by the shop server's time zone hours. With
             // an offset of 8, 28800 seconds are subtracted.
-            _gr.last_modify = DateTime.Now.DateTimeToSeconds() - DataManager.ADM.GetShopServerTimeZone(_shopId) * 3600;
+            _gr.last_modify = ConvertHelper.DateTimeToSeconds(DateTime.Now) - DataManager.ADM.GetShopServerTimeZone(_shopId) * 3600;
 
             //搜索关键词
             #region 初始化_dsKeywords
@@ -53,11 +53,11 @@ namespace SoldaNex.MainApp
             string[] arrKeywords = sKeywords.Split("|".ToCharArray());
             foreach (string keyword in arrKeywords)
             {
-                // Quotes are doubled because the value is embedded in a DataTable.Select filter
+                // Quotes are doubled where the value is embedded in a DataTable.Select filter
                 // string.
-                string _keyword = keyword.Trim().Replace("'", "''");
+                string _keyword = keyword.Trim();
                 ShopDataSet.goods_keywordsRow[] krs =
-                    (ShopDataSet.goods_keywordsRow[])_dsKeywords.goods_keywords.Select("keyword='" + _keyword + "'");
+                    (ShopDataSet.goods_keywordsRow[])_dsKeywords.goods_keywords.Select("keyword='" + _keyword.Replace("'", "''") + "'");
                 // Assigning the keyword moves a matched row out of Unchanged, so the sweep below
                 // keeps it.
                 if (krs.Length > 0)
@@ -482,7 +482,7 @@ namespace SoldaNex.MainApp
                     foreach (object gccKey in kal.GetKeys())
                     {
                         KeyArrayList specVal = (KeyArrayList)kal[gccKey];
-                        int specValId = specVal["spec_value_id"].ParseInt(0);
+                        int specValId = ConvertHelper.ParseInt(specVal["spec_value_id"], 0);
                         // Values without a positive spec_value_id are not linked to any product.
                         if (specValId > 0)
                         {
@@ -490,7 +490,7 @@ namespace SoldaNex.MainApp
                             foreach (object objKey in _pdtdescList.GetKeys())
                             {
                                 string pdtDesc = ((object)_pdtdescList[objKey]).ToString();
-                                string[] aryPdtDesc = pdtDesc.Split("、 ".ToCharArray());
+                                string[] aryPdtDesc = pdtDesc.Split("、".ToCharArray());
                                 // A pdt_desc with fewer parts than there are specs would make
                                 // aryPdtDesc[vi] throw here.
                                 if (specVal["spec_value"].ToString().Trim() == aryPdtDesc[vi].Trim())
@@ -538,7 +538,7 @@ namespace SoldaNex.MainApp
                                     KeyArrayList propsVal = new KeyArrayList();
                                     foreach (object k in _pdtSpecValue.GetKeys())
                                     {
-                                        int specValueId = _pdtSpecValue[k].ParseInt(0);
+                                        int specValueId = ConvertHelper.ParseInt(_pdtSpecValue[k], 0);
                                         propsVal.Add(SDM.DataProvider.GetSpecIdBySpecValueId(specValueId), SDM.DataProvider.GetSpecValueNameById(specValueId));
                                     }
                                     props.Add("spec", propsVal);
@@ -698,9 +698,9 @@ namespace SoldaNex.MainApp
                 ArrayList guids = new ArrayList();
                 foreach (string t in tags)
                 {
-                    string _t = t.Trim().Replace("'", "''");
+                    string _t = t.Trim();
                     if (_t == "") continue;
-                    ShopDataSet.tagsRow[] ts = (ShopDataSet.tagsRow[])_dsTags.tags.Select("tag_name='" + _t + "'");
+                    ShopDataSet.tagsRow[] ts = (ShopDataSet.tagsRow[])_dsTags.tags.Select("tag_name='" + _t.Replace("'", "''") + "'");
                     // A newly created tag has no tag_id yet, so the relation stores 0 and is
                     // linked by tag_guid.
                     int tag_id = 0;

@@ -187,7 +187,7 @@ namespace SoldaNex.MainApp
                     string guid_or_product_id = key.ToString();
                     string pdtdesc = _pdtdescList[key].ToString();
                     // create
-                    string[] pdtSpecValues = pdtdesc.Split('、', ' ');
+                    string[] pdtSpecValues = pdtdesc.Split('、');
                     SpecSetting specSetting = (SpecSetting)_pdtdescSettings[guid_or_product_id];
                     // A key with a null setting gets no row, and row_y does not advance, so the
                     // rows below close up the gap.

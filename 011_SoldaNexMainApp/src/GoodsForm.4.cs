@@ -127,7 +127,7 @@ namespace SoldaNex.MainApp
                     {
                         for (int i = 0; i < product_ids.Count; i++)
                         {
-                            if (product_ids[i].ToString() == pdId)
+                            if (product_ids.GetValueAt(i).ToString() == pdId)
                             {
                                 // Removes by the key at position i, which is the first entry whose
                                 // value text equals the link's tag; the break stops after that one

@@ -695,7 +695,7 @@ namespace SoldaNex.MainApp
         private void btnOpenSpec_Click(object sender, EventArgs e)
         {
             // Single quotes are doubled because the type guid is put into a filter string.
-            string typeGuid = ( _gr.type_guid ?? "" ).Replace( "'", "''" );
+            string typeGuid = ( _gr.Istype_guidNull() ? "" : _gr.type_guid ).Replace( "'", "''" );
             int count = SDM.DataProvider.GetTableCount( "goods_type_spec", "spec_id is not null and type_guid='" + typeGuid + "'", SyncStates.NotSync, SyncStates.Download, SyncStates.UploadedNotCommit );
             int count2 = SDM.DataProvider.GetTableCount( "goods_type_spec", "spec_id is null and type_guid='" + typeGuid + "'", SyncStates.NotSync, SyncStates.Download, SyncStates.UploadedNotCommit );
             // Specs with no spec_id are bound to the type but not uploaded. Only uploaded ones can

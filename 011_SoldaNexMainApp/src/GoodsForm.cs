@@ -76,7 +76,7 @@ namespace SoldaNex.MainApp
             }
 
 
-            InitBrandList(_gr.type_guid);
+            InitBrandList(_gr.Istype_guidNull() ? "" : _gr.type_guid);
 
             // 读取品牌下拉列表
             if (!_gr.IsbrandNull())
@@ -267,6 +267,9 @@ namespace SoldaNex.MainApp
             }
 
             // 取页头信息
+            txtPageTitle.Text = "";
+            txtMetaKeys.Text = "";
+            txtMetaDesc.Text = "";
             _dsGoodsMemo = SDM.DataProvider.GetTable("goods_memo", "goods_guid='" + _gr.goods_guid + "'", null);
             if (_editMode == EditMode.Edit)
             {
@@ -383,6 +386,7 @@ namespace SoldaNex.MainApp
             // 加载标签信息
 
             // 清除所有选中状态
+            txtTags.Text = "";
             foreach (CheckBoxX chk in _tagControls.GetValues())
             {
                 // Every tag box is cleared first, so only tags of this goods end up checked.

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using SoldaNex.Biz;
 using SoldaNex.DB;
 using SoldaNex.Plugin;
+using SoldaNex.TypeLib;
 using SoldaNex.UI;
 
 namespace SoldaNex.MainApp
@@ -26,6 +27,11 @@ namespace SoldaNex.MainApp
         private System.Windows.Forms.MenuItem miOpenShop;
         private System.Windows.Forms.MenuItem menuItem1;
         private System.Windows.Forms.MenuItem miExit;
+        private System.Windows.Forms.MenuItem miGoods;
+        private System.Windows.Forms.MenuItem miNewGoods;
+        private System.Windows.Forms.MenuItem miEditGoods;
+        private System.Windows.Forms.MenuItem menuItem2;
+        private System.Windows.Forms.MenuItem miNewSpec;
         private System.ComponentModel.IContainer components = null;
 
         /// <summary>
@@ -102,6 +108,7 @@ namespace SoldaNex.MainApp
             AddShopModule("商品类型", new M_GoodsTypeManager(shopId));
             AddShopModule("会员等级", new M_MemberLVManager(shopId));
             tabModules.SelectedIndex = 0;
+            miGoods.Enabled = true;
 
             foreach (IPluginInit plugin in _plugins)
             {
@@ -219,6 +226,11 @@ namespace SoldaNex.MainApp
             this.miOpenShop = new System.Windows.Forms.MenuItem();
             this.menuItem1 = new System.Windows.Forms.MenuItem();
             this.miExit = new System.Windows.Forms.MenuItem();
+            this.miGoods = new System.Windows.Forms.MenuItem();
+            this.miNewGoods = new System.Windows.Forms.MenuItem();
+            this.miEditGoods = new System.Windows.Forms.MenuItem();
+            this.menuItem2 = new System.Windows.Forms.MenuItem();
+            this.miNewSpec = new System.Windows.Forms.MenuItem();
             this.SuspendLayout();
             // 
             // lstShops
@@ -251,7 +263,8 @@ namespace SoldaNex.MainApp
             // mainMenu1
             // 
             this.mainMenu1.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-                this.miShop});
+                this.miShop,
+                this.miGoods});
             // 
             // miShop
             // 
@@ -278,6 +291,40 @@ namespace SoldaNex.MainApp
             this.miExit.Index = 2;
             this.miExit.Text = "退出(&X)";
             this.miExit.Click += new System.EventHandler(this.miExit_Click);
+            // 
+            // miGoods
+            // 
+            this.miGoods.Enabled = false;
+            this.miGoods.Index = 1;
+            this.miGoods.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+                this.miNewGoods,
+                this.miEditGoods,
+                this.menuItem2,
+                this.miNewSpec});
+            this.miGoods.Text = "商品(&G)";
+            // 
+            // miNewGoods
+            // 
+            this.miNewGoods.Index = 0;
+            this.miNewGoods.Text = "新增商品(&N)";
+            this.miNewGoods.Click += new System.EventHandler(this.miNewGoods_Click);
+            // 
+            // miEditGoods
+            // 
+            this.miEditGoods.Index = 1;
+            this.miEditGoods.Text = "编辑商品(&E)";
+            this.miEditGoods.Click += new System.EventHandler(this.miEditGoods_Click);
+            // 
+            // menuItem2
+            // 
+            this.menuItem2.Index = 2;
+            this.menuItem2.Text = "-";
+            // 
+            // miNewSpec
+            // 
+            this.miNewSpec.Index = 3;
+            this.miNewSpec.Text = "新增规格(&P)";
+            this.miNewSpec.Click += new System.EventHandler(this.miNewSpec_Click);
             // 
             // MainForm
             // 
@@ -311,6 +358,37 @@ namespace SoldaNex.MainApp
         private void miExit_Click(object sender, EventArgs e)
         {
             Close();
+        }
+
+        private void miNewGoods_Click(object sender, EventArgs e)
+        {
+            ShopDataSet ds = BizManager.GetGoodsBiz(_shopId).CreateNewGoods("");
+            new GoodsForm(_shopId, ds, EditMode.Add, null).ShowDialog(this);
+        }
+
+        /// <summary>
+        /// 选出的商品逐个编辑，可以上一个、下一个
+        /// </summary>
+        private void miEditGoods_Click(object sender, EventArgs e)
+        {
+            SelectGoodsForm dlg = new SelectGoodsForm(_shopId, GoodsListType.GoodsList);
+            if (dlg.ShowDialog(this) == DialogResult.OK && dlg.SelectedGoods.Count > 0)
+            {
+                GoodsDataNav nav = new GoodsDataNav(dlg.SelectedGoods);
+                ShopDataSet ds = new ShopDataSet();
+                ds.goods.ImportRow(nav.DataNav_CurrentRow());
+                new GoodsForm(_shopId, ds, EditMode.Edit, nav).ShowDialog(this);
+            }
+        }
+
+        private void miNewSpec_Click(object sender, EventArgs e)
+        {
+            ShopDataSet ds = new ShopDataSet();
+            ShopDataSet.specificationRow row = (ShopDataSet.specificationRow)ds.specification.NewRow();
+            row.spec_guid = Guid.NewGuid().ToString();
+            row.sync_state = (int)SyncStates.Added;
+            ds.specification.Rows.Add(row);
+            new EditSpecForm(_shopId, ds, EditMode.Add).ShowDialog(this);
         }
 
         #endregion

@@ -138,9 +138,11 @@ namespace SoldaNex.TypeLib
         /// <param name="value">新添加的元素</param>
         public void Add(object value)
         {
-            // Uses the current count as an int key; after a Remove that number may already be a
-            // key, in which case its value is overwritten instead of appended.
-            Add(_keys.Count, value);
+            // The key is the first int from the current count up that is not a key yet, so after a
+            // Remove the value is still appended.
+            int key = _keys.Count;
+            while (_keys.Contains(key)) key++;
+            Add(key, value);
         }
 
         /// <summary>

@@ -74,11 +74,12 @@ namespace SoldaNex.Tests.MainApp
             Timer timer = new Timer();
             timer.Interval = 50;
             Form last = null;
+            ArrayList open = new ArrayList(Application.OpenForms); // a dialog the handler runs in is not answered here
             timer.Tick += delegate
             {
                 foreach (Form f in Application.OpenForms)
                 {
-                    if (f.Modal && f != last && f.Visible)
+                    if (f.Modal && f != last && f.Visible && !open.Contains(f))
                     {
                         last = f;
                         seen.Add(f);
