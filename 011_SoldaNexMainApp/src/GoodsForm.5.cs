@@ -464,6 +464,8 @@ namespace SoldaNex.MainApp
             if ( _curSelImgIndex < _dsGimages.gimages.Count )
             {
                 ShopDataSet.gimagesRow imgRow = _dsGimages.gimages[ _curSelImgIndex ];
+                // A deleted default image is no longer the goods' default.
+                if ( IsDefaultImage( _curSelImgIndex ) ) _gr.Setimage_defaultNull();
                 // A row that exists only locally (Upload) is removed outright. A row the server
                 // already knows is marked Deleted so the delete can be synced.
                 if ( imgRow.sync_state == ( int )SyncStates.Upload )

@@ -206,6 +206,27 @@ namespace SoldaNex.Tests.MainApp
         }
 
         [Fact]
+        public void ADeletedDefaultPictureIsNoLongerTheDefault()
+        {
+            int shopId = NewGoodsShop("图片店");
+            using (TempDir dir = new TempDir())
+            {
+                using (System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(4, 4))
+                    bmp.Save(dir.File("a.png"), System.Drawing.Imaging.ImageFormat.Png);
+                Menu(shopId, "miNewGoods_Click", delegate(Form f)
+                {
+                    Basics(f, "杯子");
+                    Click(f, "btnAddImg_Click", PickFile(dir.File("a.png")));
+                    Click(f, "cmiSetDefaultImg_Click");
+                    Click(f, "cmiDelImg_Click");
+                    Click(f, "btnSave_Click");
+                });
+            }
+            Assert.True(Rows<ShopDataSet.goodsRow>(shopId, "goods").Single().Isimage_defaultNull());
+            Assert.Empty(Rows<ShopDataSet.gimagesRow>(shopId, "gimages"));
+        }
+
+        [Fact]
         public void ANewSpecificationIsSavedWithItsValues()
         {
             int shopId = NewShop("规格店");
