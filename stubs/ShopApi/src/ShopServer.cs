@@ -1,6 +1,7 @@
 // Stands in for the BeldeVan shop server: its shopadmin/api.php SOAP API (RPC/encoded in, DIME
-// replies with CSV attachments out, every request signed with BELDEVAN-SEC), the back-office page
-// that a redirect token opens, and the client stats URL. Its data is a SQLite file of sdb_* tables.
+// replies with CSV attachments out, every request signed with BELDEVAN-SEC; uploaded rows, files and
+// goods images, sent as DIME attachments, go into its tables), the back-office page that a redirect
+// token opens, and the client stats URL. Its data is a SQLite file of sdb_* tables.
 // Usage: mono ShopApi.exe PORT [DBFILE]; a missing DBFILE is made from shopapi.sql beside the program.
 using System;
 using System.Collections.Generic;
@@ -84,7 +85,7 @@ namespace SoldaNex.Stubs.ShopApi
 			}
 			else
 			{
-				string xml = new StreamReader(req.InputStream, Encoding.UTF8).ReadToEnd();
+				string xml = ReadEnvelope(req);
 				try
 				{
 					Call(ctx, xml);
@@ -125,6 +126,17 @@ namespace SoldaNex.Stubs.ShopApi
 					break;
 				case "GetPartView":
 					result = "<return xsi:type=\"xsd:string\">" + SecurityElement.Escape(PartView(call)) + "</return>";
+					break;
+				case "UploadRecord":
+					result = UploadRecord(call);
+					break;
+				case "UploadFile":
+					UploadFile(call);
+					result = "";
+					break;
+				case "UploadGoodsImage":
+					UploadGoodsImage(call);
+					result = "";
 					break;
 				default:
 					throw new Exception("Operation '" + method + "' is not defined in the WSDL for this service");
@@ -243,6 +255,156 @@ namespace SoldaNex.Stubs.ShopApi
 			}
 			csv = count > 0 ? Utf8.GetBytes(text.Append("\n").ToString()) : null;
 			return count;
+		}
+
+		// the attachments of the request being answered
+		private List<byte[]> _attachments = new List<byte[]>();
+
+		// the SOAP envelope of a request; the further records of a DIME request are its attachments
+		private string ReadEnvelope(HttpListenerRequest req)
+		{
+			MemoryStream ms = new MemoryStream();
+			req.InputStream.CopyTo(ms);
+			byte[] data = ms.ToArray();
+			_attachments.Clear();
+			if (!(req.ContentType ?? "").StartsWith("application/dime")) return Utf8.GetString(data);
+			string envelope = null;
+			for (int pos = 0, end = 0; end == 0; )
+			{
+				end = data[pos] & 0x02;
+				int length = (data[pos + 8] << 24) | (data[pos + 9] << 16) | (data[pos + 10] << 8) | data[pos + 11];
+				pos += 12 + Padded(data, pos + 2) + Padded(data, pos + 4) + Padded(data, pos + 6);
+				byte[] payload = new byte[length];
+				Array.Copy(data, pos, payload, 0, length);
+				if (envelope == null) envelope = Utf8.GetString(payload); else _attachments.Add(payload);
+				pos += (length + 3) & ~3;
+			}
+			return envelope;
+		}
+
+		private static int Padded(byte[] data, int pos)
+		{
+			return (((data[pos] << 8) | data[pos + 1]) + 3) & ~3;
+		}
+
+		// the CSV rows of the attachment into sdb_<table>, made with the columns the rows bring when
+		// missing: a row whose syncfield is 1 (added) is inserted and gets its id, any other updates
+		// the row of its id; each row's guid, id and outcome go back in the SyncPack
+		private string UploadRecord(XmlElement call)
+		{
+			string table = Name("sdb_" + Text(call, "table"));
+			string idField = Text(call, "idfield");
+			List<string> fields = new List<string>();
+			foreach (XmlElement f in Items(call, "fields"))
+			{
+				fields.Add(f.InnerText);
+			}
+			int guidIndex = fields.IndexOf(Text(call, "guidfield")), idIndex = fields.IndexOf(idField), syncIndex = fields.IndexOf(Text(call, "syncfield"));
+			Command("create table if not exists " + table + " (" + Name(idField) + " INTEGER PRIMARY KEY)").ExecuteNonQuery();
+			List<string> columns = new List<string>();
+			using (SqliteDataReader r = Command("pragma table_info(" + table + ")").ExecuteReader())
+			{
+				while (r.Read()) columns.Add(Convert.ToString(r["name"]));
+			}
+			for (int i = 0; i < fields.Count; i++)
+			{
+				if (i != syncIndex && !columns.Contains(fields[i])) Command("alter table " + table + " add column " + Name(fields[i])).ExecuteNonQuery();
+			}
+			StringBuilder items = new StringBuilder();
+			List<List<string>> rows = Csv(_attachments[0], Text(call, "delimiter"), Text(call, "enclosure"));
+			foreach (List<string> row in rows)
+			{
+				bool added = row[syncIndex] == "1";
+				SqliteCommand cmd = Command("");
+				List<string> names = new List<string>(), marks = new List<string>(), sets = new List<string>();
+				for (int i = 0; i < fields.Count; i++)
+				{
+					if (i == idIndex || i == syncIndex) continue;
+					names.Add(Name(fields[i]));
+					marks.Add("@p" + i);
+					sets.Add(Name(fields[i]) + "=@p" + i);
+					cmd.Parameters.AddWithValue("@p" + i, row[i] == "" ? (object)DBNull.Value : row[i]);
+				}
+				cmd.Parameters.AddWithValue("@id", row[idIndex]);
+				cmd.CommandText = added ? "insert into " + table + " (" + string.Join(",", names.ToArray()) + ") values (" + string.Join(",", marks.ToArray()) + ")"
+					: "update " + table + " set " + string.Join(",", sets.ToArray()) + " where " + Name(idField) + "=@id";
+				string id = row[idIndex], error = "";
+				try
+				{
+					if (cmd.ExecuteNonQuery() == 0) throw new Exception("记录不存在: " + id);
+					if (added) id = Convert.ToString(Command("select last_insert_rowid()").ExecuteScalar());
+				}
+				catch (Exception e)
+				{
+					error = e.Message;
+				}
+				items.Append("<item xsi:type=\"ns1:SyncItem\"><guid xsi:type=\"xsd:string\">" + SecurityElement.Escape(row[guidIndex]) + "</guid><id xsi:type=\"xsd:string\">" + id
+					+ "</id><syncstate xsi:type=\"xsd:int\">" + (error == "" ? "0" : row[syncIndex]) + "</syncstate><succ xsi:type=\"xsd:boolean\">" + (error == "" ? "true" : "false")
+					+ "</succ><errmsg xsi:type=\"xsd:string\">" + SecurityElement.Escape(error) + "</errmsg></item>");
+			}
+			return "<return xsi:type=\"ns1:SyncPack\"><items xmlns:SOAP-ENC=\"http://schemas.xmlsoap.org/soap/encoding/\" xsi:type=\"SOAP-ENC:Array\" SOAP-ENC:arrayType=\"ns1:SyncItem["
+				+ rows.Count + "]\">" + items + "</items></return>";
+		}
+
+		// the attachment as the file of that name under the base folder, kept in sdb_files; append
+		// adds it to the end of the file
+		private void UploadFile(XmlElement call)
+		{
+			Command("create table if not exists sdb_files (base_type INTEGER, filename TEXT, data BLOB, PRIMARY KEY (base_type, filename))").ExecuteNonQuery();
+			SqliteCommand cmd = Command("select data from sdb_files where base_type=@t and filename=@f");
+			cmd.Parameters.AddWithValue("@t", int.Parse(Text(call, "baseType")));
+			cmd.Parameters.AddWithValue("@f", Text(call, "filename"));
+			MemoryStream data = new MemoryStream();
+			byte[] old = cmd.ExecuteScalar() as byte[];
+			if (Text(call, "append") == "true" && old != null) data.Write(old, 0, old.Length);
+			data.Write(_attachments[0], 0, _attachments[0].Length);
+			cmd.CommandText = "insert or replace into sdb_files values (@t, @f, @d)";
+			cmd.Parameters.AddWithValue("@d", data.ToArray());
+			cmd.ExecuteNonQuery();
+		}
+
+		// each image row of those ids becomes the goods' image, its sizes made from its source; the
+		// source of a local image must be a file uploaded to the upload folder (base type 10)
+		private void UploadGoodsImage(XmlElement call)
+		{
+			foreach (XmlElement id in Items(call, "gimage_ids"))
+			{
+				SqliteCommand cmd = Command("update sdb_gimages set goods_id=@g, big=source, small=source, thumbnail=source where gimage_id=@id"
+					+ " and (is_remote='1' or source in (select filename from sdb_files where base_type=10))");
+				cmd.Parameters.AddWithValue("@g", Text(call, "goods_id"));
+				cmd.Parameters.AddWithValue("@id", id.InnerText);
+				if (cmd.ExecuteNonQuery() == 0) throw new Exception("图片不存在: " + id.InnerText);
+			}
+		}
+
+		// the rows of a CSV text as the client writes it: a doubled enclosure inside an enclosed
+		// field is one, a backslash takes the next character as it is, a row ends with a newline
+		private static List<List<string>> Csv(byte[] data, string delimiter, string enclosure)
+		{
+			string text = Utf8.GetString(data);
+			List<List<string>> rows = new List<List<string>>();
+			List<string> row = new List<string>();
+			StringBuilder field = new StringBuilder();
+			bool quoted = false;
+			for (int i = 0; i < text.Length; i++)
+			{
+				char c = text[i];
+				if (c == '\\' && i + 1 < text.Length) field.Append(text[++i]);
+				else if (c == enclosure[0] && quoted && i + 1 < text.Length && text[i + 1] == c) field.Append(text[++i]);
+				else if (c == enclosure[0]) quoted = !quoted;
+				else if (quoted || (c != delimiter[0] && c != '\n' && c != '\r')) field.Append(c);
+				else if (c != '\r')
+				{
+					row.Add(field.ToString());
+					field.Length = 0;
+					if (c == '\n')
+					{
+						rows.Add(row);
+						row = new List<string>();
+					}
+				}
+			}
+			return rows;
 		}
 		#endregion
 

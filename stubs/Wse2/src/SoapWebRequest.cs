@@ -1,9 +1,11 @@
 // Stands in for WSE 2.0's SoapWebRequest (Microsoft.Web.Services2.dll): the proxy writes its
 // envelope here; on GetResponse the client's output filters run on it, it goes out through the
-// inner Request, and the reply is read whole (a DIME reply is split into envelope and attachments).
+// inner Request (as DIME when the request context holds attachments), and the reply is read whole
+// (a DIME reply is split into envelope and attachments).
 using System;
 using System.IO;
 using System.Net;
+using System.Collections.Generic;
 using System.Text;
 using Microsoft.Web.Services2.Dime;
 
@@ -63,12 +65,42 @@ namespace Microsoft.Web.Services2
 				filter.ProcessMessage(envelope);
 			}
 			byte[] data = new UTF8Encoding(false).GetBytes(envelope.OuterXml);
+			List<DimeAttachment> attachments = _client.RequestSoapContext.Attachments;
+			if (attachments.Count > 0)
+			{
+				// DIME: the envelope record, then each attachment, the last one marked ME
+				MemoryStream dime = new MemoryStream();
+				Record(dime, 0x04, TypeFormat.Uri, "http://schemas.xmlsoap.org/soap/envelope/", data);
+				for (int i = 0; i < attachments.Count; i++)
+				{
+					MemoryStream payload = new MemoryStream();
+					attachments[i].Stream.Position = 0;
+					attachments[i].Stream.CopyTo(payload);
+					Record(dime, i == attachments.Count - 1 ? 0x02 : 0, attachments[i].TypeFormat, attachments[i].Type, payload.ToArray());
+				}
+				data = dime.ToArray();
+				_request.ContentType = "application/dime";
+			}
 			using (Stream s = _request.GetRequestStream())
 			{
 				s.Write(data, 0, data.Length);
 			}
 			// An error status (a fault) throws here; the proxy reads the reply from the exception.
 			return new SoapWebResponse(_request.GetResponse(), _client);
+		}
+
+		// one DIME record: version 1 with the MB/ME flags, the type format, the lengths of options
+		// (none), id (none), type and data, then the type and the data, each padded to 4 bytes
+		private static void Record(Stream s, int flags, TypeFormat typeFormat, string type, byte[] data)
+		{
+			byte[] t = Encoding.ASCII.GetBytes(type);
+			byte[] head = { (byte)(0x08 | flags), (byte)((int)typeFormat << 4), 0, 0, 0, 0, (byte)(t.Length >> 8), (byte)t.Length,
+				(byte)(data.Length >> 24), (byte)(data.Length >> 16), (byte)(data.Length >> 8), (byte)data.Length };
+			s.Write(head, 0, head.Length);
+			s.Write(t, 0, t.Length);
+			s.Write(new byte[(4 - t.Length % 4) % 4], 0, (4 - t.Length % 4) % 4);
+			s.Write(data, 0, data.Length);
+			s.Write(new byte[(4 - data.Length % 4) % 4], 0, (4 - data.Length % 4) % 4);
 		}
 	}
 

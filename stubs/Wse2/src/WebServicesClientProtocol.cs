@@ -1,6 +1,7 @@
 // Stands in for WSE 2.0's WebServicesClientProtocol, Pipeline and SoapContext
-// (Microsoft.Web.Services2.dll): output filters run on each outgoing envelope, and a DIME reply
-// is split into the SOAP envelope and the response context's attachments.
+// (Microsoft.Web.Services2.dll): output filters run on each outgoing envelope, a request with
+// attachments goes out as DIME, and a DIME reply is split into the SOAP envelope and the response
+// context's attachments.
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -12,11 +13,17 @@ namespace Microsoft.Web.Services2
 	public class WebServicesClientProtocol : SoapHttpClientProtocol
 	{
 		private Pipeline _pipeline = new Pipeline();
+		private SoapContext _requestSoapContext = new SoapContext();
 		private SoapContext _responseSoapContext = new SoapContext();
 
 		public Pipeline Pipeline
 		{
 			get { return _pipeline; }
+		}
+
+		public SoapContext RequestSoapContext
+		{
+			get { return _requestSoapContext; }
 		}
 
 		public SoapContext ResponseSoapContext

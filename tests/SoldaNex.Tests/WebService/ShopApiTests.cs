@@ -48,13 +48,15 @@ insert into sdb_comments (comment_id, for_comment_id, object_type, adm_read_stat
 ");
         }
 
-        /// <summary>Runs SQL on the stand-in's data file, as the README shows with sqlite3.</summary>
-        public void Sql(string text)
+        /// <summary>Runs SQL on the stand-in's data file, as the README shows with sqlite3; returns what it prints.</summary>
+        public string Sql(string text)
         {
             Process sql = Run("sqlite3", _db);
             sql.StandardInput.Write(text);
             sql.StandardInput.Close();
+            string output = sql.StandardOutput.ReadToEnd();
             sql.WaitForExit();
+            return output;
         }
 
         private static Process Run(string file, string args)
