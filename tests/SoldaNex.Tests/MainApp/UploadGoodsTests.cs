@@ -107,7 +107,7 @@ namespace SoldaNex.Tests.MainApp
         private ArrayList Upload(int shopId, params Action<Form>[] answers)
         {
             ArrayList all = new ArrayList();
-            all.Add((Action<Form>)delegate { });
+            all.Add((Action<Form>)AwaitEnd);
             all.AddRange(answers);
             using (MainForm form = new MainForm())
             {
@@ -115,6 +115,16 @@ namespace SoldaNex.Tests.MainApp
                 form.OpenShop(shopId);
                 return Click(new Opener(shopId), "Open", (Action<Form>[])all.ToArray(typeof(Action<Form>)));
             }
+        }
+
+        /// <summary>An answer that leaves the upload window to end by itself, cancelling it after a minute.</summary>
+        private static void AwaitEnd(Form f)
+        {
+            Timer limit = new Timer();
+            limit.Interval = 60000;
+            limit.Tick += delegate { limit.Stop(); f.DialogResult = DialogResult.Abort; };
+            f.Closed += delegate { limit.Stop(); };
+            limit.Start();
         }
 
         private class Opener
