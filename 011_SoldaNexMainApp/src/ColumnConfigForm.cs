@@ -140,6 +140,7 @@ namespace SoldaNex.MainApp
 			// 
 			// lstFree
 			// 
+			this.lstFree.DisplayMember = "displayName";
 			this.lstFree.ItemHeight = 12;
 			this.lstFree.Location = new System.Drawing.Point(18, 40);
 			this.lstFree.Name = "lstFree";
@@ -150,6 +151,7 @@ namespace SoldaNex.MainApp
 			// 
 			// lstCur
 			// 
+			this.lstCur.DisplayMember = "displayName";
 			this.lstCur.ItemHeight = 12;
 			this.lstCur.Location = new System.Drawing.Point(264, 40);
 			this.lstCur.Name = "lstCur";

@@ -81,7 +81,7 @@ namespace SoldaNex.MainApp
             {
                 where = "parent_guid is null or parent_guid='" + catguid.ToString() + "'";
             }
-            foreach (DataRow r in _dsCat.goods_cat
+            foreach (DataRow r in dsCat.goods_cat
                 .Select(where, "p_order"))
             {
                 ShopDataSet.goods_catRow cr = (ShopDataSet.goods_catRow)r;
@@ -244,7 +244,7 @@ namespace SoldaNex.MainApp
         private void M_ExcelEditor_SetImage(object sender, DataGridImageCellEventArgs e)
         {
             // 得到图片名称
-            e.Image = Image.FromFile(@"F:\project\shop\shop48\SoldaNex3\Res\img.gif");
+            e.Image = Image.FromStream(SysConfig.GetResFileStream("img.gif"));
             
             // 读取图片数据库
             string goods_guid = ((DataRowView)((DataTable)_dsGoods.goods).DefaultView[e.Row]).Row["goods_guid"].ToString();
@@ -258,21 +258,26 @@ namespace SoldaNex.MainApp
                     continue;
                 }
                 DataGridImageItem gii = new DataGridImageItem();
-                if (!gr.Isis_remoteNull() && gr.is_remote)//网络图片
-                {
-                    // For a remote image whose source is "N", the big URL is used when present.
-                    // Otherwise source is used as the path.
-                    gii.ImageFile = gr.source.Trim() == "N" && !gr.IsbigNull() ? gr.big : gr.source;
-                }
-                else
-                {
-                    // A local image's source is a file name relative to the shop's HandPic
-                    // directory.
-                    gii.ImageFile = System.IO.Path.Combine(
-                        DataManager.ADM.GetShopServerTypeDir(ServerBaseType.HandPic, _shopId)
-                        , gr.source);
-                }
+                gii.ImageFile = GetImageFile(gr);
                 e.ImageItems.Add(gii);
+            }
+        }
+
+        private string GetImageFile(ShopDataSet.gimagesRow gr)
+        {
+            if (!gr.Isis_remoteNull() && gr.is_remote)//网络图片
+            {
+                // For a remote image whose source is "N", the big URL is used when present.
+                // Otherwise source is used as the path.
+                return gr.source.Trim() == "N" && !gr.IsbigNull() ? gr.big : gr.source;
+            }
+            else
+            {
+                // A local image's source is a file name relative to the shop's HandPic
+                // directory.
+                return System.IO.Path.Combine(
+                    DataManager.ADM.GetShopServerTypeDir(ServerBaseType.HandPic, _shopId)
+                    , gr.source);
             }
         }
 
@@ -286,17 +291,40 @@ namespace SoldaNex.MainApp
         private void M_ExcelEditor_GetImage(object sender, DataGridImageCellEventArgs e)
         {
             string goods_guid = ((DataRowView)((DataTable)_dsGoods.goods).DefaultView[e.Row]).Row["goods_guid"].ToString();
+            ArrayList files = new ArrayList();
             foreach (object o in e.ImageItems)
             {
                 DataGridImageItem item = (DataGridImageItem)o;
+                files.Add(item.ImageFile);
             }
+            // 面板中去掉的图片：未上传的删除，已上传的标记为删除
+            ShopDataSet dsGimages = this.SDM.DataProvider.GetGimagesByGoodsGuid(goods_guid);
+            foreach (ShopDataSet.gimagesRow gr in dsGimages.gimages.Select("sync_state<>-1"))
+            {
+                string file = GetImageFile(gr);
+                if (!files.Contains(file))
+                {
+                    if (gr.sync_state == (int)SyncStates.Added)
+                        gr.Delete();
+                    else
+                        gr.sync_state = (int)SyncStates.Deleted;
+                }
+                files.Remove(file);
+            }
+            // 面板中新增的本地图片
+            ShopDataSet.goodsRow goodsRow = (ShopDataSet.goodsRow)((DataRowView)_dsGoods.goods.DefaultView[e.Row]).Row;
+            foreach (string file in files)
+            {
+                dsGimages.gimages.AddgimagesRow(BizManager.GetGoodsBiz(_shopId).NewGimageLocalRow(goodsRow, dsGimages.gimages,
+                    DataManager.ADM.GetShopServerTypeDir(ServerBaseType.HandPic, _shopId), file));
+            }
+            this.SDM.DataProvider.UpdateGimages(dsGimages);
         }
 
         private void InitGoodsData()
         {
             _dsMemberLV = SDM.DataProvider.GetTable("member_lv", "disabled=false", SyncStates.Added, SyncStates.Modified, SyncStates.Normal);
-            // Loads only goods that have at least one row in gimages.
-            _dsGoods = SDM.DataProvider.GetTable("goods", "goods_guid in (select goods_guid from gimages)", null);
+            _dsGoods = SDM.DataProvider.GetTable("goods", "", null);
 
             // 添加会员价格段
             foreach (ShopDataSet.member_lvRow mr in _dsMemberLV.member_lv)
@@ -410,6 +438,9 @@ namespace SoldaNex.MainApp
                 }
             }
 
+            // Mono's grid draws the new column styles only when bound again.
+            dtgGoods.DataSource = null;
+            dtgGoods.DataSource = _dsGoods.goods;
         }
 
         
@@ -546,6 +577,7 @@ namespace SoldaNex.MainApp
             this.btnSave.ImagePaddingHorizontal = 8;
             this.btnSave.Name = "btnSave";
             this.btnSave.Text = "保存";
+            this.btnSave.Click += new System.EventHandler(this.btnSave_Click);
             // 
             // btnUpload
             // 
@@ -592,6 +624,24 @@ namespace SoldaNex.MainApp
 
         }
 
+        /// <summary>
+        /// 保存表格中修改、新增和删除的商品
+        /// </summary>
+        private void btnSave_Click(object sender, EventArgs e)
+        {
+            this.BindingContext[dtgGoods.DataSource].EndCurrentEdit();
+            SDM.DataProvider.UpdateLocalGoods(_dsGoods);
+            MessageBoxEx.Show("保存成功！");
+        }
+
+        /// <summary>
+        /// 表格中的商品，勾选的商品selected为true
+        /// </summary>
+        public ShopDataSet GoodsData
+        {
+            get { return _dsGoods; }
+        }
+
         private void M_ExcelEditor_CellButtonClicked(object sender, DataGridCellButtonClickEventArgs e)
         {
             MessageBoxEx.Show(e.RowIndex.ToString() + "/" + e.ColIndex.ToString());
@@ -625,6 +675,10 @@ namespace SoldaNex.MainApp
             if (e.Row.IsmarketableNull())
             {
                 e.Row.marketable = true;
+            }
+            if (e.Row.Issync_stateNull())
+            {
+                e.Row.sync_state = (int)SyncStates.Added;
             }
         }
 

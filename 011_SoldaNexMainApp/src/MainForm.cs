@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Windows.Forms;
 
 using SoldaNex.Biz;
+using SoldaNex.Data;
 using SoldaNex.DB;
 using SoldaNex.Plugin;
 using SoldaNex.UI;
@@ -26,6 +27,8 @@ namespace SoldaNex.MainApp
         private System.Windows.Forms.MenuItem miOpenShop;
         private System.Windows.Forms.MenuItem menuItem1;
         private System.Windows.Forms.MenuItem miExit;
+        private System.Windows.Forms.MenuItem miGoods;
+        private System.Windows.Forms.MenuItem miColumnConfig;
         private System.ComponentModel.IContainer components = null;
 
         /// <summary>
@@ -42,6 +45,8 @@ namespace SoldaNex.MainApp
         /// 每个IEventClient模块尚未取走的事件（事件名|参数）
         /// </summary>
         private Hashtable _events = new Hashtable();
+
+        private M_ExcelEditor _goodsEditor;
 
         private ArrayList _plugins = new ArrayList();
         private PluginSite _pluginSite = new PluginSite();
@@ -101,6 +106,8 @@ namespace SoldaNex.MainApp
             AddShopModule("品牌管理", new M_BrandManager(shopId));
             AddShopModule("商品类型", new M_GoodsTypeManager(shopId));
             AddShopModule("会员等级", new M_MemberLVManager(shopId));
+            _goodsEditor = new M_ExcelEditor(shopId);
+            AddShopModule("表格编辑", _goodsEditor);
             tabModules.SelectedIndex = 0;
 
             foreach (IPluginInit plugin in _plugins)
@@ -110,6 +117,14 @@ namespace SoldaNex.MainApp
 
             AssisDB.ShopRow shop = DataManager.ADM.DataProvider.GetShopByID(shopId).Shop[0];
             App.SubmitStat(Convert.ToString(shop["CertClientId"]), DataManager.ADM.GetShopDomainByApiUrl(Convert.ToString(shop["ApiURL"])), StatActionType.running, 0);
+        }
+
+        /// <summary>
+        /// 表格编辑中的商品，勾选的商品selected为true；没有打开店铺时为null
+        /// </summary>
+        private ShopDataSet GetEditorGoods()
+        {
+            return _goodsEditor == null ? null : _goodsEditor.GoodsData;
         }
 
         private void AddShopModule(string text, Control module)
@@ -219,6 +234,8 @@ namespace SoldaNex.MainApp
             this.miOpenShop = new System.Windows.Forms.MenuItem();
             this.menuItem1 = new System.Windows.Forms.MenuItem();
             this.miExit = new System.Windows.Forms.MenuItem();
+            this.miGoods = new System.Windows.Forms.MenuItem();
+            this.miColumnConfig = new System.Windows.Forms.MenuItem();
             this.SuspendLayout();
             // 
             // lstShops
@@ -251,7 +268,8 @@ namespace SoldaNex.MainApp
             // mainMenu1
             // 
             this.mainMenu1.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-                this.miShop});
+                this.miShop,
+                this.miGoods});
             // 
             // miShop
             // 
@@ -278,6 +296,19 @@ namespace SoldaNex.MainApp
             this.miExit.Index = 2;
             this.miExit.Text = "退出(&X)";
             this.miExit.Click += new System.EventHandler(this.miExit_Click);
+            // 
+            // miGoods
+            // 
+            this.miGoods.Index = 1;
+            this.miGoods.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+                this.miColumnConfig});
+            this.miGoods.Text = "商品(&G)";
+            // 
+            // miColumnConfig
+            // 
+            this.miColumnConfig.Index = 0;
+            this.miColumnConfig.Text = "列设置(&L)";
+            this.miColumnConfig.Click += new System.EventHandler(this.miColumnConfig_Click);
             // 
             // MainForm
             // 
@@ -311,6 +342,22 @@ namespace SoldaNex.MainApp
         private void miExit_Click(object sender, EventArgs e)
         {
             Close();
+        }
+
+        /// <summary>
+        /// 商品列表的列设置，保存到dataConfig.xml
+        /// </summary>
+        private void miColumnConfig_Click(object sender, EventArgs e)
+        {
+            dataConfig config = new dataConfig();
+            config.ReadXml(SysConfig.DataConfigFile);
+            dataConfig defaultConfig = new dataConfig();
+            defaultConfig.ReadXml(SysConfig.DefaultDataConfigFile);
+            ColumnConfigForm frm = new ColumnConfigForm(config, defaultConfig, "goods", true);
+            if (frm.ShowDialog() == DialogResult.OK)
+            {
+                frm.ConfigData.WriteXml(SysConfig.DataConfigFile);
+            }
         }
 
         #endregion

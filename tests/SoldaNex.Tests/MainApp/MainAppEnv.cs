@@ -9,8 +9,8 @@ using SoldaNex.TypeLib;
 
 namespace SoldaNex.Tests.MainApp
 {
-    /// <summary>The MainApp's settings pointed at a folder of its own (a copy of the built assis.mdb, the
-    /// shop template, config, plugin and temp folders), as its .config file would point them; and a
+    /// <summary>The MainApp's settings pointed at a folder of its own (a copy of the built assis.mdb and of
+    /// the column settings, the shop template, config, plugin and temp folders), as its .config file would point them; and a
     /// driver that answers the modal dialogs a module opens.</summary>
     public static class MainAppEnv
     {
@@ -21,11 +21,13 @@ namespace SoldaNex.Tests.MainApp
             string baseDir = AppDomain.CurrentDomain.BaseDirectory;
             Directory.CreateDirectory(Dir);
             File.Copy(Path.Combine(baseDir, "assis.mdb"), Path.Combine(Dir, "assis.mdb"));
+            File.Copy(Path.Combine(baseDir, "config", "dataConfig.xml"), Path.Combine(Dir, "dataConfig.xml"));
             File.WriteAllText(Path.Combine(Dir, "SoldaNex.MainApp.exe.config"), "<configuration><appSettings>"
                 + "<add key='AssisDataFile' value='" + Path.Combine(Dir, "assis.mdb") + "'/>"
                 + "<add key='ShopDataTemplateDir' value='" + Path.Combine(baseDir, "template") + "'/>"
                 + "<add key='ShopDataDir' value='" + Path.Combine(Dir, "shop") + "'/>"
                 + "<add key='ConfigPath' value='" + Path.Combine(baseDir, "config") + "'/>"
+                + "<add key='DataConfigFile' value='" + Path.Combine(Dir, "dataConfig.xml") + "'/>"
                 + "<add key='AssisPluginDir' value='" + Path.Combine(Dir, "plugin") + "'/>"
                 + "<add key='AssisTempDir' value='" + Path.Combine(Dir, "temp") + "'/>"
                 + "</appSettings></configuration>");
