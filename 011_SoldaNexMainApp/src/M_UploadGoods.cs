@@ -1,7 +1,5 @@
 using System;
 using System.Collections;
-using System.ComponentModel;
-using System.Data;
 using System.IO;
 using System.Text;
 using System.Threading;

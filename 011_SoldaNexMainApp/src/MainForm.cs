@@ -29,6 +29,7 @@ namespace SoldaNex.MainApp
         private System.Windows.Forms.MenuItem miExit;
         private System.Windows.Forms.MenuItem miGoods;
         private System.Windows.Forms.MenuItem miColumnConfig;
+        private System.Windows.Forms.MenuItem miUploadGoods;
         private System.ComponentModel.IContainer components = null;
 
         /// <summary>
@@ -236,6 +237,7 @@ namespace SoldaNex.MainApp
             this.miExit = new System.Windows.Forms.MenuItem();
             this.miGoods = new System.Windows.Forms.MenuItem();
             this.miColumnConfig = new System.Windows.Forms.MenuItem();
+            this.miUploadGoods = new System.Windows.Forms.MenuItem();
             this.SuspendLayout();
             // 
             // lstShops
@@ -301,7 +303,8 @@ namespace SoldaNex.MainApp
             // 
             this.miGoods.Index = 1;
             this.miGoods.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-                this.miColumnConfig});
+                this.miColumnConfig,
+                this.miUploadGoods});
             this.miGoods.Text = "商品(&G)";
             // 
             // miColumnConfig
@@ -309,6 +312,12 @@ namespace SoldaNex.MainApp
             this.miColumnConfig.Index = 0;
             this.miColumnConfig.Text = "列设置(&L)";
             this.miColumnConfig.Click += new System.EventHandler(this.miColumnConfig_Click);
+            // 
+            // miUploadGoods
+            // 
+            this.miUploadGoods.Index = 1;
+            this.miUploadGoods.Text = "上传商品(&U)";
+            this.miUploadGoods.Click += new System.EventHandler(this.miUploadGoods_Click);
             // 
             // MainForm
             // 
@@ -358,6 +367,41 @@ namespace SoldaNex.MainApp
             {
                 frm.ConfigData.WriteXml(SysConfig.DataConfigFile);
             }
+        }
+
+        /// <summary>
+        /// 把表格编辑中勾选的商品上传到网店
+        /// </summary>
+        private void miUploadGoods_Click(object sender, EventArgs e)
+        {
+            ShopDataSet dsGoods = GetEditorGoods();
+            if (dsGoods == null)
+            {
+                DevComponents.DotNetBar.MessageBoxEx.Show("请先打开店铺！");
+                return;
+            }
+            ArrayList guids = new ArrayList();
+            foreach (ShopDataSet.goodsRow row in dsGoods.goods)
+            {
+                if (!row.IsNull("selected") && row.selected)
+                {
+                    guids.Add(row.goods_guid);
+                }
+            }
+            if (guids.Count == 0)
+            {
+                DevComponents.DotNetBar.MessageBoxEx.Show("请选择要上传的商品！");
+                return;
+            }
+            new UploadGoodsForm(_shopId, "goods_guid in ('" + String.Join("','", (string[])guids.ToArray(typeof(string))) + "')").ShowDialog();
+
+            // 上传改了商品的ID和同步状态，表格编辑重新读取商品，免得保存时写回旧值
+            Control page = _goodsEditor.Parent;
+            _goodsEditor.Dispose();
+            _goodsEditor = new M_ExcelEditor(_shopId);
+            _goodsEditor.RegisterUIObserver(this);
+            _goodsEditor.Dock = DockStyle.Fill;
+            page.Controls.Add(_goodsEditor);
         }
 
         #endregion

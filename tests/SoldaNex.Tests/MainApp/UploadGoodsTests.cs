@@ -25,7 +25,7 @@ namespace SoldaNex.Tests.MainApp
             _server = server;
         }
 
-        /// <summary>A shop of the stand-in (client c1 signing with the salt) holding two new goods of a new type,
+        /// <summary>A shop of the stand-in (client c1 signing with the salt) holding three new goods of a new type,
         /// brand and sub-category, each with a product and a local image.</summary>
         private int Shop(string salt, string key)
         {
@@ -60,7 +60,7 @@ namespace SoldaNex.Tests.MainApp
                 cr.sync_state = (int)SyncStates.Added;
                 ds.goods_cat.Addgoods_catRow(cr);
             }
-            for (int i = 1; i <= 2; i++)
+            for (int i = 1; i <= 3; i++)
             {
                 ShopDataSet.goodsRow gr = ds.goods.NewgoodsRow();
                 gr.goods_guid = "g" + key + i;
@@ -102,8 +102,8 @@ namespace SoldaNex.Tests.MainApp
             return shopId;
         }
 
-        /// <summary>Runs the upload of the shop's goods as the main window does and returns the dialogs shown, the
-        /// upload window left to end by itself.</summary>
+        /// <summary>Uploads the first two goods, ticked in the grid editor, from the main window's menu and returns
+        /// the dialogs shown, the upload window left to end by itself.</summary>
         private ArrayList Upload(int shopId, params Action<Form>[] answers)
         {
             ArrayList all = new ArrayList();
@@ -113,7 +113,14 @@ namespace SoldaNex.Tests.MainApp
             {
                 form.Show();
                 form.OpenShop(shopId);
-                return Click(new Opener(shopId), "Open", (Action<Form>[])all.ToArray(typeof(Action<Form>)));
+                foreach (ShopDataSet.goodsRow gr in Module<M_ExcelEditor>(form).GoodsData.goods)
+                {
+                    gr.selected = gr.name != "杯子3";
+                }
+                ArrayList dialogs = Click(form, "miUploadGoods_Click", (Action<Form>[])all.ToArray(typeof(Action<Form>)));
+                // the grid editor, saved after the upload, keeps what the upload stored
+                Click(Module<M_ExcelEditor>(form), "btnSave_Click", Answer(DialogResult.OK));
+                return dialogs;
             }
         }
 
@@ -127,15 +134,8 @@ namespace SoldaNex.Tests.MainApp
             limit.Start();
         }
 
-        private class Opener
-        {
-            private int _shopId;
-            public Opener(int shopId) { _shopId = shopId; }
-            private void Open(object sender, EventArgs e) { new UploadGoodsForm(_shopId, "1=1").ShowDialog(); }
-        }
-
         [Fact]
-        public void TwoGoodsEndOnTheShopWithTheirProductsAndImagesAndTheirIdsAreStored()
+        public void TheTickedGoodsEndOnTheShopWithTheirProductsAndImagesAndTheirIdsAreStored()
         {
             int shopId = Shop("salt1", "A");
             ArrayList dialogs = Upload(shopId);
@@ -143,10 +143,13 @@ namespace SoldaNex.Tests.MainApp
             Assert.Equal(DialogResult.OK, ((Form)dialogs[0]).DialogResult);
 
             IShopDataProvider dp = DataManager.SDM(shopId).DataProvider;
-            Assert.Equal(0, dp.GetTableCount("goods", "", SyncStates.Added, SyncStates.Modified));
-            foreach (ShopDataSet.goodsRow gr in dp.GetTable("goods", "").goods)
+            // the goods not ticked stays to be uploaded
+            Assert.Equal(1, dp.GetTableCount("goods", "goods_guid='gA3'", SyncStates.Added));
+            Assert.Equal("", _server.Sql("select * from sdb_goods where goods_guid='gA3';"));
+            ShopDataSet synced = dp.GetTable("goods", "", SyncStates.Synced);
+            Assert.Equal(2, synced.goods.Count);
+            foreach (ShopDataSet.goodsRow gr in synced.goods)
             {
-                Assert.Equal((int)SyncStates.Synced, gr.sync_state);
                 // the goods row on the shop under the stored id, with the shop's ids of its category, type and brand
                 Assert.Equal(gr.name + "|" + gr.cat_id + "|" + gr.type_id + "|" + gr.brand_id + "\n",
                     _server.Sql("select name, cat_id, type_id, brand_id from sdb_goods where goods_id=" + gr.goods_id + " and goods_guid='" + gr.goods_guid + "';"));
