@@ -584,6 +584,7 @@ namespace SoldaNex.MainApp
             this.btnUpload.ImagePaddingHorizontal = 8;
             this.btnUpload.Name = "btnUpload";
             this.btnUpload.Text = "上传";
+            this.btnUpload.Click += new System.EventHandler(this.btnUpload_Click);
             // 
             // dtgGoods
             // 
@@ -632,6 +633,30 @@ namespace SoldaNex.MainApp
             this.BindingContext[dtgGoods.DataSource].EndCurrentEdit();
             SDM.DataProvider.UpdateLocalGoods(_dsGoods);
             MessageBoxEx.Show("保存成功！");
+        }
+
+        private void btnUpload_Click(object sender, EventArgs e)
+        {
+            UploadSelectedGoods();
+        }
+
+        /// <summary>
+        /// 把勾选的商品上传到网店；上传改了商品的ID和同步状态，之后重新读取商品，免得保存时写回旧值
+        /// </summary>
+        public void UploadSelectedGoods()
+        {
+            ArrayList guids = new ArrayList();
+            foreach (ShopDataSet.goodsRow row in _dsGoods.goods.Select("selected=true"))
+            {
+                guids.Add(row.goods_guid);
+            }
+            if (guids.Count == 0)
+            {
+                MessageBoxEx.Show("请选择要上传的商品！");
+                return;
+            }
+            new UploadGoodsForm(_shopId, "goods_guid in ('" + String.Join("','", (string[])guids.ToArray(typeof(string))) + "')").ShowDialog();
+            InitGoodsData();
         }
 
         /// <summary>

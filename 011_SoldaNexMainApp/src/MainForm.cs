@@ -374,34 +374,12 @@ namespace SoldaNex.MainApp
         /// </summary>
         private void miUploadGoods_Click(object sender, EventArgs e)
         {
-            ShopDataSet dsGoods = GetEditorGoods();
-            if (dsGoods == null)
+            if (_goodsEditor == null)
             {
                 DevComponents.DotNetBar.MessageBoxEx.Show("请先打开店铺！");
                 return;
             }
-            ArrayList guids = new ArrayList();
-            foreach (ShopDataSet.goodsRow row in dsGoods.goods)
-            {
-                if (!row.IsNull("selected") && row.selected)
-                {
-                    guids.Add(row.goods_guid);
-                }
-            }
-            if (guids.Count == 0)
-            {
-                DevComponents.DotNetBar.MessageBoxEx.Show("请选择要上传的商品！");
-                return;
-            }
-            new UploadGoodsForm(_shopId, "goods_guid in ('" + String.Join("','", (string[])guids.ToArray(typeof(string))) + "')").ShowDialog();
-
-            // 上传改了商品的ID和同步状态，表格编辑重新读取商品，免得保存时写回旧值
-            Control page = _goodsEditor.Parent;
-            _goodsEditor.Dispose();
-            _goodsEditor = new M_ExcelEditor(_shopId);
-            _goodsEditor.RegisterUIObserver(this);
-            _goodsEditor.Dock = DockStyle.Fill;
-            page.Controls.Add(_goodsEditor);
+            _goodsEditor.UploadSelectedGoods();
         }
 
         #endregion
