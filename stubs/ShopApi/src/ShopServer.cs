@@ -1,7 +1,7 @@
 // Stands in for the BeldeVan shop server: its shopadmin/api.php SOAP API (RPC/encoded in, DIME
 // replies with CSV attachments out, every request signed with BELDEVAN-SEC), the back-office page
 // that a redirect token opens, and the client stats URL. Its data is a SQLite file of sdb_* tables.
-// Usage: mono ShopApi.exe PORT [DBFILE]; a missing DBFILE is made from shopapi.sql beside the program.
+// Usage: mono ShopApi.exe PORT [DBFILE]; a missing DBFILE is made from shopapi.sql and storefront.sql beside the program.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -16,7 +16,7 @@ using Mono.Data.Sqlite;
 
 namespace SoldaNex.Stubs.ShopApi
 {
-	public class ShopServer
+	public partial class ShopServer
 	{
 		private const string SoapNs = "http://schemas.xmlsoap.org/soap/envelope/";
 		private static readonly string[] CompareSigns = { "=", "<>", "!=", ">", "<", ">=", "<=", "like", "in" };
@@ -36,6 +36,7 @@ namespace SoldaNex.Stubs.ShopApi
 			if (create)
 			{
 				server.Command(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "shopapi.sql"))).ExecuteNonQuery();
+				server.Command(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "storefront.sql"))).ExecuteNonQuery();
 			}
 			HttpListener listener = new HttpListener();
 			listener.Prefixes.Add("http://127.0.0.1:" + int.Parse(args[0]) + "/");
@@ -66,7 +67,7 @@ namespace SoldaNex.Stubs.ShopApi
 			}
 			else if (req.Url.AbsolutePath != "/shopadmin/api.php")
 			{
-				Answer(ctx, 404, "text/plain", "not found");
+				StoreFront(ctx);
 			}
 			else if (req.HttpMethod == "GET")
 			{
