@@ -375,8 +375,12 @@ namespace SoldaNex.MainApp
                 string caturl = (string)spdSubTask.Args.Get("caturl");
                 string catguid = (string)spdSubTask.Args.Get("catguid");
                 string pagemode = (string)spdSubTask.Cache.Get("pagemode");
-                // Only the "psize-icount" page mode produces extra pages. In any other mode the
-                // category yields no page URLs at all, not even its first page.
+                // The category's first page is always read. Only the "psize-icount" page mode
+                // produces extra pages.
+                _downCatPages.Add(caturl);
+                // Every page URL must be unique here, because Hashtable.Add throws on a
+                // repeated key and the catch below then shows the error.
+                _catPage2IdList.Add(caturl, catguid);
                 if (pagemode == "psize-icount")
                 {
                     string pagesize = (string)spdSubTask.Cache.Get("pagesize");
@@ -399,10 +403,6 @@ namespace SoldaNex.MainApp
                         if ((itemcount % pgsize) > 0)
                             pgcount++;
                     }
-                    _downCatPages.Add(caturl);
-                    // Every page URL must be unique here, because Hashtable.Add throws on a
-                    // repeated key and the catch below then shows the error.
-                    _catPage2IdList.Add(caturl, catguid);
                     if (pgcount > 1 && catpageuri != null)
                     {
                         catpageuri = UrlHelper.FormatFullPathUrl(caturl, catpageuri);
@@ -503,7 +503,7 @@ namespace SoldaNex.MainApp
                         if (itemList[i].GetType() == typeof(string[]))
                         {
                             string[] item = (string[])itemList[i];
-                            if (item != null && item.Length >= 2 && !_downItemList.ContainsKey(item[1]))
+                            if (item != null && item.Length >= 2 && !_downItemList.ContainsKey(UrlHelper.FormatFullPathUrl(caturl, item[1].Trim())))
                             {
                                 string url = item[1].Trim();
                                 string name = item[0].Trim();
@@ -654,7 +654,9 @@ namespace SoldaNex.MainApp
                                 dataset.goods[0][fieldname] = itemp;
                             }
                         }
-                        dataset.goods[0].marketable = true;
+                        // 取到了商品页的内容才算下载了详细信息
+                        if (item_desc != null || item_quantity != null || item_weight != null || item_unit != null || item_mktprice != null || item_price != null || item_name != null)
+                            dataset.goods[0].marketable = true;
                         // The image list is rebuilt only when image download is on and the page
                         // listed at least one big image. Otherwise the existing image rows stay
                         // untouched.
@@ -803,6 +805,10 @@ namespace SoldaNex.MainApp
                             {
                                 //先删除已有货品
                                 SDM.DataProvider.Execute("delete from products where goods_guid='" + goods_guid + "'");
+                                // 已有货品的规格索引随货品一起删除
+                                indexdb = SDM.DataProvider.GetTable("goods_spec_index", "goods_guid='" + goods_guid + "'", null);
+                                foreach (ShopDataSet.goods_spec_indexRow oldidx in indexdb.goods_spec_index)
+                                    oldidx.Delete();
                                 int snum = 1;
                                 foreach (string key in pdtDescList.GetKeys())
                                 {
@@ -1520,9 +1526,11 @@ namespace SoldaNex.MainApp
 			_schdGetCatPages.EndTaskPool();
 			_schdGetCatItems.EndTaskPool();
 			_schdGetItemDesc.EndTaskPool();
+			_schdGetItemImage.EndTaskPool();
 			_schdGetCatPages.ClearTaskPool();
 			_schdGetCatItems.ClearTaskPool();
 			_schdGetItemDesc.ClearTaskPool();
+			_schdGetItemImage.ClearTaskPool();
 
             // The shop id comes from the combo item name, and 0 if that name does not parse.
             _down_shopId = ConvertHelper.ParseInt(((ComboBoxItem)cmbShopsDown.SelectedItem).Name, 0);
@@ -1607,6 +1615,7 @@ namespace SoldaNex.MainApp
 			_schdGetCatPages.EndTaskPool();
 			_schdGetCatItems.EndTaskPool();
 			_schdGetItemDesc.EndTaskPool();
+			_schdGetItemImage.EndTaskPool();
 			pbDown.Value = 0;
 			lblDown.Text = "";
 			btnStartDown.Visible = true;
@@ -1641,6 +1650,8 @@ namespace SoldaNex.MainApp
         private void cmbShopsDown_SelectedIndexChanged(object sender, EventArgs e)
         {
             _down_shopId = ConvertHelper.ParseInt(((ComboBoxItem)cmbShopsDown.SelectedItem).Name, 0);
+            // 没打开过的店铺先建数据目录
+            DataManager.ADM.InitShopData(_down_shopId);
             BindCatList();
         }
 
@@ -1656,6 +1667,23 @@ namespace SoldaNex.MainApp
             cmbCats.Items.Add(new IdNameListItem(0, "", ""));
             FillCatList(ds.goods_cat, cmbCats, "", 0);
             cmbCats.SelectedIndex = 0;
+        }
+
+        /// <summary>
+        /// 循环绑定分类到下拉框中：子分类紧跟在父分类之后，按层级缩进
+        /// </summary>
+        private void FillCatList(ShopDataSet.goods_catDataTable dtCat, DevComponents.DotNetBar.Controls.ComboBoxEx cmb, string catguid, int level)
+        {
+            string filter = "parent_guid='" + catguid + "'";
+            if (catguid == "")
+            {
+                filter = "parent_guid is null or parent_guid=''";
+            }
+            foreach (ShopDataSet.goods_catRow r in dtCat.Select(filter, "p_order"))
+            {
+                cmb.Items.Add(new IdNameListItem(r.Iscat_idNull() ? 0 : r.cat_id, r.cat_guid, FormHelper.GetLevelPrefix(level) + (r.Iscat_nameNull() ? "" : r.cat_name)));
+                FillCatList(dtCat, cmb, r.cat_guid, level + 1);
+            }
         }
         #endregion
 		#endregion

@@ -53,6 +53,7 @@ namespace SoldaNex.MainApp
             Text = SysConfig.AppName;
 
             InitShops();
+            tabModules.TabPages.Add(AddModule("商品数据转换", new M_General_Download()));
             InitPlugins();
         }
 
