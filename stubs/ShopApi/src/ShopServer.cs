@@ -2,7 +2,7 @@
 // replies with CSV attachments out, every request signed with BELDEVAN-SEC; uploaded rows, files and
 // goods images, sent as DIME attachments, go into its tables), the back-office page that a redirect
 // token opens, and the client stats URL. Its data is a SQLite file of sdb_* tables.
-// Usage: mono ShopApi.exe PORT [DBFILE]; a missing DBFILE is made from shopapi.sql beside the program.
+// Usage: mono ShopApi.exe PORT [DBFILE]; a missing DBFILE is made from shopapi.sql and storefront.sql beside the program.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -17,7 +17,7 @@ using Mono.Data.Sqlite;
 
 namespace SoldaNex.Stubs.ShopApi
 {
-	public class ShopServer
+	public partial class ShopServer
 	{
 		private const string SoapNs = "http://schemas.xmlsoap.org/soap/envelope/";
 		private static readonly string[] CompareSigns = { "=", "<>", "!=", ">", "<", ">=", "<=", "like", "in" };
@@ -37,6 +37,7 @@ namespace SoldaNex.Stubs.ShopApi
 			if (create)
 			{
 				server.Command(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "shopapi.sql"))).ExecuteNonQuery();
+				server.Command(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "storefront.sql"))).ExecuteNonQuery();
 			}
 			HttpListener listener = new HttpListener();
 			listener.Prefixes.Add("http://127.0.0.1:" + int.Parse(args[0]) + "/");
@@ -67,7 +68,7 @@ namespace SoldaNex.Stubs.ShopApi
 			}
 			else if (req.Url.AbsolutePath != "/shopadmin/api.php")
 			{
-				Answer(ctx, 404, "text/plain", "not found");
+				StoreFront(ctx);
 			}
 			else if (req.HttpMethod == "GET")
 			{
