@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Windows.Forms;
 
 using SoldaNex.Biz;
+using SoldaNex.Data;
 using SoldaNex.DB;
 using SoldaNex.Plugin;
 using SoldaNex.TypeLib;
@@ -28,6 +29,8 @@ namespace SoldaNex.MainApp
         private System.Windows.Forms.MenuItem menuItem1;
         private System.Windows.Forms.MenuItem miExit;
         private System.Windows.Forms.MenuItem miGoods;
+        private System.Windows.Forms.MenuItem miColumnConfig;
+        private System.Windows.Forms.MenuItem miUploadGoods;
         private System.Windows.Forms.MenuItem miNewGoods;
         private System.Windows.Forms.MenuItem miEditGoods;
         private System.Windows.Forms.MenuItem menuItem2;
@@ -49,6 +52,8 @@ namespace SoldaNex.MainApp
         /// </summary>
         private Hashtable _events = new Hashtable();
 
+        private M_ExcelEditor _goodsEditor;
+
         private ArrayList _plugins = new ArrayList();
         private PluginSite _pluginSite = new PluginSite();
 
@@ -59,6 +64,7 @@ namespace SoldaNex.MainApp
             Text = SysConfig.AppName;
 
             InitShops();
+            tabModules.TabPages.Add(AddModule("商品数据转换", new M_General_Download()));
             InitPlugins();
         }
 
@@ -107,8 +113,9 @@ namespace SoldaNex.MainApp
             AddShopModule("品牌管理", new M_BrandManager(shopId));
             AddShopModule("商品类型", new M_GoodsTypeManager(shopId));
             AddShopModule("会员等级", new M_MemberLVManager(shopId));
+            _goodsEditor = new M_ExcelEditor(shopId);
+            AddShopModule("表格编辑", _goodsEditor);
             tabModules.SelectedIndex = 0;
-            miGoods.Enabled = true;
 
             foreach (IPluginInit plugin in _plugins)
             {
@@ -117,6 +124,14 @@ namespace SoldaNex.MainApp
 
             AssisDB.ShopRow shop = DataManager.ADM.DataProvider.GetShopByID(shopId).Shop[0];
             App.SubmitStat(Convert.ToString(shop["CertClientId"]), DataManager.ADM.GetShopDomainByApiUrl(Convert.ToString(shop["ApiURL"])), StatActionType.running, 0);
+        }
+
+        /// <summary>
+        /// 表格编辑中的商品，勾选的商品selected为true；没有打开店铺时为null
+        /// </summary>
+        private ShopDataSet GetEditorGoods()
+        {
+            return _goodsEditor == null ? null : _goodsEditor.GoodsData;
         }
 
         private void AddShopModule(string text, Control module)
@@ -227,6 +242,8 @@ namespace SoldaNex.MainApp
             this.menuItem1 = new System.Windows.Forms.MenuItem();
             this.miExit = new System.Windows.Forms.MenuItem();
             this.miGoods = new System.Windows.Forms.MenuItem();
+            this.miColumnConfig = new System.Windows.Forms.MenuItem();
+            this.miUploadGoods = new System.Windows.Forms.MenuItem();
             this.miNewGoods = new System.Windows.Forms.MenuItem();
             this.miEditGoods = new System.Windows.Forms.MenuItem();
             this.menuItem2 = new System.Windows.Forms.MenuItem();
@@ -294,35 +311,48 @@ namespace SoldaNex.MainApp
             // 
             // miGoods
             // 
-            this.miGoods.Enabled = false;
             this.miGoods.Index = 1;
             this.miGoods.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+                this.miColumnConfig,
+                this.miUploadGoods,
+                this.menuItem2,
                 this.miNewGoods,
                 this.miEditGoods,
-                this.menuItem2,
                 this.miNewSpec});
             this.miGoods.Text = "商品(&G)";
             // 
-            // miNewGoods
+            // miColumnConfig
             // 
-            this.miNewGoods.Index = 0;
-            this.miNewGoods.Text = "新增商品(&N)";
-            this.miNewGoods.Click += new System.EventHandler(this.miNewGoods_Click);
+            this.miColumnConfig.Index = 0;
+            this.miColumnConfig.Text = "列设置(&L)";
+            this.miColumnConfig.Click += new System.EventHandler(this.miColumnConfig_Click);
             // 
-            // miEditGoods
+            // miUploadGoods
             // 
-            this.miEditGoods.Index = 1;
-            this.miEditGoods.Text = "编辑商品(&E)";
-            this.miEditGoods.Click += new System.EventHandler(this.miEditGoods_Click);
+            this.miUploadGoods.Index = 1;
+            this.miUploadGoods.Text = "上传商品(&U)";
+            this.miUploadGoods.Click += new System.EventHandler(this.miUploadGoods_Click);
             // 
             // menuItem2
             // 
             this.menuItem2.Index = 2;
             this.menuItem2.Text = "-";
             // 
+            // miNewGoods
+            // 
+            this.miNewGoods.Index = 3;
+            this.miNewGoods.Text = "新增商品(&N)";
+            this.miNewGoods.Click += new System.EventHandler(this.miNewGoods_Click);
+            // 
+            // miEditGoods
+            // 
+            this.miEditGoods.Index = 4;
+            this.miEditGoods.Text = "编辑商品(&E)";
+            this.miEditGoods.Click += new System.EventHandler(this.miEditGoods_Click);
+            // 
             // miNewSpec
             // 
-            this.miNewSpec.Index = 3;
+            this.miNewSpec.Index = 5;
             this.miNewSpec.Text = "新增规格(&P)";
             this.miNewSpec.Click += new System.EventHandler(this.miNewSpec_Click);
             // 
@@ -360,8 +390,41 @@ namespace SoldaNex.MainApp
             Close();
         }
 
+        /// <summary>
+        /// 商品列表的列设置，保存到dataConfig.xml
+        /// </summary>
+        private void miColumnConfig_Click(object sender, EventArgs e)
+        {
+            dataConfig config = new dataConfig();
+            config.ReadXml(SysConfig.DataConfigFile);
+            dataConfig defaultConfig = new dataConfig();
+            defaultConfig.ReadXml(SysConfig.DefaultDataConfigFile);
+            ColumnConfigForm frm = new ColumnConfigForm(config, defaultConfig, "goods", true);
+            if (frm.ShowDialog() == DialogResult.OK)
+            {
+                frm.ConfigData.WriteXml(SysConfig.DataConfigFile);
+            }
+        }
+
+        /// <summary>
+        /// 把表格编辑中勾选的商品上传到网店
+        /// </summary>
+        private void miUploadGoods_Click(object sender, EventArgs e)
+        {
+            if (_goodsEditor == null)
+            {
+                DevComponents.DotNetBar.MessageBoxEx.Show("请先打开店铺！");
+                return;
+            }
+            _goodsEditor.UploadSelectedGoods();
+        }
+
         private void miNewGoods_Click(object sender, EventArgs e)
         {
+            if (NoShop())
+            {
+                return;
+            }
             ShopDataSet ds = BizManager.GetGoodsBiz(_shopId).CreateNewGoods("");
             new GoodsForm(_shopId, ds, EditMode.Add, null).ShowDialog(this);
         }
@@ -371,6 +434,10 @@ namespace SoldaNex.MainApp
         /// </summary>
         private void miEditGoods_Click(object sender, EventArgs e)
         {
+            if (NoShop())
+            {
+                return;
+            }
             SelectGoodsForm dlg = new SelectGoodsForm(_shopId, GoodsListType.GoodsList);
             if (dlg.ShowDialog(this) == DialogResult.OK && dlg.SelectedGoods.Count > 0)
             {
@@ -383,12 +450,29 @@ namespace SoldaNex.MainApp
 
         private void miNewSpec_Click(object sender, EventArgs e)
         {
+            if (NoShop())
+            {
+                return;
+            }
             ShopDataSet ds = new ShopDataSet();
             ShopDataSet.specificationRow row = (ShopDataSet.specificationRow)ds.specification.NewRow();
             row.spec_guid = Guid.NewGuid().ToString();
             row.sync_state = (int)SyncStates.Added;
             ds.specification.Rows.Add(row);
             new EditSpecForm(_shopId, ds, EditMode.Add).ShowDialog(this);
+        }
+
+        /// <summary>
+        /// 没有打开店铺时提示
+        /// </summary>
+        private bool NoShop()
+        {
+            if (_shopId == 0)
+            {
+                DevComponents.DotNetBar.MessageBoxEx.Show("请先打开店铺！");
+                return true;
+            }
+            return false;
         }
 
         #endregion
