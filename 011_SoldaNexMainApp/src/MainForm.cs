@@ -8,6 +8,7 @@ using SoldaNex.Biz;
 using SoldaNex.Data;
 using SoldaNex.DB;
 using SoldaNex.Plugin;
+using SoldaNex.TypeLib;
 using SoldaNex.UI;
 
 namespace SoldaNex.MainApp
@@ -30,6 +31,10 @@ namespace SoldaNex.MainApp
         private System.Windows.Forms.MenuItem miGoods;
         private System.Windows.Forms.MenuItem miColumnConfig;
         private System.Windows.Forms.MenuItem miUploadGoods;
+        private System.Windows.Forms.MenuItem miNewGoods;
+        private System.Windows.Forms.MenuItem miEditGoods;
+        private System.Windows.Forms.MenuItem menuItem2;
+        private System.Windows.Forms.MenuItem miNewSpec;
         private System.ComponentModel.IContainer components = null;
 
         /// <summary>
@@ -239,6 +244,10 @@ namespace SoldaNex.MainApp
             this.miGoods = new System.Windows.Forms.MenuItem();
             this.miColumnConfig = new System.Windows.Forms.MenuItem();
             this.miUploadGoods = new System.Windows.Forms.MenuItem();
+            this.miNewGoods = new System.Windows.Forms.MenuItem();
+            this.miEditGoods = new System.Windows.Forms.MenuItem();
+            this.menuItem2 = new System.Windows.Forms.MenuItem();
+            this.miNewSpec = new System.Windows.Forms.MenuItem();
             this.SuspendLayout();
             // 
             // lstShops
@@ -305,7 +314,11 @@ namespace SoldaNex.MainApp
             this.miGoods.Index = 1;
             this.miGoods.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
                 this.miColumnConfig,
-                this.miUploadGoods});
+                this.miUploadGoods,
+                this.menuItem2,
+                this.miNewGoods,
+                this.miEditGoods,
+                this.miNewSpec});
             this.miGoods.Text = "商品(&G)";
             // 
             // miColumnConfig
@@ -319,6 +332,29 @@ namespace SoldaNex.MainApp
             this.miUploadGoods.Index = 1;
             this.miUploadGoods.Text = "上传商品(&U)";
             this.miUploadGoods.Click += new System.EventHandler(this.miUploadGoods_Click);
+            // 
+            // menuItem2
+            // 
+            this.menuItem2.Index = 2;
+            this.menuItem2.Text = "-";
+            // 
+            // miNewGoods
+            // 
+            this.miNewGoods.Index = 3;
+            this.miNewGoods.Text = "新增商品(&N)";
+            this.miNewGoods.Click += new System.EventHandler(this.miNewGoods_Click);
+            // 
+            // miEditGoods
+            // 
+            this.miEditGoods.Index = 4;
+            this.miEditGoods.Text = "编辑商品(&E)";
+            this.miEditGoods.Click += new System.EventHandler(this.miEditGoods_Click);
+            // 
+            // miNewSpec
+            // 
+            this.miNewSpec.Index = 5;
+            this.miNewSpec.Text = "新增规格(&P)";
+            this.miNewSpec.Click += new System.EventHandler(this.miNewSpec_Click);
             // 
             // MainForm
             // 
@@ -381,6 +417,62 @@ namespace SoldaNex.MainApp
                 return;
             }
             _goodsEditor.UploadSelectedGoods();
+        }
+
+        private void miNewGoods_Click(object sender, EventArgs e)
+        {
+            if (NoShop())
+            {
+                return;
+            }
+            ShopDataSet ds = BizManager.GetGoodsBiz(_shopId).CreateNewGoods("");
+            new GoodsForm(_shopId, ds, EditMode.Add, null).ShowDialog(this);
+        }
+
+        /// <summary>
+        /// 选出的商品逐个编辑，可以上一个、下一个
+        /// </summary>
+        private void miEditGoods_Click(object sender, EventArgs e)
+        {
+            if (NoShop())
+            {
+                return;
+            }
+            SelectGoodsForm dlg = new SelectGoodsForm(_shopId, GoodsListType.GoodsList);
+            if (dlg.ShowDialog(this) == DialogResult.OK && dlg.SelectedGoods.Count > 0)
+            {
+                GoodsDataNav nav = new GoodsDataNav(dlg.SelectedGoods);
+                ShopDataSet ds = new ShopDataSet();
+                ds.goods.ImportRow(nav.DataNav_CurrentRow());
+                new GoodsForm(_shopId, ds, EditMode.Edit, nav).ShowDialog(this);
+            }
+        }
+
+        private void miNewSpec_Click(object sender, EventArgs e)
+        {
+            if (NoShop())
+            {
+                return;
+            }
+            ShopDataSet ds = new ShopDataSet();
+            ShopDataSet.specificationRow row = (ShopDataSet.specificationRow)ds.specification.NewRow();
+            row.spec_guid = Guid.NewGuid().ToString();
+            row.sync_state = (int)SyncStates.Added;
+            ds.specification.Rows.Add(row);
+            new EditSpecForm(_shopId, ds, EditMode.Add).ShowDialog(this);
+        }
+
+        /// <summary>
+        /// 没有打开店铺时提示
+        /// </summary>
+        private bool NoShop()
+        {
+            if (_shopId == 0)
+            {
+                DevComponents.DotNetBar.MessageBoxEx.Show("请先打开店铺！");
+                return true;
+            }
+            return false;
         }
 
         #endregion
