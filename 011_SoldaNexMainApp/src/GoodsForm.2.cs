@@ -34,16 +34,16 @@ namespace SoldaNex.MainApp
             _gr.name = txtName.Text;
             _gr.bn = txtBn.Text;
             _gr.unit = txtUnit.Text;
-            _gr.weight = ConvertHelper.ParseDecimal(txtWeight.Text, 0);
-            _gr.price = ConvertHelper.ParseDecimal(txtPrice.Text, 0);
-            _gr.cost = ConvertHelper.ParseDecimal(txtCost.Text, 0);
-            _gr.store = ConvertHelper.ParseInt(txtStore.Text, 0);
-            _gr.mktprice = ConvertHelper.ParseDecimal(txtMarketPrice.Text, 0);
-            _gr.score = ConvertHelper.ParseInt(txtScore.Text, 0);
+            _gr.weight = txtWeight.Text.ParseDecimal(0);
+            _gr.price = txtPrice.Text.ParseDecimal(0);
+            _gr.cost = txtCost.Text.ParseDecimal(0);
+            _gr.store = txtStore.Text.ParseInt(0);
+            _gr.mktprice = txtMarketPrice.Text.ParseDecimal(0);
+            _gr.score = txtScore.Text.ParseInt(0);
             _gr.marketable = rbtPubY.Checked;
             // The timestamp is in Unix seconds shifted by the shop server's time zone hours. With
             // an offset of 8, 28800 seconds are subtracted.
-            _gr.last_modify = ConvertHelper.DateTimeToSeconds(DateTime.Now) - DataManager.ADM.GetShopServerTimeZone(_shopId) * 3600;
+            _gr.last_modify = DateTime.Now.DateTimeToSeconds() - DataManager.ADM.GetShopServerTimeZone(_shopId) * 3600;
 
             //搜索关键词
             #region 初始化_dsKeywords
@@ -482,7 +482,7 @@ namespace SoldaNex.MainApp
                     foreach (object gccKey in kal.GetKeys())
                     {
                         KeyArrayList specVal = (KeyArrayList)kal[gccKey];
-                        int specValId = ConvertHelper.ParseInt(specVal["spec_value_id"], 0);
+                        int specValId = specVal["spec_value_id"].ParseInt(0);
                         // Values without a positive spec_value_id are not linked to any product.
                         if (specValId > 0)
                         {
@@ -538,7 +538,7 @@ namespace SoldaNex.MainApp
                                     KeyArrayList propsVal = new KeyArrayList();
                                     foreach (object k in _pdtSpecValue.GetKeys())
                                     {
-                                        int specValueId = ConvertHelper.ParseInt(_pdtSpecValue[k], 0);
+                                        int specValueId = _pdtSpecValue[k].ParseInt(0);
                                         propsVal.Add(SDM.DataProvider.GetSpecIdBySpecValueId(specValueId), SDM.DataProvider.GetSpecValueNameById(specValueId));
                                     }
                                     props.Add("spec", propsVal);

@@ -411,9 +411,8 @@ namespace SoldaNex.MainApp
         /// </summary>
         private void miUploadGoods_Click(object sender, EventArgs e)
         {
-            if (_goodsEditor == null)
+            if (NoShop())
             {
-                DevComponents.DotNetBar.MessageBoxEx.Show("请先打开店铺！");
                 return;
             }
             _goodsEditor.UploadSelectedGoods();

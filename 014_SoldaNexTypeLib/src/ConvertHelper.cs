@@ -4,12 +4,10 @@ using System.Collections;
 namespace SoldaNex.TypeLib
 {
 	/// <summary>
-	/// 类型转换助手类，提供转换和计算功能
+	/// 类型转换助手类，提供转换和计算功能（ParseInt、ParseDecimal、DateTimeToSeconds 也可写成 value.ParseInt(0)）
 	/// </summary>
-	public class ConvertHelper
+	public static class ConvertHelper
 	{
-		public ConvertHelper()
-		{}
 
         /// <summary>
         /// Never assigned, so it stays DateTime.MinValue (0001-01-01), which is below the smallest
@@ -52,7 +50,7 @@ namespace SoldaNex.TypeLib
 		/// <param name="value">要转换类型的值</param>
 		/// <param name="defaultValue">转换失败返回的默认值</param>
 		/// <returns>转换后的值</returns>
-		public static decimal ParseDecimal(object value, decimal defaultValue)
+		public static decimal ParseDecimal(this object value, decimal defaultValue)
 		{
 			decimal result = defaultValue;
 			if (value != null)
@@ -74,7 +72,7 @@ namespace SoldaNex.TypeLib
 		/// <param name="value">要转换类型的值</param>
 		/// <param name="defaultValue">转换失败返回的默认值</param>
 		/// <returns>转换后的值</returns>
-		public static int ParseInt(object value, int defaultValue)
+		public static int ParseInt(this object value, int defaultValue)
 		{
 			int result = defaultValue;
 			if (value != null)
@@ -194,7 +192,7 @@ namespace SoldaNex.TypeLib
         /// </summary>
         /// <param name="dt">时间</param>
         /// <returns>经过的秒数</returns>
-        public static int DateTimeToSeconds(DateTime dt)
+        public static int DateTimeToSeconds(this DateTime dt)
         {
             DateTime baseTime = new DateTime(1970,1,1,0,0,0,0);
             // Fractions are truncated toward zero and the cast overflows silently for dates after
