@@ -12,32 +12,16 @@ namespace SoldaNex.MainApp
 	/// <summary>
 	/// 编辑一行数据的对话框：每列一个输入框，确定时把输入写回该行（不保存到数据库，由调用者保存）。
 	/// </summary>
-	public class EditRowForm : Office2007Form
+	public class EditRowForm : DialogForm
 	{
 		private DataRow _row;
 		private Hashtable _fields = new Hashtable();
 		private int _top = 12;
-		private ButtonX btnOK;
-		private ButtonX btnCancel;
 
-		protected EditRowForm(DataRow row, string title)
+		protected EditRowForm(DataRow row, string title) : base(title)
 		{
 			_row = row;
-			this.Text = title;
-			this.FormBorderStyle = FormBorderStyle.FixedDialog;
-			this.MaximizeBox = false;
-			this.MinimizeBox = false;
-			this.StartPosition = FormStartPosition.CenterParent;
-			this.btnOK = new ButtonX();
-			this.btnOK.Text = "确定";
 			this.btnOK.Click += new EventHandler(this.btnOK_Click);
-			this.btnCancel = new ButtonX();
-			this.btnCancel.Text = "取消";
-			this.btnCancel.DialogResult = DialogResult.Cancel;
-			this.AcceptButton = btnOK;
-			this.CancelButton = btnCancel;
-			this.Controls.Add(btnOK);
-			this.Controls.Add(btnCancel);
 		}
 
 		/// <summary>
@@ -64,9 +48,7 @@ namespace SoldaNex.MainApp
 			this.Controls.Add(ctl);
 			_fields[column] = ctl;
 			_top += ctl.Height + 8;
-			btnOK.Location = new Point(212, _top + 4);
-			btnCancel.Location = new Point(293, _top + 4);
-			this.ClientSize = new Size(380, _top + 40);
+			SetBodySize(380, _top);
 		}
 
 		private void btnOK_Click(object sender, EventArgs e)
@@ -84,7 +66,6 @@ namespace SoldaNex.MainApp
 				else
 					_row[column] = ((Control)de.Value).Text.Trim();
 			}
-			this.DialogResult = DialogResult.OK;
 		}
 	}
 }
