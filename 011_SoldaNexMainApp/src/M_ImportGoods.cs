@@ -1631,7 +1631,7 @@ namespace SoldaNex.MainApp
 			{
 				ComboBoxItem item = new ComboBoxItem(r.cat_guid,
 					FormHelper.GetLevelPrefix(level) + (r.Iscat_nameNull() ? "" : r.cat_name));
-				item.Tag = r.type_guid;
+				item.Tag = r.Istype_guidNull() ? "" : r.type_guid;
 				cmb.Items.Add(item);
 				FillCatList(dsCat, cmb, r.cat_guid, level + 1);
 			}

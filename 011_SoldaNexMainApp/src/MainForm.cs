@@ -5,8 +5,10 @@ using System.Reflection;
 using System.Windows.Forms;
 
 using SoldaNex.Biz;
+using SoldaNex.Data;
 using SoldaNex.DB;
 using SoldaNex.Plugin;
+using SoldaNex.TypeLib;
 using SoldaNex.UI;
 
 namespace SoldaNex.MainApp
@@ -26,6 +28,13 @@ namespace SoldaNex.MainApp
         private System.Windows.Forms.MenuItem miOpenShop;
         private System.Windows.Forms.MenuItem menuItem1;
         private System.Windows.Forms.MenuItem miExit;
+        private System.Windows.Forms.MenuItem miGoods;
+        private System.Windows.Forms.MenuItem miColumnConfig;
+        private System.Windows.Forms.MenuItem miUploadGoods;
+        private System.Windows.Forms.MenuItem miNewGoods;
+        private System.Windows.Forms.MenuItem miEditGoods;
+        private System.Windows.Forms.MenuItem menuItem2;
+        private System.Windows.Forms.MenuItem miNewSpec;
         private System.ComponentModel.IContainer components = null;
 
         /// <summary>
@@ -43,6 +52,8 @@ namespace SoldaNex.MainApp
         /// </summary>
         private Hashtable _events = new Hashtable();
 
+        private M_ExcelEditor _goodsEditor;
+
         private ArrayList _plugins = new ArrayList();
         private PluginSite _pluginSite = new PluginSite();
 
@@ -53,6 +64,7 @@ namespace SoldaNex.MainApp
             Text = SysConfig.AppName;
 
             InitShops();
+            tabModules.TabPages.Add(AddModule("商品数据转换", new M_General_Download()));
             tabModules.TabPages.Add(AddModule("上传到淘宝", new M_TB_Upload()));
             tabModules.TabPages.Add(AddModule("上传到拍拍", new M_PP_Upload()));
             tabModules.TabPages.Add(AddModule("上传到易趣", new M_Ebaycn_Upload()));
@@ -105,6 +117,8 @@ namespace SoldaNex.MainApp
             AddShopModule("品牌管理", new M_BrandManager(shopId));
             AddShopModule("商品类型", new M_GoodsTypeManager(shopId));
             AddShopModule("会员等级", new M_MemberLVManager(shopId));
+            _goodsEditor = new M_ExcelEditor(shopId);
+            AddShopModule("表格编辑", _goodsEditor);
             AddShopModule("商品导入", new M_ImportGoods(shopId));
             tabModules.SelectedIndex = 0;
 
@@ -115,6 +129,14 @@ namespace SoldaNex.MainApp
 
             AssisDB.ShopRow shop = DataManager.ADM.DataProvider.GetShopByID(shopId).Shop[0];
             App.SubmitStat(Convert.ToString(shop["CertClientId"]), DataManager.ADM.GetShopDomainByApiUrl(Convert.ToString(shop["ApiURL"])), StatActionType.running, 0);
+        }
+
+        /// <summary>
+        /// 表格编辑中的商品，勾选的商品selected为true；没有打开店铺时为null
+        /// </summary>
+        private ShopDataSet GetEditorGoods()
+        {
+            return _goodsEditor == null ? null : _goodsEditor.GoodsData;
         }
 
         private void AddShopModule(string text, Control module)
@@ -224,6 +246,13 @@ namespace SoldaNex.MainApp
             this.miOpenShop = new System.Windows.Forms.MenuItem();
             this.menuItem1 = new System.Windows.Forms.MenuItem();
             this.miExit = new System.Windows.Forms.MenuItem();
+            this.miGoods = new System.Windows.Forms.MenuItem();
+            this.miColumnConfig = new System.Windows.Forms.MenuItem();
+            this.miUploadGoods = new System.Windows.Forms.MenuItem();
+            this.miNewGoods = new System.Windows.Forms.MenuItem();
+            this.miEditGoods = new System.Windows.Forms.MenuItem();
+            this.menuItem2 = new System.Windows.Forms.MenuItem();
+            this.miNewSpec = new System.Windows.Forms.MenuItem();
             this.SuspendLayout();
             // 
             // lstShops
@@ -256,7 +285,8 @@ namespace SoldaNex.MainApp
             // mainMenu1
             // 
             this.mainMenu1.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-                this.miShop});
+                this.miShop,
+                this.miGoods});
             // 
             // miShop
             // 
@@ -283,6 +313,53 @@ namespace SoldaNex.MainApp
             this.miExit.Index = 2;
             this.miExit.Text = "退出(&X)";
             this.miExit.Click += new System.EventHandler(this.miExit_Click);
+            // 
+            // miGoods
+            // 
+            this.miGoods.Index = 1;
+            this.miGoods.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+                this.miColumnConfig,
+                this.miUploadGoods,
+                this.menuItem2,
+                this.miNewGoods,
+                this.miEditGoods,
+                this.miNewSpec});
+            this.miGoods.Text = "商品(&G)";
+            // 
+            // miColumnConfig
+            // 
+            this.miColumnConfig.Index = 0;
+            this.miColumnConfig.Text = "列设置(&L)";
+            this.miColumnConfig.Click += new System.EventHandler(this.miColumnConfig_Click);
+            // 
+            // miUploadGoods
+            // 
+            this.miUploadGoods.Index = 1;
+            this.miUploadGoods.Text = "上传商品(&U)";
+            this.miUploadGoods.Click += new System.EventHandler(this.miUploadGoods_Click);
+            // 
+            // menuItem2
+            // 
+            this.menuItem2.Index = 2;
+            this.menuItem2.Text = "-";
+            // 
+            // miNewGoods
+            // 
+            this.miNewGoods.Index = 3;
+            this.miNewGoods.Text = "新增商品(&N)";
+            this.miNewGoods.Click += new System.EventHandler(this.miNewGoods_Click);
+            // 
+            // miEditGoods
+            // 
+            this.miEditGoods.Index = 4;
+            this.miEditGoods.Text = "编辑商品(&E)";
+            this.miEditGoods.Click += new System.EventHandler(this.miEditGoods_Click);
+            // 
+            // miNewSpec
+            // 
+            this.miNewSpec.Index = 5;
+            this.miNewSpec.Text = "新增规格(&P)";
+            this.miNewSpec.Click += new System.EventHandler(this.miNewSpec_Click);
             // 
             // MainForm
             // 
@@ -316,6 +393,90 @@ namespace SoldaNex.MainApp
         private void miExit_Click(object sender, EventArgs e)
         {
             Close();
+        }
+
+        /// <summary>
+        /// 商品列表的列设置，保存到dataConfig.xml
+        /// </summary>
+        private void miColumnConfig_Click(object sender, EventArgs e)
+        {
+            dataConfig config = new dataConfig();
+            config.ReadXml(SysConfig.DataConfigFile);
+            dataConfig defaultConfig = new dataConfig();
+            defaultConfig.ReadXml(SysConfig.DefaultDataConfigFile);
+            ColumnConfigForm frm = new ColumnConfigForm(config, defaultConfig, "goods", true);
+            if (frm.ShowDialog() == DialogResult.OK)
+            {
+                frm.ConfigData.WriteXml(SysConfig.DataConfigFile);
+            }
+        }
+
+        /// <summary>
+        /// 把表格编辑中勾选的商品上传到网店
+        /// </summary>
+        private void miUploadGoods_Click(object sender, EventArgs e)
+        {
+            if (NoShop())
+            {
+                return;
+            }
+            _goodsEditor.UploadSelectedGoods();
+        }
+
+        private void miNewGoods_Click(object sender, EventArgs e)
+        {
+            if (NoShop())
+            {
+                return;
+            }
+            ShopDataSet ds = BizManager.GetGoodsBiz(_shopId).CreateNewGoods("");
+            new GoodsForm(_shopId, ds, EditMode.Add, null).ShowDialog(this);
+        }
+
+        /// <summary>
+        /// 选出的商品逐个编辑，可以上一个、下一个
+        /// </summary>
+        private void miEditGoods_Click(object sender, EventArgs e)
+        {
+            if (NoShop())
+            {
+                return;
+            }
+            SelectGoodsForm dlg = new SelectGoodsForm(_shopId, GoodsListType.GoodsList);
+            if (dlg.ShowDialog(this) == DialogResult.OK && dlg.SelectedGoods.Count > 0)
+            {
+                GoodsDataNav nav = new GoodsDataNav(dlg.SelectedGoods);
+                ShopDataSet ds = new ShopDataSet();
+                ds.goods.ImportRow(nav.DataNav_CurrentRow());
+                new GoodsForm(_shopId, ds, EditMode.Edit, nav).ShowDialog(this);
+            }
+        }
+
+        private void miNewSpec_Click(object sender, EventArgs e)
+        {
+            if (NoShop())
+            {
+                return;
+            }
+            ShopDataSet ds = new ShopDataSet();
+            ShopDataSet.specificationRow row = (ShopDataSet.specificationRow)ds.specification.NewRow();
+            row.spec_guid = Guid.NewGuid().ToString();
+            row.sync_state = (int)SyncStates.Added;
+            ds.specification.Rows.Add(row);
+            new EditSpecForm(_shopId, ds, EditMode.Add).ShowDialog(this);
+        }
+
+        /// <summary>
+        /// 没有打开店铺时提示
+        /// </summary>
+        private bool NoShop()
+        {
+            if (_shopId == 0)
+            {
+                DevComponents.DotNetBar.MessageBoxEx.Show("请先打开店铺！");
+                return true;
+            }
+            return false;
         }
 
         #endregion
