@@ -1650,8 +1650,6 @@ namespace SoldaNex.MainApp
         private void cmbShopsDown_SelectedIndexChanged(object sender, EventArgs e)
         {
             _down_shopId = ConvertHelper.ParseInt(((ComboBoxItem)cmbShopsDown.SelectedItem).Name, 0);
-            // 没打开过的店铺先建数据目录
-            DataManager.ADM.InitShopData(_down_shopId);
             BindCatList();
         }
 
@@ -1674,16 +1672,7 @@ namespace SoldaNex.MainApp
         /// </summary>
         private void FillCatList(ShopDataSet.goods_catDataTable dtCat, DevComponents.DotNetBar.Controls.ComboBoxEx cmb, string catguid, int level)
         {
-            string filter = "parent_guid='" + catguid + "'";
-            if (catguid == "")
-            {
-                filter = "parent_guid is null or parent_guid=''";
-            }
-            foreach (ShopDataSet.goods_catRow r in dtCat.Select(filter, "p_order"))
-            {
-                cmb.Items.Add(new IdNameListItem(r.Iscat_idNull() ? 0 : r.cat_id, r.cat_guid, FormHelper.GetLevelPrefix(level) + (r.Iscat_nameNull() ? "" : r.cat_name)));
-                FillCatList(dtCat, cmb, r.cat_guid, level + 1);
-            }
+            CatListHelper.FillCatList(dtCat, cmb.Items, catguid, level);
         }
         #endregion
 		#endregion

@@ -397,16 +397,18 @@ namespace SoldaNex.MainApp
 						{
 							bimg = bimg.Substring(0, bimg.Length - 4);
 						}
-						if (File.Exists(r.ItemBigImg))
+						// 相对路径（导出时写的 images/文件名）在CSV文件所在目录下
+						string bigImgFile = Path.Combine(Path.GetDirectoryName(txtFile.Text), r.ItemBigImg);
+						if (File.Exists(bigImgFile))
 						{
 							try
 							{
-								bimg += ImageHelper.GetImageExt(r.ItemBigImg, ".jpg");
+								bimg += ImageHelper.GetImageExt(bigImgFile, ".jpg");
 								// 确保文件路径
 								FileHelper.EnsurePath(SysConfig.AssisTempDir);
 								// 将文件拷贝到临时目录
 								string tempfile = Path.Combine(SysConfig.AssisTempDir, Path.GetFileName(bimg));
-								File.Copy(r.ItemBigImg, tempfile, true);
+								File.Copy(bigImgFile, tempfile, true);
 								// 去除 ReadOnly 属性
 								FileHelper.RemoveFileReadOnlyAttribute(tempfile);
 								// 加入队列

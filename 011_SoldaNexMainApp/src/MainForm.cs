@@ -35,6 +35,7 @@ namespace SoldaNex.MainApp
         private System.Windows.Forms.MenuItem miEditGoods;
         private System.Windows.Forms.MenuItem menuItem2;
         private System.Windows.Forms.MenuItem miNewSpec;
+        private System.Windows.Forms.MenuItem miExportGoods;
         private System.ComponentModel.IContainer components = null;
 
         /// <summary>
@@ -253,6 +254,7 @@ namespace SoldaNex.MainApp
             this.miEditGoods = new System.Windows.Forms.MenuItem();
             this.menuItem2 = new System.Windows.Forms.MenuItem();
             this.miNewSpec = new System.Windows.Forms.MenuItem();
+            this.miExportGoods = new System.Windows.Forms.MenuItem();
             this.SuspendLayout();
             // 
             // lstShops
@@ -323,7 +325,8 @@ namespace SoldaNex.MainApp
                 this.menuItem2,
                 this.miNewGoods,
                 this.miEditGoods,
-                this.miNewSpec});
+                this.miNewSpec,
+                this.miExportGoods});
             this.miGoods.Text = "商品(&G)";
             // 
             // miColumnConfig
@@ -360,6 +363,12 @@ namespace SoldaNex.MainApp
             this.miNewSpec.Index = 5;
             this.miNewSpec.Text = "新增规格(&P)";
             this.miNewSpec.Click += new System.EventHandler(this.miNewSpec_Click);
+            // 
+            // miExportGoods
+            // 
+            this.miExportGoods.Index = 6;
+            this.miExportGoods.Text = "导出选中商品(&X)";
+            this.miExportGoods.Click += new System.EventHandler(this.miExportGoods_Click);
             // 
             // MainForm
             // 
@@ -464,6 +473,21 @@ namespace SoldaNex.MainApp
             row.sync_state = (int)SyncStates.Added;
             ds.specification.Rows.Add(row);
             new EditSpecForm(_shopId, ds, EditMode.Add).ShowDialog(this);
+        }
+
+        /// <summary>
+        /// 表格编辑中勾选的商品导出为CSV文件或复制到其它网店；第一个勾选商品的分类决定导出的类型、属性和参数列
+        /// </summary>
+        private void miExportGoods_Click(object sender, EventArgs e)
+        {
+            if (NoShop())
+            {
+                return;
+            }
+            ShopDataSet goods = GetEditorGoods();
+            ShopDataSet.goodsRow[] selected = (ShopDataSet.goodsRow[])goods.goods.Select("selected=true");
+            string catGuid = selected.Length > 0 && !selected[0].Iscat_guidNull() ? selected[0].cat_guid : "";
+            new SelectExportForm(_shopId, goods, catGuid, false).ShowDialog(this);
         }
 
         /// <summary>

@@ -1258,7 +1258,7 @@ namespace SoldaNex.MainApp
                                 #region goods_type相关字段
                                 if (map.ValueField == "name")
                                 {
-                                    if (brow.type_guid == this._cat_type_guid)
+                                    if (!brow.Istype_guidNull() && brow.type_guid == this._cat_type_guid)
                                     {
                                         row[colName] = this._cat_type_name;
                                     }
@@ -1306,13 +1306,13 @@ namespace SoldaNex.MainApp
 
                         //加入行
                         dtbl.Rows.Add(row);
-                        // Data lines take progress from 20 to 90. It reaches 95 before writing and
-                        // 100 afterwards.
-                        SetTaskProgress(20 + (int)(70 * (recIndex++ * 1.0 / totalDataRecord)));
+                        // Data lines take progress from 20 to 90, a goods and its products' lines
+                        // by the goods' number. It reaches 95 before writing and 100 afterwards.
+                        SetTaskProgress(20 + (int)(70 * (recIndex * 1.0 / totalDataRecord)));
 
                     }
                     #endregion
-
+                    recIndex++;
                 }
 
                 #region out
@@ -1589,11 +1589,11 @@ namespace SoldaNex.MainApp
 
                         //加入行
                         dtbl.Rows.Add(row);
-                        SetTaskProgress(20 + (int)(70 * (recIndex++ * 1.0 / totalDataRecord)));
+                        SetTaskProgress(20 + (int)(70 * (recIndex * 1.0 / totalDataRecord)));
 
                     }
                     #endregion
-
+                    recIndex++;
                 }
 
                 #region out

@@ -21,7 +21,7 @@ namespace SoldaNex.Tests.MainApp
     {
         /// <summary>A shop whose category 上衣 has the goods type 服装 (select property 颜色: 红, 蓝), with the
         /// member level VIP; returns the category.</summary>
-        public static string ShopWithCategory(int shopId)
+        internal static string ShopWithCategory(int shopId)
         {
             DataManager.ADM.InitShopData(shopId);
             IShopDataProvider store = DataManager.SDM(shopId).DataProvider;
@@ -48,7 +48,7 @@ namespace SoldaNex.Tests.MainApp
             return cat.cat_guid;
         }
 
-        public static void Choose(Control module, string combo, string name)
+        internal static void Choose(Control module, string combo, string name)
         {
             ComboBox cmb = (ComboBox)Find(module, combo);
             for (int i = 0; i < cmb.Items.Count; i++)
@@ -60,7 +60,7 @@ namespace SoldaNex.Tests.MainApp
 
         /// <summary>Imports the file from the tab as a user does: source, encoding, category, 开始导入, then
         /// waits for the task to end; returns what the tab says.</summary>
-        public static string Import(MainForm form, string source, string enc, string catGuid, string file)
+        internal static string Import(MainForm form, string source, string enc, string catGuid, string file)
         {
             M_ImportGoods ig = Module<M_ImportGoods>(form);
             Choose(ig, "cmbSource", source);
@@ -121,7 +121,7 @@ namespace SoldaNex.Tests.MainApp
             }
         }
 
-        public static void Png(string file)
+        internal static void Png(string file)
         {
             Directory.CreateDirectory(Path.GetDirectoryName(file));
             using (Bitmap b = new Bitmap(4, 3))

@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Windows.Forms;
 
 using SoldaNex.DB;
@@ -6,12 +7,12 @@ using SoldaNex.UI;
 namespace SoldaNex.MainApp
 {
     /// <summary>
-    /// 上传模块的分类列表：分类按 p_order 逐层加入，名称前加层级前缀，
-    /// 列表项为 IdNameListItem（cat_id，cat_guid，名称），导出时按 GUID 取所选分类
+    /// 上传、下载模块的分类列表：分类按 p_order 逐层加入，子分类紧跟在父分类之后，名称前加层级前缀，
+    /// 列表项为 IdNameListItem（cat_id，cat_guid，名称），模块按 GUID 取所选分类
     /// </summary>
-    public class UploadCatList
+    public class CatListHelper
     {
-        public static void FillCatList(ShopDataSet.goods_catDataTable cats, ListBox lst, string catguid, int level)
+        public static void FillCatList(ShopDataSet.goods_catDataTable cats, IList items, string catguid, int level)
         {
             string filter = "parent_guid='" + catguid.Replace("'", "''") + "'";
             if (catguid == "")
@@ -20,9 +21,9 @@ namespace SoldaNex.MainApp
             }
             foreach (ShopDataSet.goods_catRow r in cats.Select(filter, "p_order"))
             {
-                lst.Items.Add(new IdNameListItem(r.Iscat_idNull() ? 0 : r.cat_id, r.cat_guid,
+                items.Add(new IdNameListItem(r.Iscat_idNull() ? 0 : r.cat_id, r.cat_guid,
                     FormHelper.GetLevelPrefix(level) + (r.Iscat_nameNull() ? "" : r.cat_name)));
-                FillCatList(cats, lst, r.cat_guid, level + 1);
+                FillCatList(cats, items, r.cat_guid, level + 1);
             }
         }
     }
@@ -31,7 +32,7 @@ namespace SoldaNex.MainApp
     {
         private void FillCatList(ShopDataSet.goods_catDataTable cats, ListBox lst, string catguid, int level)
         {
-            UploadCatList.FillCatList(cats, lst, catguid, level);
+            CatListHelper.FillCatList(cats, lst.Items, catguid, level);
         }
     }
 
@@ -39,7 +40,7 @@ namespace SoldaNex.MainApp
     {
         private void FillCatList(ShopDataSet.goods_catDataTable cats, ListBox lst, string catguid, int level)
         {
-            UploadCatList.FillCatList(cats, lst, catguid, level);
+            CatListHelper.FillCatList(cats, lst.Items, catguid, level);
         }
     }
 
@@ -47,7 +48,7 @@ namespace SoldaNex.MainApp
     {
         private void FillCatList(ShopDataSet.goods_catDataTable cats, ListBox lst, string catguid, int level)
         {
-            UploadCatList.FillCatList(cats, lst, catguid, level);
+            CatListHelper.FillCatList(cats, lst.Items, catguid, level);
         }
     }
 
@@ -55,7 +56,7 @@ namespace SoldaNex.MainApp
     {
         private void FillCatList(ShopDataSet.goods_catDataTable cats, ListBox lst, string catguid, int level)
         {
-            UploadCatList.FillCatList(cats, lst, catguid, level);
+            CatListHelper.FillCatList(cats, lst.Items, catguid, level);
         }
     }
 }
