@@ -43,7 +43,7 @@ namespace SoldaNex.MainApp
         private int _shopId = 0;
 
         /// <summary>
-        /// 当前店铺的模块选项卡，排在与店铺无关的选项卡之前
+        /// 当前店铺的模块选项卡，排在与店铺无关的选项卡之后
         /// </summary>
         private ArrayList _shopPages = new ArrayList();
 
@@ -115,7 +115,7 @@ namespace SoldaNex.MainApp
             AddShopModule("会员等级", new M_MemberLVManager(shopId));
             _goodsEditor = new M_ExcelEditor(shopId);
             AddShopModule("表格编辑", _goodsEditor);
-            tabModules.SelectedIndex = 0;
+            tabModules.SelectedTab = (TabPage)_shopPages[0];
 
             foreach (IPluginInit plugin in _plugins)
             {
@@ -137,7 +137,7 @@ namespace SoldaNex.MainApp
         private void AddShopModule(string text, Control module)
         {
             TabPage page = AddModule(text, module);
-            tabModules.TabPages.Insert(_shopPages.Count, page);
+            tabModules.TabPages.Add(page);
             _shopPages.Add(page);
         }
 
