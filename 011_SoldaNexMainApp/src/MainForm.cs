@@ -44,7 +44,7 @@ namespace SoldaNex.MainApp
         private int _shopId = 0;
 
         /// <summary>
-        /// 当前店铺的模块选项卡，排在与店铺无关的选项卡之前
+        /// 当前店铺的模块选项卡，排在与店铺无关的选项卡之后
         /// </summary>
         private ArrayList _shopPages = new ArrayList();
 
@@ -121,7 +121,7 @@ namespace SoldaNex.MainApp
             _goodsEditor = new M_ExcelEditor(shopId);
             AddShopModule("表格编辑", _goodsEditor);
             AddShopModule("商品导入", new M_ImportGoods(shopId));
-            tabModules.SelectedIndex = 0;
+            tabModules.SelectedTab = (TabPage)_shopPages[0];
 
             foreach (IPluginInit plugin in _plugins)
             {
@@ -143,7 +143,7 @@ namespace SoldaNex.MainApp
         private void AddShopModule(string text, Control module)
         {
             TabPage page = AddModule(text, module);
-            tabModules.TabPages.Insert(_shopPages.Count, page);
+            tabModules.TabPages.Add(page);
             _shopPages.Add(page);
         }
 
