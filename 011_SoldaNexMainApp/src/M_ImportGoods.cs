@@ -155,7 +155,7 @@ namespace SoldaNex.MainApp
 		{
 			if (arg.LineCount > 0)
 			{
-				pbTask.Value = 5 + (int)(35 * arg.LineIndex / arg.LineCount);
+				TaskProgress.SetValue(pbTask, 5 + (int)(35 * arg.LineIndex / arg.LineCount));
 			}
 		}
 
@@ -182,7 +182,7 @@ namespace SoldaNex.MainApp
 				foreach (TBData.ItemsRow r in ds.Items)
 				{
 					ri++;
-					pbTask.Value = 60 + (int)(35 * ri / ds.Items.Count);
+					TaskProgress.SetValue(pbTask, 60 + (int)(35 * ri / ds.Items.Count));
 					rGoods = dsGoodsImport.goods.NewgoodsRow();
 					biz.InitNewGoods(rGoods, catName);
 					ArrayList imgs = new ArrayList();
@@ -273,7 +273,7 @@ namespace SoldaNex.MainApp
 				foreach (TBData.ItemsRow r in ds.Items)
 				{
 					ri++;
-					pbTask.Value = 60 + (int)(35 * ri / ds.Items.Count);
+					TaskProgress.SetValue(pbTask, 60 + (int)(35 * ri / ds.Items.Count));
 					rGoods = dsGoodsImport.goods.NewgoodsRow();
 					biz.InitNewGoods(rGoods, catName);
 					if (!r.IsItemBigImgNull())
@@ -331,7 +331,7 @@ namespace SoldaNex.MainApp
 				foreach (TBData.ItemsRow r in ds.Items)
 				{
 					ri++;
-					pbTask.Value = 60 + (int)(35 * ri / ds.Items.Count);
+					TaskProgress.SetValue(pbTask, 60 + (int)(35 * ri / ds.Items.Count));
 					rGoods = dsGoodsImport.goods.NewgoodsRow();
 					biz.InitNewGoods(rGoods, catName);
 					string path = "";
@@ -386,7 +386,7 @@ namespace SoldaNex.MainApp
 				foreach (TBData.ItemsRow r in ds.Items)
 				{
 					ri++;
-					pbTask.Value = 60 + (int)(35 * ri / ds.Items.Count);
+					TaskProgress.SetValue(pbTask, 60 + (int)(35 * ri / ds.Items.Count));
 					rGoods = dsGoodsImport.goods.NewgoodsRow();
 					biz.InitNewGoods(rGoods, catName);
 					ArrayList imgs = new ArrayList();
@@ -397,16 +397,18 @@ namespace SoldaNex.MainApp
 						{
 							bimg = bimg.Substring(0, bimg.Length - 4);
 						}
-						if (File.Exists(r.ItemBigImg))
+						// 相对路径（导出时写的 images/文件名）在CSV文件所在目录下
+						string bigImgFile = Path.Combine(Path.GetDirectoryName(txtFile.Text), r.ItemBigImg);
+						if (File.Exists(bigImgFile))
 						{
 							try
 							{
-								bimg += ImageHelper.GetImageExt(r.ItemBigImg, ".jpg");
+								bimg += ImageHelper.GetImageExt(bigImgFile, ".jpg");
 								// 确保文件路径
 								FileHelper.EnsurePath(SysConfig.AssisTempDir);
 								// 将文件拷贝到临时目录
 								string tempfile = Path.Combine(SysConfig.AssisTempDir, Path.GetFileName(bimg));
-								File.Copy(r.ItemBigImg, tempfile, true);
+								File.Copy(bigImgFile, tempfile, true);
 								// 去除 ReadOnly 属性
 								FileHelper.RemoveFileReadOnlyAttribute(tempfile);
 								// 加入队列
@@ -628,10 +630,10 @@ namespace SoldaNex.MainApp
 							cols.Add(col.ColumnName, cm);
 						}
 					}
-					pbTask.Value = 45 + (int)(15.0 * i++ / m);
+					TaskProgress.SetValue(pbTask, 45 + (int)(15.0 * i++ / m));
 				}
 
-				pbTask.Value = 60;
+				TaskProgress.SetValue(pbTask, 60);
 
 				//判断是否正确的模式
 				bool flag = true;
@@ -1013,7 +1015,7 @@ namespace SoldaNex.MainApp
 							}
 						}
 					}
-					pbTask.Value = 60 + (int)(35.0 * ti++ / ml);
+					TaskProgress.SetValue(pbTask, 60 + (int)(35.0 * ti++ / ml));
 				}
 
 
@@ -1196,8 +1198,9 @@ namespace SoldaNex.MainApp
 				SDM.DataProvider.InitGoodsTimeData(dsImport);
 
 				SDM.DataProvider.UpdateGimages(dsGimages);
-				pbTask.Value = 98;
+				TaskProgress.SetValue(pbTask, 98);
 				SDM.DataProvider.UpdateGoods(dsImport);
+				SDM.DataProvider.UpdateGoodsLVPrice(dsImport);
 				SDM.DataProvider.UpdateGoodsSpecIndex(dsGoodsSpecIndex);
 				_importGoodsCount = dsImport.goods.Count;
 				_importProductsCount = dsImport.products.Count;
@@ -1256,10 +1259,10 @@ namespace SoldaNex.MainApp
 							}
 						}
 					}
-					pbTask.Value = 45 + (int)(15.0 * i++ / m);
+					TaskProgress.SetValue(pbTask, 45 + (int)(15.0 * i++ / m));
 				}
 
-				pbTask.Value = 60;
+				TaskProgress.SetValue(pbTask, 60);
 
 				//判断是否正确的模式
 				bool flag = true;
@@ -1387,7 +1390,7 @@ namespace SoldaNex.MainApp
 					}
 					dsImport.goods.AddgoodsRow(rGoods);
 
-					pbTask.Value = 60 + (int)(35.0 * ti++ / ml);
+					TaskProgress.SetValue(pbTask, 60 + (int)(35.0 * ti++ / ml));
 				}
 
 				foreach (ShopDataSet.goodsRow r in dsImport.goods)
@@ -1399,7 +1402,7 @@ namespace SoldaNex.MainApp
 
 				//最后确保在匹配产品和商品中的图片
 				SDM.DataProvider.InitGoodsTimeData(dsImport);
-				pbTask.Value = 98;
+				TaskProgress.SetValue(pbTask, 98);
 				SDM.DataProvider.UpdateGoods(dsImport);
 				SDM.DataProvider.UpdateGimages(dsGimages);
 				_importGoodsCount = dsImport.goods.Count;
@@ -1463,10 +1466,10 @@ namespace SoldaNex.MainApp
 							}
 						}
 					}
-					pbTask.Value = 45 + (int)(15.0 * i++ / m);
+					TaskProgress.SetValue(pbTask, 45 + (int)(15.0 * i++ / m));
 				}
 
-				pbTask.Value = 60;
+				TaskProgress.SetValue(pbTask, 60);
 
 				//判断是否正确的模式
 				bool flag = true;
@@ -1576,7 +1579,7 @@ namespace SoldaNex.MainApp
 				    }
 					dsImport.goods.AddgoodsRow(rGoods);
 
-					pbTask.Value = 60 + (int)(35.0 * ti++ / ml);
+					TaskProgress.SetValue(pbTask, 60 + (int)(35.0 * ti++ / ml));
 				}
 
 				foreach (ShopDataSet.goodsRow r in dsImport.goods)
@@ -1588,7 +1591,7 @@ namespace SoldaNex.MainApp
 
 				//最后确保在匹配产品和商品中的图片
 				SDM.DataProvider.InitGoodsTimeData(dsImport);
-				pbTask.Value = 98;
+				TaskProgress.SetValue(pbTask, 98);
 				SDM.DataProvider.UpdateGoods(dsImport);
 				_importGoodsCount = dsImport.goods.Count;
 				_importProductsCount = dsImport.products.Count;
@@ -1630,7 +1633,7 @@ namespace SoldaNex.MainApp
 			{
 				ComboBoxItem item = new ComboBoxItem(r.cat_guid,
 					FormHelper.GetLevelPrefix(level) + (r.Iscat_nameNull() ? "" : r.cat_name));
-				item.Tag = r.type_guid;
+				item.Tag = r.Istype_guidNull() ? "" : r.type_guid;
 				cmb.Items.Add(item);
 				FillCatList(dsCat, cmb, r.cat_guid, level + 1);
 			}

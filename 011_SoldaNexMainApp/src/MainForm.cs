@@ -35,6 +35,7 @@ namespace SoldaNex.MainApp
         private System.Windows.Forms.MenuItem miEditGoods;
         private System.Windows.Forms.MenuItem menuItem2;
         private System.Windows.Forms.MenuItem miNewSpec;
+        private System.Windows.Forms.MenuItem miExportGoods;
         private System.ComponentModel.IContainer components = null;
 
         /// <summary>
@@ -65,6 +66,10 @@ namespace SoldaNex.MainApp
 
             InitShops();
             tabModules.TabPages.Add(AddModule("商品数据转换", new M_General_Download()));
+            tabModules.TabPages.Add(AddModule("上传到淘宝", new M_TB_Upload()));
+            tabModules.TabPages.Add(AddModule("上传到拍拍", new M_PP_Upload()));
+            tabModules.TabPages.Add(AddModule("上传到易趣", new M_Ebaycn_Upload()));
+            tabModules.TabPages.Add(AddModule("上传到有啊", new M_YOUA_Upload()));
             InitPlugins();
         }
 
@@ -115,6 +120,7 @@ namespace SoldaNex.MainApp
             AddShopModule("会员等级", new M_MemberLVManager(shopId));
             _goodsEditor = new M_ExcelEditor(shopId);
             AddShopModule("表格编辑", _goodsEditor);
+            AddShopModule("商品导入", new M_ImportGoods(shopId));
             tabModules.SelectedTab = (TabPage)_shopPages[0];
 
             foreach (IPluginInit plugin in _plugins)
@@ -248,6 +254,7 @@ namespace SoldaNex.MainApp
             this.miEditGoods = new System.Windows.Forms.MenuItem();
             this.menuItem2 = new System.Windows.Forms.MenuItem();
             this.miNewSpec = new System.Windows.Forms.MenuItem();
+            this.miExportGoods = new System.Windows.Forms.MenuItem();
             this.SuspendLayout();
             // 
             // lstShops
@@ -318,7 +325,8 @@ namespace SoldaNex.MainApp
                 this.menuItem2,
                 this.miNewGoods,
                 this.miEditGoods,
-                this.miNewSpec});
+                this.miNewSpec,
+                this.miExportGoods});
             this.miGoods.Text = "商品(&G)";
             // 
             // miColumnConfig
@@ -355,6 +363,12 @@ namespace SoldaNex.MainApp
             this.miNewSpec.Index = 5;
             this.miNewSpec.Text = "新增规格(&P)";
             this.miNewSpec.Click += new System.EventHandler(this.miNewSpec_Click);
+            // 
+            // miExportGoods
+            // 
+            this.miExportGoods.Index = 6;
+            this.miExportGoods.Text = "导出选中商品(&X)";
+            this.miExportGoods.Click += new System.EventHandler(this.miExportGoods_Click);
             // 
             // MainForm
             // 
@@ -459,6 +473,21 @@ namespace SoldaNex.MainApp
             row.sync_state = (int)SyncStates.Added;
             ds.specification.Rows.Add(row);
             new EditSpecForm(_shopId, ds, EditMode.Add).ShowDialog(this);
+        }
+
+        /// <summary>
+        /// 表格编辑中勾选的商品导出为CSV文件或复制到其它网店；第一个勾选商品的分类决定导出的类型、属性和参数列
+        /// </summary>
+        private void miExportGoods_Click(object sender, EventArgs e)
+        {
+            if (NoShop())
+            {
+                return;
+            }
+            ShopDataSet goods = GetEditorGoods();
+            ShopDataSet.goodsRow[] selected = (ShopDataSet.goodsRow[])goods.goods.Select("selected=true");
+            string catGuid = selected.Length > 0 && !selected[0].Iscat_guidNull() ? selected[0].cat_guid : "";
+            new SelectExportForm(_shopId, goods, catGuid, false).ShowDialog(this);
         }
 
         /// <summary>
