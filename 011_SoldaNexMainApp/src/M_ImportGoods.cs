@@ -1253,7 +1253,7 @@ namespace SoldaNex.MainApp
 
                                     CsvColumnMap cm = new CsvColumnMap(sign, sign1, RDomains[0].Name, kfield, mkfield, vfield, emptyValue, format, sprocess);
 
-									cols.Add(sign1, cm);
+									cols.Add(col.ColumnName, cm);
 									break;
 								}
 							}
@@ -1459,7 +1459,7 @@ namespace SoldaNex.MainApp
 									string mkfield = row.IsMapKeyFieldNull() ? "" : row.MapKeyField;
 									string sprocess = row.IsSpecialProcessNull() ? "" : row.SpecialProcess;
 
-									cols.Add(sign1, new CsvColumnMap
+									cols.Add(col.ColumnName, new CsvColumnMap
 										(sign, sign1, RDomains[0].Name,kfield, mkfield,vfield, emptyValue, format, sprocess));
 									break;
 								}
