@@ -169,7 +169,6 @@ namespace SoldaNex.MainApp
             this.cmbShopsCSV.Name = "cmbShopsCSV";
             this.cmbShopsCSV.Size = new System.Drawing.Size(181, 21);
             this.cmbShopsCSV.TabIndex = 6;
-            this.cmbShopsCSV.SelectedIndexChanged += new System.EventHandler(this.cmbShopsCSV_SelectedIndexChanged);
             // 
             // lstCat
             // 
