@@ -100,12 +100,10 @@ namespace SoldaNex.MainApp
         }
 
         /// <summary>
-        /// 打开店铺：没有数据目录时先建立，再换上该店铺的模块并初始化插件
+        /// 打开店铺：换上该店铺的模块（数据目录在DataManager.SDM第一次取店铺时建立）并初始化插件
         /// </summary>
         public void OpenShop(int shopId)
         {
-            DataManager.ADM.InitShopData(shopId);
-
             foreach (TabPage page in _shopPages)
             {
                 tabModules.TabPages.Remove(page);
