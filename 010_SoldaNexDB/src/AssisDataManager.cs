@@ -10,6 +10,7 @@ namespace SoldaNex.DB {
     /// </summary>
     public class AssisDataManager:IShopInfoProvider {
         private const string SHOPDB="shop.mdb";
+        private const string ARTICLEDB="article.mdb";
         private IAssisDataProvider _dp;
 
         // 商店数据模板目录
@@ -62,6 +63,11 @@ namespace SoldaNex.DB {
                 // directories.
                 FileHelper.EnsurePath(shopDataDir);
                 File.Copy(Path.Combine(_shopDataTemplateDir,SHOPDB),shopDataFile,true);
+            }
+            // 文章数据同样只在缺少时从模板复制
+            string articleDataFile=Path.Combine(GetShopDataDir(shopId),ARTICLEDB);
+            if (!File.Exists(articleDataFile)) {
+                File.Copy(Path.Combine(_shopDataTemplateDir,ARTICLEDB),articleDataFile,true);
             }
         }
 

@@ -75,7 +75,9 @@ namespace SoldaNex.MainApp
 			}
 			else
 			{
-				// The article store lives as a fixed file inside the data directory of the shop.
+				// The article store lives as a fixed file inside the data directory of the shop,
+				// made from the template with the shop's data.
+				ADM.InitShopData(shopId);
 				string shopArticleFile = Path.Combine(ADM.GetShopDataDir(shopId),"article.mdb");
 
 				adm = new ArticleDataManager(shopId,shopArticleFile,ADM);

@@ -240,9 +240,10 @@ namespace SoldaNex.MainApp
                 {
                     _gr.type_id = item.ID;
                 }
-                // The property editors depend on the product type, so they are rebuilt after every
-                // type switch.
+                // The property and parameter editors depend on the product type, so they are
+                // rebuilt after every type switch.
                 InitProps();
+                InitParams();
             }
         }
 

@@ -28,14 +28,14 @@ namespace SoldaNex.Tests.MainApp
             return Store(shopId).GetTable(table, condition, null).Tables[table].Rows.Cast<T>().ToArray();
         }
 
-        /// <summary>A shop with a category, a goods type whose colour spec (from the shop) has two values, a member level and a tag.</summary>
+        /// <summary>A shop with a category, a goods type with a parameter group and a colour spec (from the shop) of two values, a member level and a tag.</summary>
         static int NewGoodsShop(string name)
         {
             int shopId = NewShop(name);
             DataManager.ADM.InitShopData(shopId);
             foreach (string sql in new string[] {
                 "insert into goods_cat (cat_guid, cat_id, cat_name, p_order, disabled, sync_state) values ('c1', 1, '服装', 0, 0, 0)",
-                "insert into goods_type (type_guid, type_id, name, disabled, sync_state) values ('t1', 1, '衣服', 0, 0)",
+                "insert into goods_type (type_guid, type_id, name, params, disabled, sync_state) values ('t1', 1, '衣服', 'a:1:{s:6:\"基本\";a:1:{s:6:\"材质\";s:0:\"\";}}', 0, 0)",
                 "insert into specification values ('s1', 5, '颜色', '', 'text', 'flat', 0, 0)",
                 "insert into spec_values values ('v1', 51, 's1', 5, '红', '', 0, 0)",
                 "insert into spec_values values ('v2', 52, 's1', 5, 'Light Blue', '', 1, 0)",
@@ -121,6 +121,7 @@ namespace SoldaNex.Tests.MainApp
             Menu(shopId, "miNewGoods_Click", delegate(Form f)
             {
                 Basics(f, "T恤");
+                Assert.Contains(Controls(Find(f, "pnlParams")), c => c is Label && c.Text == "材质：");
                 Find(f, "txtBn").Text = "T100";
                 Find(f, "txtPrice").Text = "100";
                 Find(f, "txtKeywords").Text = "棉|men's";

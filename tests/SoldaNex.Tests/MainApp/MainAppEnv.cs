@@ -30,6 +30,7 @@ namespace SoldaNex.Tests.MainApp
                 + "<add key='DataConfigFile' value='" + Path.Combine(Dir, "dataConfig.xml") + "'/>"
                 + "<add key='AssisPluginDir' value='" + Path.Combine(Dir, "plugin") + "'/>"
                 + "<add key='AssisTempDir' value='" + Path.Combine(Dir, "temp") + "'/>"
+                + "<add key='ClientStatUrl' value='http://127.0.0.1:8048/class.client.php'/>"
                 + "</appSettings></configuration>");
             typeof(SysConfig).GetField("appConfig", BindingFlags.NonPublic | BindingFlags.Static)
                 .SetValue(null, new AppConfig(Path.Combine(Dir, "SoldaNex.MainApp.exe.config")));

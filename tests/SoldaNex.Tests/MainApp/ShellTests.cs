@@ -50,7 +50,8 @@ namespace SoldaNex.Tests.MainApp
                 Path.Combine(bin, "SoldaNex.DB.dll"), "System.dll", "System.Data.dll", "System.Xml.dll" }, Path.Combine(Dir, "plugin", "CountPlugin.dll"));
             CompilerResults built = new CSharpCodeProvider().CompileAssemblyFromSource(options, "public class CountPlugin : SoldaNex.Plugin.IPluginInit {"
                 + " public void InitShop(SoldaNex.Plugin.IPluginSite site, int shopId) { site.GetConfigStorage().SetConfig(\"Plugin_\" + shopId,"
-                + " site.SDM(shopId).DataProvider.GetTable(\"goods\", \"\", null).goods.Count + \" \" + site.ADM().GetShopDataDir(shopId)); } }");
+                + " site.SDM(shopId).DataProvider.GetTable(\"goods\", \"\", null).goods.Count + \" \" + site.ArticleDM(shopId).DataProvider.GetTable(\"articles\", \"\", null).Tables[\"articles\"].Rows.Count"
+                + " + \" \" + site.ADM().GetShopDataDir(shopId)); } }");
             Assert.Empty(built.Errors);
 
             int shopId = NewShop("插件店");
@@ -58,7 +59,7 @@ namespace SoldaNex.Tests.MainApp
             {
                 form.OpenShop(shopId);
             }
-            Assert.Equal("0 " + Path.Combine(Dir, "shop", shopId.ToString()), SysConfig.GetConfig("Plugin_" + shopId));
+            Assert.Equal("0 0 " + Path.Combine(Dir, "shop", shopId.ToString()), SysConfig.GetConfig("Plugin_" + shopId));
         }
     }
 }
