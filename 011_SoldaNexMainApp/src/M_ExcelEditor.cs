@@ -15,6 +15,7 @@ using SoldaNex.MediaLib;
 using SoldaNex.NativeLib;
 
 using SoldaNex.DB;
+using SoldaNex.Biz;
 
 using SoldaNex.TypeLib;
 using SoldaNex.FileLib;
@@ -331,6 +332,18 @@ namespace SoldaNex.MainApp
             {
                 ((DataTable) _dsGoods.goods).Columns.Add("m_" + mr.member_lv_guid, typeof (decimal));
             }
+            // 会员价列显示商品货品的会员价
+            foreach (ShopDataSet.goods_lv_priceRow lr in SDM.DataProvider.GetTable("goods_lv_price", "", SyncStates.Added, SyncStates.Modified, SyncStates.Normal).goods_lv_price)
+            {
+                foreach (DataRow gr in _dsGoods.goods.Select("goods_guid='" + lr.goods_guid.Replace("'", "''") + "'"))
+                {
+                    if (gr.Table.Columns.Contains("m_" + lr.level_guid))
+                    {
+                        gr["m_" + lr.level_guid] = lr.price;
+                    }
+                }
+            }
+            _dsGoods.goods.AcceptChanges();
             foreach (DataColumn dc in ((DataTable)_dsGoods.goods).Columns)
             {
                 // Every column accepts null so rows added in the grid can be committed with empty
@@ -630,9 +643,76 @@ namespace SoldaNex.MainApp
         /// </summary>
         private void btnSave_Click(object sender, EventArgs e)
         {
-            this.BindingContext[dtgGoods.DataSource].EndCurrentEdit();
+            EndGridEdit();
+            // 商品唯一的货品跟着商品：已有的在BeforeGoodsUpdate中更新，新增的商品加一个货品
+            IGoodsBiz biz = BizManager.GetGoodsBiz(_shopId);
+            biz.BeforeGoodsUpdate(_dsGoods);
+            foreach (ShopDataSet.goodsRow gr in _dsGoods.goods.Select("", "", DataViewRowState.Added))
+            {
+                biz.AddGoodsProducts(_dsGoods, gr);
+            }
+            foreach (ShopDataSet.goodsRow gr in _dsGoods.goods.Select("", "", DataViewRowState.Added | DataViewRowState.ModifiedCurrent))
+            {
+                SaveMemberPrices(gr);
+            }
+            ArrayList deleted = new ArrayList();
+            foreach (DataRow r in _dsGoods.goods.Select("", "", DataViewRowState.Deleted))
+            {
+                deleted.Add(r["goods_guid", DataRowVersion.Original].ToString());
+            }
             SDM.DataProvider.UpdateLocalGoods(_dsGoods);
+            // 删除的商品连同其货品、图片和会员价一起删除
+            foreach (string goods_guid in deleted)
+            {
+                SDM.DataProvider.DeleteGoodsByGuid(goods_guid, SyncStates.Deleted, true);
+            }
             MessageBoxEx.Show("保存成功！");
+        }
+
+        /// <summary>
+        /// 表格中填写或修改的会员价存为商品各货品的会员价，和商品窗口保存的一样
+        /// </summary>
+        private void SaveMemberPrices(ShopDataSet.goodsRow gr)
+        {
+            string goodsFilter = "goods_guid='" + gr.goods_guid.Replace("'", "''") + "'";
+            ShopDataSet dsProducts = SDM.DataProvider.GetTable("products", goodsFilter, null);
+            dsProducts.Merge(_dsGoods.products.Select(goodsFilter));
+            ShopDataSet dsLVPrice = SDM.DataProvider.GetTable("goods_lv_price", goodsFilter, null);
+            foreach (ShopDataSet.member_lvRow mr in _dsMemberLV.member_lv)
+            {
+                string column = "m_" + mr.member_lv_guid;
+                if (gr.IsNull(column) || (gr.RowState == DataRowState.Modified && gr[column].Equals(gr[column, DataRowVersion.Original])))
+                {
+                    continue;
+                }
+                foreach (ShopDataSet.productsRow p in dsProducts.products)
+                {
+                    ShopDataSet.goods_lv_priceRow[] rs = (ShopDataSet.goods_lv_priceRow[])
+                        dsLVPrice.goods_lv_price.Select("product_guid='" + p.product_guid + "' and level_guid='" + mr.member_lv_guid + "'");
+                    if (rs.Length > 0)
+                    {
+                        rs[0].price = (decimal)gr[column];
+                        if (rs[0].Issync_stateNull())
+                            rs[0].sync_state = 1;
+                        if (rs[0].sync_state != 1)
+                            rs[0].sync_state = 2;
+                    }
+                    else
+                    {
+                        ShopDataSet.goods_lv_priceRow r = dsLVPrice.goods_lv_price.Newgoods_lv_priceRow();
+                        r.goods_guid = gr.goods_guid;
+                        r.product_guid = p.product_guid;
+                        r.level_guid = mr.member_lv_guid;
+                        r.price = (decimal)gr[column];
+                        r.level_id = SDM.DataProvider.GetMemberLevelIdByGuid(mr.member_lv_guid);
+                        r.sync_state = 1;
+                        if (!gr.Isgoods_idNull()) r.goods_id = gr.goods_id;
+                        if (!p.Isproduct_idNull()) r.product_id = p.product_id;
+                        dsLVPrice.goods_lv_price.Addgoods_lv_priceRow(r);
+                    }
+                }
+            }
+            SDM.DataProvider.UpdateGoodsLVPrice(dsLVPrice);
         }
 
         private void btnUpload_Click(object sender, EventArgs e)
@@ -645,6 +725,7 @@ namespace SoldaNex.MainApp
         /// </summary>
         public void UploadSelectedGoods()
         {
+            EndGridEdit();
             ArrayList guids = new ArrayList();
             foreach (ShopDataSet.goodsRow row in _dsGoods.goods.Select("selected=true"))
             {
@@ -664,7 +745,21 @@ namespace SoldaNex.MainApp
         /// </summary>
         public ShopDataSet GoodsData
         {
-            get { return _dsGoods; }
+            get
+            {
+                EndGridEdit();
+                return _dsGoods;
+            }
+        }
+
+        /// <summary>
+        /// 结束表格当前单元格和行的编辑，刚勾选或修改的值才进入商品数据
+        /// </summary>
+        private void EndGridEdit()
+        {
+            DataGridCell cell = dtgGoods.CurrentCell;
+            dtgGoods.EndEdit(dtgGoods.TableStyles[0].GridColumnStyles[cell.ColumnNumber], cell.RowNumber, false);
+            this.BindingContext[dtgGoods.DataSource].EndCurrentEdit();
         }
 
         private void M_ExcelEditor_CellButtonClicked(object sender, DataGridCellButtonClickEventArgs e)
@@ -690,6 +785,11 @@ namespace SoldaNex.MainApp
 
         private void goods_goodsRowChanged(object sender, ShopDataSet.goodsRowChangeEvent e)
         {
+            // 只处理新增和修改的行（保存时提交的、删除的行不处理）
+            if (e.Row.RowState != DataRowState.Added && e.Row.RowState != DataRowState.Modified)
+            {
+                return;
+            }
             // A new row gets a fresh GUID as its key when goods_guid is null or empty. An existing
             // GUID is left unchanged.
             if (e.Row.IsNull("goods_guid") || e.Row["goods_guid"].ToString() == "")
@@ -704,6 +804,11 @@ namespace SoldaNex.MainApp
             if (e.Row.Issync_stateNull())
             {
                 e.Row.sync_state = (int)SyncStates.Added;
+            }
+            // 改过的已同步商品等待上传，其货品跟着它（BeforeGoodsUpdate）
+            else if (e.Row.sync_state == (int)SyncStates.Unchanged)
+            {
+                e.Row.sync_state = (int)SyncStates.Modified;
             }
         }
 

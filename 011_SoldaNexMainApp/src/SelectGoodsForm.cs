@@ -5,6 +5,8 @@ using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
 using SoldaNex.DB;
+using SoldaNex.Data;
+using SoldaNex.UI;
 
 namespace SoldaNex.MainApp
 {
@@ -22,9 +24,6 @@ namespace SoldaNex.MainApp
 			_type = type;
 			this.lvGoods = new ListView();
 			this.lvGoods.CheckBoxes = true;
-			this.lvGoods.Columns.Add("商品名称", 300, HorizontalAlignment.Left);
-			this.lvGoods.Columns.Add("规格", 100, HorizontalAlignment.Left);
-			this.lvGoods.Columns.Add("编号", 150, HorizontalAlignment.Left);
 			this.lvGoods.FullRowSelect = true;
 			this.lvGoods.Location = new Point(12, 12);
 			this.lvGoods.Name = "lvGoods";
@@ -37,25 +36,41 @@ namespace SoldaNex.MainApp
 			IShopDataProvider provider = DataManager.SDM(shopId).DataProvider;
 			if (type == GoodsListType.GoodsList)
 			{
+				// 商品列表的列：列设置中显示的列，按其顺序
+				dataConfig config = new dataConfig();
+				config.ReadXml(SysConfig.DataConfigFile);
+				ArrayList columns = DataConfigHelper.GetSortedColumnConfigRows(config, "goods", "visible=true", "sort");
+				foreach (dataConfig.columnConfigRow c in columns)
+				{
+					this.lvGoods.Columns.Add(c.displayName, c.width, HorizontalAlignment.Left);
+				}
 				_ds = provider.GetTable("goods", "", SyncStates.Added, SyncStates.Modified, SyncStates.Unchanged);
 				foreach (ShopDataSet.goodsRow r in _ds.goods)
 				{
-					AddItem(r, r.IsnameNull() ? "" : r.name, "", r.IsbnNull() ? "" : r.bn);
+					string[] values = new string[columns.Count];
+					for (int i = 0; i < columns.Count; i++)
+					{
+						values[i] = r[((dataConfig.columnConfigRow)columns[i]).columnName].ToString();
+					}
+					AddItem(r, values);
 				}
 			}
 			else
 			{
+				this.lvGoods.Columns.Add("商品名称", 300, HorizontalAlignment.Left);
+				this.lvGoods.Columns.Add("规格", 100, HorizontalAlignment.Left);
+				this.lvGoods.Columns.Add("编号", 150, HorizontalAlignment.Left);
 				_ds = provider.GetTable("products", "goods_guid in (select goods_guid from goods where sync_state<>-1)", SyncStates.Added, SyncStates.Modified, SyncStates.Unchanged);
 				foreach (ShopDataSet.productsRow r in _ds.products)
 				{
-					AddItem(r, r.IsnameNull() ? "" : r.name, r.Ispdt_descNull() ? "" : r.pdt_desc, r.IsbnNull() ? "" : r.bn);
+					AddItem(r, new string[] { r.IsnameNull() ? "" : r.name, r.Ispdt_descNull() ? "" : r.pdt_desc, r.IsbnNull() ? "" : r.bn });
 				}
 			}
 		}
 
-		private void AddItem(object row, string name, string pdt_desc, string bn)
+		private void AddItem(object row, string[] values)
 		{
-			ListViewItem item = new ListViewItem(new string[] { name, pdt_desc, bn });
+			ListViewItem item = new ListViewItem(values);
 			item.Tag = row;
 			lvGoods.Items.Add(item);
 		}

@@ -48,7 +48,76 @@ namespace SoldaNex.Tests.MainApp
             store.UpdateGoodsType(ds);
             store.UpdateMemberLV(ds);
             store.UpdateGoods(ds);
+            // each goods has its one product, with a 金卡 price of 18
+            foreach (string guid in new string[] { "g0", "g1" })
+            {
+                store.Execute("insert into products (product_guid, goods_guid, name, price, pdt_desc, sync_state) values ('p" + guid + "', '" + guid + "', '鞋', 20, '', 0)");
+                store.Execute("insert into goods_lv_price (goods_guid, product_guid, level_guid, price, sync_state) values ('" + guid + "', 'p" + guid + "', 'm1', 18, 0)");
+            }
             return shopId;
+        }
+
+        /// <summary>The grid of the shop opened in a new main window: a change is made to its goods, then 保存 is clicked.</summary>
+        static void SaveInGrid(int shopId, Action<DataView> change)
+        {
+            using (MainForm form = new MainForm())
+            {
+                form.Show();
+                form.OpenShop(shopId);
+                M_ExcelEditor editor = Module<M_ExcelEditor>(form);
+                change(editor.GoodsData.goods.DefaultView);
+                Assert.Equal(new object[] { "保存成功！" }, Texts(Click(editor, "btnSave_Click", Answer(DialogResult.OK))));
+            }
+        }
+
+        static DataRowCollection Rows(int shopId, string table, string condition)
+        {
+            return DataManager.SDM(shopId).DataProvider.GetTable(table, condition, null).Tables[table].Rows;
+        }
+
+        [Fact]
+        public void ADeletedAndAnAddedRowAreSavedTogetherAndTheDeletedGoodsLeavesWithItsRows()
+        {
+            int shopId = ShopWithGoods();
+            DataManager.SDM(shopId).DataProvider.Execute("insert into gimages (gimage_guid, goods_guid, source, sync_state) values ('i1', 'g1', 'a.gif', 0)");
+            SaveInGrid(shopId, delegate(DataView goods)
+            {
+                goods[1].Delete();
+                DataRowView added = goods.AddNew();
+                added["name"] = "凉鞋";
+                added["price"] = 15m;
+                added.EndEdit();
+            });
+            Assert.Equal(0, Rows(shopId, "goods", "goods_guid='g1'").Count);
+            foreach (string table in new string[] { "products", "gimages", "goods_lv_price" })
+            {
+                Assert.Equal(0, Rows(shopId, table, "goods_guid='g1'").Count);
+            }
+            Assert.Equal(1, Rows(shopId, "products", "goods_guid='g0'").Count);
+            // the added goods is stored with its one product
+            ShopDataSet.goodsRow stored = (ShopDataSet.goodsRow)Rows(shopId, "goods", "name='凉鞋'")[0];
+            ShopDataSet.productsRow product = (ShopDataSet.productsRow)Rows(shopId, "products", "goods_guid='" + stored.goods_guid + "'")[0];
+            Assert.Equal(new object[] { "凉鞋", 15m, stored.bn, (int)SyncStates.Added }, new object[] { product.name, product.price, product.bn, product.sync_state });
+        }
+
+        [Fact]
+        public void MemberPricesAndTheProductPriceAreShownAndSavedWithTheGoods()
+        {
+            int shopId = ShopWithGoods();
+            SaveInGrid(shopId, delegate(DataView goods)
+            {
+                Assert.Equal(18m, goods[0]["m_m1"]);
+                goods[0]["price"] = 13m;
+                goods[0]["m_m1"] = 9m;
+                goods[0].EndEdit();
+            });
+            ShopDataSet.productsRow product = (ShopDataSet.productsRow)Rows(shopId, "products", "goods_guid='g0'")[0];
+            Assert.Equal(new object[] { 13m, (int)SyncStates.Modified }, new object[] { product.price, product.sync_state });
+            ShopDataSet.goods_lv_priceRow price = (ShopDataSet.goods_lv_priceRow)Rows(shopId, "goods_lv_price", "goods_guid='g0'")[0];
+            Assert.Equal(new object[] { 9m, (int)SyncStates.Modified }, new object[] { price.price, price.sync_state });
+            // the goods not edited keeps its prices and its state
+            Assert.Equal(18m, ((ShopDataSet.goods_lv_priceRow)Rows(shopId, "goods_lv_price", "goods_guid='g1'")[0]).price);
+            Assert.Equal((int)SyncStates.Unchanged, ((ShopDataSet.productsRow)Rows(shopId, "products", "goods_guid='g1'")[0]).sync_state);
         }
 
         [Fact]
