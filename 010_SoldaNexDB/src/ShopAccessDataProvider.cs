@@ -275,6 +275,9 @@ namespace SoldaNex.DB
 		public void SyncGoods(string goods_guid,int goods_id,SyncStates state,bool updateState)
 		{
 			SetIds("goods_guid",goods_guid,"goods_id",goods_id,GOODS_TABLES);
+			SetIds("goods_guid1",goods_guid,"goods_1",goods_id,"goods_rate");
+			SetIds("goods_guid2",goods_guid,"goods_2",goods_id,"goods_rate");
+			SetIds("rel_guid",goods_guid,"rel_id",goods_id,"tag_rel");
 			if(updateState)
 				UpdateGoodsSyncState(goods_guid,state);
 		}

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Data;
 using System.IO;
 using System.Text;
 using System.Threading;
@@ -16,7 +17,8 @@ using DevComponents.DotNetBar;
 namespace SoldaNex.MainApp
 {
 	/// <summary>
-	/// 上传商品：把商品连同其类型、品牌、分类、货品和图片上传到网店，网店返回的ID和同步状态存回本地。
+	/// 上传商品：把商品连同其类型、品牌、分类、会员等级、规格、标签、货品、图片和关联记录上传到网店，
+	/// 网店返回的ID和同步状态存回本地，标记为删除的记录在网店和本地都删除。
 	/// SelectUpload只上传符合条件的商品，Normal上传所有待上传的商品。
 	/// </summary>
 	public class M_UploadGoods : System.Windows.Forms.UserControl
@@ -95,7 +97,7 @@ namespace SoldaNex.MainApp
 		#region 上传
 
 		/// <summary>
-		/// 先上传商品用到的类型、品牌和分类，再上传商品、货品和图片，每一步都用网店返回的ID
+		/// 先上传商品用到的类型、品牌、会员等级、规格、标签和分类，再上传商品、货品、关联记录和图片，每一步都用网店返回的ID
 		/// </summary>
 		private void Upload()
 		{
@@ -106,8 +108,13 @@ namespace SoldaNex.MainApp
 
 			SetProgress(10, "正在上传商品类型……");
 			UploadTable("goods_type", "type_guid", "type_id", "");
-			SetProgress(20, "正在上传品牌……");
+			SetProgress(15, "正在上传品牌……");
 			UploadTable("brand", "brand_guid", "brand_id", "");
+			SetProgress(20, "正在上传会员等级、规格和标签……");
+			UploadTable("member_lv", "member_lv_guid", "member_lv_id", "");
+			UploadTable("specification", "spec_guid", "spec_id", "");
+			UploadTable("spec_values", "spec_value_guid", "spec_value_id", "");
+			UploadTable("tags", "tag_guid", "tag_id", "");
 			SetProgress(30, "正在上传商品分类……");
 			// 上级分类先上传：每一轮上传上级分类已不待上传的分类
 			string parentUploaded = "parent_guid is null or parent_guid not in (select cat_guid from goods_cat where sync_state in ("
@@ -116,11 +123,21 @@ namespace SoldaNex.MainApp
 			{
 			}
 
-			string goodsFilter = "goods_guid in (select goods_guid from goods" + (_mode == UploadGoodsMode.SelectUpload ? " where " + _condition : "") + ")";
+			string selectedGoods = "select goods_guid from goods" + (_mode == UploadGoodsMode.SelectUpload ? " where " + _condition : "");
+			string goodsFilter = "goods_guid in (" + selectedGoods + ")";
 			SetProgress(45, "正在上传商品……");
 			UploadTable("goods", "goods_guid", "goods_id", goodsFilter);
-			SetProgress(60, "正在上传货品……");
+			SetProgress(55, "正在上传货品……");
 			UploadTable("products", "product_guid", "product_id", goodsFilter);
+			SetProgress(65, "正在上传会员价、关键词、标签等商品关联……");
+			UploadTable("goods_lv_price", "goods_guid", "goods_id", goodsFilter, "product_id", "goods_id", "level_id");
+			UploadTable("goods_memo", "goods_guid", "goods_id", goodsFilter, "goods_id");
+			UploadTable("goods_keywords", "goods_guid", "goods_id", goodsFilter, "goods_id");
+			UploadTable("goods_rate", "goods_guid1", "goods_1", "goods_guid1 in (" + selectedGoods + ") or goods_guid2 in (" + selectedGoods + ")", "goods_1", "goods_2");
+			UploadTable("tag_rel", "rel_guid", "rel_id", "rel_guid in (" + selectedGoods + ")", "tag_id", "rel_id");
+			UploadTable("goods_spec_index", "goods_guid", "goods_id", goodsFilter, "spec_value_id", "product_id");
+			UploadTable("type_brand", "type_guid", "type_id", "", "type_id", "brand_id");
+			UploadTable("goods_type_spec", "type_guid", "type_id", "", "type_id", "spec_id");
 
 			// 本地图片的文件先上传，再上传图片记录，最后让网店生成这些商品的图片
 			ShopDataSet dsFiles = SDM.DataProvider.GetTable("gimages", goodsFilter + " and is_remote=false", SyncStates.Added, SyncStates.Modified);
@@ -152,25 +169,53 @@ namespace SoldaNex.MainApp
 		}
 
 		/// <summary>
-		/// 上传一个表中符合条件的新增、修改的记录（CSV附件），网店返回的ID和同步状态存回本地。
-		/// 有一条失败就停止上传，后面的记录要用到它的ID。返回上传的记录。
+		/// 上传一个表中符合条件的新增、修改、删除的记录（CSV附件），网店返回的ID和同步状态存回本地，网店删除了的记录本地也删除。
+		/// 有一条失败就停止上传，后面的记录要用到它的ID。返回上传后还在的记录。
+		/// 关联表的记录没有自己的ID，ids是它引用的ID，还有不知道的就等下次上传。
 		/// </summary>
-		private ShopDataSet UploadTable(string table, string guidField, string idField, string condition)
+		private ShopDataSet UploadTable(string table, string guidField, string idField, string condition, params string[] ids)
 		{
-			ShopDataSet ds = SDM.DataProvider.GetTable(table, condition, SyncStates.Added, SyncStates.Modified);
-			if (ds.Tables[table].Rows.Count == 0)
+			ShopDataSet ds = SDM.DataProvider.GetTable(table, condition, SyncStates.Added, SyncStates.Modified, SyncStates.Deleted);
+			DataTable dt = ds.Tables[table];
+			foreach (DataRow row in dt.Select())
+			{
+				bool known = true;
+				foreach (string id in ids.Length > 0 ? ids : new string[] { idField })
+				{
+					known = known && !row.IsNull(id) && Convert.ToInt32(row[id]) > 0;
+				}
+				// 没到过网店的删除记录只在本地删除
+				if (!known && IsDeleted(row))
+				{
+					RemoveLocally(ds, row);
+				}
+				else if (!known && ids.Length > 0)
+				{
+					dt.Rows.Remove(row);
+				}
+			}
+			if (dt.Rows.Count == 0)
 			{
 				return ds;
 			}
+			DataRow[] rows = new DataRow[dt.Rows.Count];
+			dt.Rows.CopyTo(rows, 0);
 			string[] fields;
-			string csv = DBHelper.DataTable2CSV(ds.Tables[table], out fields, ",", "\"", null, new ArrayList(new string[] { "selected" }));
+			string csv = DBHelper.DataTable2CSV(dt, out fields, ",", "\"", null, new ArrayList(new string[] { "selected" }));
 			Attach(Encoding.UTF8.GetBytes(csv));
 			SyncPack pack = _service.UploadRecord(table, fields, guidField, idField, "sync_state", ",", "\"");
-			foreach (SyncItem item in pack.items)
+			for (int i = 0; i < pack.items.Length; i++)
 			{
+				SyncItem item = pack.items[i];
+				DataRow row = rows[i];
 				if (!item.succ)
 				{
 					throw new Exception(table + " " + item.guid + ": " + item.errmsg);
+				}
+				if (IsDeleted(row))
+				{
+					RemoveLocally(ds, row);
+					continue;
 				}
 				int id = int.Parse(item.id);
 				SyncStates state = (SyncStates)item.syncstate;
@@ -185,6 +230,18 @@ namespace SoldaNex.MainApp
 					case "goods_cat":
 						SDM.DataProvider.SyncGoodsCat(item.guid, id, state);
 						break;
+					case "member_lv":
+						SDM.DataProvider.SyncMemberLV(item.guid, id, state);
+						break;
+					case "specification":
+						SDM.DataProvider.SyncSpecification(item.guid, id, state);
+						break;
+					case "spec_values":
+						SDM.DataProvider.SyncSpecValues(item.guid, id, state);
+						break;
+					case "tags":
+						SDM.DataProvider.SyncTags(item.guid, id, state);
+						break;
 					case "goods":
 						SDM.DataProvider.SyncGoods(item.guid, id, state, true);
 						break;
@@ -194,9 +251,107 @@ namespace SoldaNex.MainApp
 					case "gimages":
 						SDM.DataProvider.SyncGimages(item.guid, id, state);
 						break;
+					case "goods_lv_price":
+						SDM.DataProvider.SyncGoodsMemberPrice(Convert.ToInt32(row["product_id"]), Convert.ToInt32(row["goods_id"]), Convert.ToInt32(row["level_id"]), state);
+						break;
+					case "goods_memo":
+						SDM.DataProvider.SyncGoodsMemo((string)row["goods_guid"], (string)row["p_key"], state);
+						break;
+					case "goods_keywords":
+						SDM.DataProvider.SyncGoodsKeywords(Convert.ToInt32(row["goods_id"]), (string)row["keyword"], state);
+						break;
+					case "goods_rate":
+						SDM.DataProvider.SyncGoodsRate(Convert.ToInt32(row["goods_1"]), Convert.ToInt32(row["goods_2"]), state);
+						break;
+					case "tag_rel":
+						SDM.DataProvider.SyncTagRel(Convert.ToInt32(row["tag_id"]), Convert.ToInt32(row["rel_id"]), state);
+						break;
+					case "goods_spec_index":
+						SDM.DataProvider.SyncGoodsSpecIndex(Convert.ToInt32(row["spec_value_id"]), Convert.ToInt32(row["product_id"]), state);
+						break;
+					case "type_brand":
+						SDM.DataProvider.SyncTypeBrand(Convert.ToInt32(row["type_id"]), Convert.ToInt32(row["brand_id"]), state);
+						break;
+					case "goods_type_spec":
+						SDM.DataProvider.SyncTypeSpec(Convert.ToInt32(row["type_id"]), Convert.ToInt32(row["spec_id"]), state);
+						break;
 				}
 			}
 			return ds;
+		}
+
+		private static bool IsDeleted(DataRow row)
+		{
+			return Convert.ToInt32(row["sync_state"]) == (int)SyncStates.Deleted;
+		}
+
+		/// <summary>
+		/// 网店已删除或从没到过网店的删除记录从本地删除：商品连同它的货品、图片等，其他记录用它的表的保存方法。
+		/// </summary>
+		private void RemoveLocally(ShopDataSet ds, DataRow row)
+		{
+			string table = row.Table.TableName;
+			if (table == "goods")
+			{
+				SDM.DataProvider.DeleteGoodsByGuid((string)row["goods_guid"], SyncStates.Deleted, true);
+				row.Table.Rows.Remove(row);
+				return;
+			}
+			row.Delete();
+			switch (table)
+			{
+				case "goods_type":
+					SDM.DataProvider.UpdateGoodsType(ds);
+					break;
+				case "brand":
+					SDM.DataProvider.UpdateBrand(ds);
+					break;
+				case "goods_cat":
+					SDM.DataProvider.UpdateGoodsCat(ds);
+					break;
+				case "member_lv":
+					SDM.DataProvider.UpdateMemberLV(ds);
+					break;
+				case "specification":
+					SDM.DataProvider.UpdateSpec(ds);
+					break;
+				case "spec_values":
+					SDM.DataProvider.UpdateSpecValues(ds);
+					break;
+				case "tags":
+					SDM.DataProvider.UpdateTags(ds);
+					break;
+				case "products":
+					SDM.DataProvider.UpdateProducts(ds);
+					break;
+				case "gimages":
+					SDM.DataProvider.UpdateGimages(ds);
+					break;
+				case "goods_lv_price":
+					SDM.DataProvider.UpdateGoodsLVPrice(ds);
+					break;
+				case "goods_memo":
+					SDM.DataProvider.UpdateGoodsMemo(ds);
+					break;
+				case "goods_keywords":
+					SDM.DataProvider.UpdateGoodKeyword(ds);
+					break;
+				case "goods_rate":
+					SDM.DataProvider.UpdateGoodsRate(ds);
+					break;
+				case "tag_rel":
+					SDM.DataProvider.UpdateTagRel(ds);
+					break;
+				case "goods_spec_index":
+					SDM.DataProvider.UpdateGoodsSpecIndex(ds);
+					break;
+				case "type_brand":
+					SDM.DataProvider.UpdateGoodsTypeBrands(ds);
+					break;
+				case "goods_type_spec":
+					SDM.DataProvider.UpdateGoodsTypeSpec(ds);
+					break;
+			}
 		}
 
 		/// <summary>

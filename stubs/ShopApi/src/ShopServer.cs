@@ -288,20 +288,38 @@ namespace SoldaNex.Stubs.ShopApi
 			return (((data[pos] << 8) | data[pos + 1]) + 3) & ~3;
 		}
 
+		// a relation row has no id of its own: it is kept once per the ids (and keys) that the
+		// client's Sync method for its table takes
+		private static readonly Dictionary<string, string[]> RelationKeys = new Dictionary<string, string[]>
+		{
+			{ "goods_lv_price", new string[] { "product_id", "goods_id", "level_id" } },
+			{ "goods_memo", new string[] { "goods_guid", "p_key" } },
+			{ "goods_keywords", new string[] { "goods_id", "keyword" } },
+			{ "goods_rate", new string[] { "goods_1", "goods_2" } },
+			{ "tag_rel", new string[] { "tag_id", "rel_id" } },
+			{ "goods_spec_index", new string[] { "spec_value_id", "product_id" } },
+			{ "type_brand", new string[] { "type_id", "brand_id" } },
+			{ "goods_type_spec", new string[] { "type_id", "spec_id" } }
+		};
+
 		// the CSV rows of the attachment into sdb_<table>, made with the columns the rows bring when
-		// missing: a row whose syncfield is 1 (added) is inserted and gets its id, any other updates
-		// the row of its id; each row's guid, id and outcome go back in the SyncPack
+		// missing: a row whose syncfield is 1 (added) is inserted and gets its id, a row whose
+		// syncfield is -1 (deleted) is removed, any other updates the row of its id; a relation row
+		// updates the row of its keys, or is inserted when there is none; each row's guid, id and
+		// outcome go back in the SyncPack
 		private string UploadRecord(XmlElement call)
 		{
 			string table = Name("sdb_" + Text(call, "table"));
 			string idField = Text(call, "idfield");
+			string[] keys;
+			bool relation = RelationKeys.TryGetValue(Text(call, "table"), out keys);
 			List<string> fields = new List<string>();
 			foreach (XmlElement f in Items(call, "fields"))
 			{
 				fields.Add(f.InnerText);
 			}
 			int guidIndex = fields.IndexOf(Text(call, "guidfield")), idIndex = fields.IndexOf(idField), syncIndex = fields.IndexOf(Text(call, "syncfield"));
-			Command("create table if not exists " + table + " (" + Name(idField) + " INTEGER PRIMARY KEY)").ExecuteNonQuery();
+			Command("create table if not exists " + table + " (" + Name(idField) + (relation ? "" : " INTEGER PRIMARY KEY") + ")").ExecuteNonQuery();
 			List<string> columns = new List<string>();
 			using (SqliteDataReader r = Command("pragma table_info(" + table + ")").ExecuteReader())
 			{
@@ -315,24 +333,35 @@ namespace SoldaNex.Stubs.ShopApi
 			List<List<string>> rows = Csv(_attachments[0], Text(call, "delimiter"), Text(call, "enclosure"));
 			foreach (List<string> row in rows)
 			{
-				bool added = row[syncIndex] == "1";
+				bool added = row[syncIndex] == "1" && !relation, deleted = row[syncIndex] == "-1";
 				SqliteCommand cmd = Command("");
-				List<string> names = new List<string>(), marks = new List<string>(), sets = new List<string>();
+				List<string> names = new List<string>(), marks = new List<string>(), sets = new List<string>(), match = new List<string>();
 				for (int i = 0; i < fields.Count; i++)
 				{
-					if (i == idIndex || i == syncIndex) continue;
+					if ((i == idIndex && !relation) || i == syncIndex) continue;
 					names.Add(Name(fields[i]));
 					marks.Add("@p" + i);
 					sets.Add(Name(fields[i]) + "=@p" + i);
 					cmd.Parameters.AddWithValue("@p" + i, row[i] == "" ? (object)DBNull.Value : row[i]);
 				}
-				cmd.Parameters.AddWithValue("@id", row[idIndex]);
-				cmd.CommandText = added ? "insert into " + table + " (" + string.Join(",", names.ToArray()) + ") values (" + string.Join(",", marks.ToArray()) + ")"
-					: "update " + table + " set " + string.Join(",", sets.ToArray()) + " where " + Name(idField) + "=@id";
+				foreach (string key in relation ? keys : new string[] { idField })
+				{
+					match.Add(Name(key) + "=@k" + match.Count);
+					cmd.Parameters.AddWithValue("@k" + (match.Count - 1), row[fields.IndexOf(key)]);
+				}
+				string insert = "insert into " + table + " (" + string.Join(",", names.ToArray()) + ") values (" + string.Join(",", marks.ToArray()) + ")";
+				string where = " where " + string.Join(" and ", match.ToArray());
+				cmd.CommandText = added ? insert : deleted ? "delete from " + table + where : "update " + table + " set " + string.Join(",", sets.ToArray()) + where;
 				string id = row[idIndex], error = "";
 				try
 				{
-					if (cmd.ExecuteNonQuery() == 0) throw new Exception("记录不存在: " + id);
+					int count = cmd.ExecuteNonQuery();
+					if (count == 0 && relation && !deleted)
+					{
+						cmd.CommandText = insert;
+						count = cmd.ExecuteNonQuery();
+					}
+					if (count == 0) throw new Exception("记录不存在: " + id);
 					if (added) id = Convert.ToString(Command("select last_insert_rowid()").ExecuteScalar());
 				}
 				catch (Exception e)

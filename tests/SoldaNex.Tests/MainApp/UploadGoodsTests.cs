@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Data;
 using System.Drawing;
 using System.IO;
 using System.Reflection;
@@ -165,6 +166,102 @@ namespace SoldaNex.Tests.MainApp
             ShopDataSet cats = dp.GetTable("goods_cat", "", SyncStates.Synced);
             Assert.Equal(2, cats.goods_cat.Count);
             Assert.Equal("cA\n", _server.Sql("select p.cat_guid from sdb_goods_cat c join sdb_goods_cat p on p.cat_id=c.parent_id where c.cat_guid='sA';"));
+        }
+
+        /// <summary>A row of the table waiting to be uploaded, from column and value pairs.</summary>
+        private static void AddWaiting(DataTable table, params object[] values)
+        {
+            DataRow row = table.NewRow();
+            for (int i = 0; i < values.Length; i += 2)
+            {
+                row[(string)values[i]] = values[i + 1];
+            }
+            row["sync_state"] = (int)SyncStates.Added;
+            table.Rows.Add(row);
+        }
+
+        [Fact]
+        public void TheGoodsRowsThatJoinItsMemberPriceSpecKeywordMemoTagAndRelatedGoodsGoUpUnderTheShopsIds()
+        {
+            int shopId = Shop("salt1", "C");
+            IShopDataProvider dp = DataManager.SDM(shopId).DataProvider;
+            ShopDataSet ds = dp.GetTable("type_brand", "1=0");
+            AddWaiting(ds.Tables["type_brand"], "type_guid", "tC", "brand_guid", "bC");
+            AddWaiting(ds.member_lv, "member_lv_guid", "lvC", "name", "金卡");
+            AddWaiting(ds.specification, "spec_guid", "spC", "spec_name", "颜色");
+            AddWaiting(ds.spec_values, "spec_value_guid", "svC", "spec_guid", "spC", "spec_value", "红");
+            AddWaiting(ds.tags, "tag_guid", "tgC", "tag_name", "热卖", "tag_type", "goods");
+            AddWaiting(ds.goods_type_spec, "type_guid", "tC", "spec_guid", "spC");
+            AddWaiting(ds.goods_spec_index, "goods_guid", "gC1", "product_guid", "pC1", "spec_guid", "spC", "spec_value_guid", "svC", "type_guid", "tC");
+            AddWaiting(ds.goods_lv_price, "goods_guid", "gC1", "product_guid", "pC1", "level_guid", "lvC", "price", 8m);
+            AddWaiting(ds.goods_keywords, "goods_guid", "gC1", "keyword", "mug");
+            AddWaiting(ds.goods_memo, "goods_guid", "gC1", "p_key", "seo_info", "p_value", "seo");
+            AddWaiting(ds.tag_rel, "rel_guid", "gC1", "tag_guid", "tgC");
+            AddWaiting(ds.goods_rate, "goods_guid1", "gC1", "goods_guid2", "gC2", "rate", 100);
+            // related to the goods not ticked, which the shop does not know yet
+            AddWaiting(ds.goods_rate, "goods_guid1", "gC1", "goods_guid2", "gC3", "rate", 100);
+            dp.UpdateGoodsTypeBrands(ds);
+            dp.UpdateMemberLV(ds);
+            dp.UpdateSpec(ds);
+            dp.UpdateSpecValues(ds);
+            dp.UpdateTags(ds);
+            dp.UpdateGoodsTypeSpec(ds);
+            dp.UpdateGoodsByGuid(ds);
+
+            ArrayList dialogs = Upload(shopId);
+            Assert.Equal(DialogResult.OK, ((Form)dialogs[0]).DialogResult);
+
+            foreach (string table in new string[] { "member_lv", "specification", "spec_values", "tags", "type_brand", "goods_type_spec", "goods_spec_index", "goods_lv_price", "goods_keywords", "goods_memo", "tag_rel", "goods_rate" })
+            {
+                Assert.Equal(table + " 1", table + " " + dp.GetTableCount(table, "", SyncStates.Synced));
+            }
+            Assert.Equal(1, dp.GetTableCount("goods_rate", "goods_guid2='gC3'", SyncStates.Added));
+            ShopDataSet.goodsRow g1 = dp.GetTable("goods", "goods_guid='gC1'").goods[0];
+            int g2 = dp.GetTable("goods", "goods_guid='gC2'").goods[0].goods_id;
+            int product = dp.GetTable("products", "product_guid='pC1'").products[0].product_id;
+            int level = dp.GetTable("member_lv", "").member_lv[0].member_lv_id;
+            int spec = dp.GetTable("specification", "").specification[0].spec_id;
+            int value = dp.GetTable("spec_values", "").spec_values[0].spec_value_id;
+            int tag = Convert.ToInt32(dp.GetTable("tags", "").tags.Rows[0]["tag_id"]);
+            Assert.Equal(string.Join("\n", new object[] {
+                product + "|" + g1.goods_id + "|" + level + "|8", g1.goods_id + "|seo", g1.goods_id, tag + "|" + g1.goods_id,
+                g1.goods_id + "|" + g2, value + "|" + product + "|" + spec + "|" + g1.type_id, spec, g1.type_id + "|" + g1.brand_id, g1.type_id + "|" + spec, "" }),
+                _server.Sql("select product_id, goods_id, level_id, price from sdb_goods_lv_price where goods_guid='gC1';"
+                    + "select goods_id, p_value from sdb_goods_memo where goods_guid='gC1';"
+                    + "select goods_id from sdb_goods_keywords where keyword='mug';"
+                    + "select tag_id, rel_id from sdb_tag_rel where rel_guid='gC1';"
+                    + "select goods_1, goods_2 from sdb_goods_rate where goods_guid1='gC1';"
+                    + "select spec_value_id, product_id, spec_id, type_id from sdb_goods_spec_index where product_guid='pC1';"
+                    + "select spec_id from sdb_spec_values where spec_value_guid='svC';"
+                    + "select type_id, brand_id from sdb_type_brand where type_guid='tC';"
+                    + "select type_id, spec_id from sdb_goods_type_spec where type_guid='tC';"));
+        }
+
+        [Fact]
+        public void ABrandAndAPictureDeletedAfterTheUploadLeaveTheShopAndTheLocalStoreWithTheNextUpload()
+        {
+            int shopId = Shop("salt1", "D");
+            Upload(shopId);
+            IShopDataProvider dp = DataManager.SDM(shopId).DataProvider;
+            ShopDataSet ds = dp.GetTable("brand", "brand_guid='bD'");
+            ds.brand[0].sync_state = (int)SyncStates.Deleted;
+            // deleted before it ever reached the shop
+            AddWaiting(ds.brand, "brand_guid", "xD", "brand_name", "耐克");
+            ds.brand[1].sync_state = (int)SyncStates.Deleted;
+            dp.UpdateBrand(ds);
+            ShopDataSet images = dp.GetGimagesByGoodsGuid("gD1");
+            int image = images.gimages[0].gimage_id;
+            images.gimages[0].sync_state = (int)SyncStates.Deleted;
+            dp.UpdateGimages(images);
+            string onShop = "select brand_guid from sdb_brand where brand_guid like '_D'; select gimage_id from sdb_gimages where gimage_id=" + image + ";";
+            Assert.Equal("bD\n" + image + "\n", _server.Sql(onShop));
+
+            ArrayList dialogs = Upload(shopId);
+            Assert.Equal(DialogResult.OK, ((Form)dialogs[0]).DialogResult);
+            Assert.Equal("", _server.Sql(onShop));
+            Assert.Equal(0, dp.GetTableCount("brand", "brand_guid in ('bD','xD')"));
+            Assert.Equal(0, dp.GetTableCount("gimages", "goods_guid='gD1'"));
+            Assert.Equal(1, dp.GetTableCount("gimages", "goods_guid='gD2'", SyncStates.Synced));
         }
 
         [Fact]
