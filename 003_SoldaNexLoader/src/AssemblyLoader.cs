@@ -160,6 +160,16 @@ namespace SoldaNex.Loader
 
         } //end method GetObject
 
+        /// <summary>
+        /// Gives this object an unlimited lease so a cached proxy stays usable while the domain lives.
+        /// </summary>
+        /// <returns>null for an unlimited lease</returns>
+        public override object InitializeLifetimeService()
+        {
+            return null;
+
+        } //end method InitializeLifetimeService
+
     } //end class AssemblyLoader
 
 
