@@ -65,6 +65,8 @@ namespace SoldaNex.Loader
                 // locked while the domain is alive.
                 setup.ShadowCopyFiles = "true";
                               
+                // A domain left from an earlier failed load of this name is released first.
+                Unload(dllName);
                 //Create an application domain (recompilation domain)
                 AppDomain domain = AppDomain.CreateDomain(dllName, null, setup);
                 // The domain is recorded before the loader is created, so Unload can find and

@@ -68,6 +68,8 @@ namespace SoldaNex.Tests.Loader
             using (DynamicLoader loader = new DynamicLoader())
             {
                 Assert.Throws<AssemblyLoadFailureException>(() => loader.GetObject("NoSuch.dll", "X", null));
+                // asked again, the failed load's domain does not stand in the way
+                Assert.Throws<AssemblyLoadFailureException>(() => loader.GetObject("NoSuch.dll", "X", null));
             }
         }
     }
