@@ -542,10 +542,17 @@ namespace SoldaNex.Reminder
 
         private void MainForm_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            using (StreamWriter sw = new StreamWriter(Path.Combine(Application.StartupPath, "a.txt"), true))
+            try
             {
-                sw.WriteLine(e + "");
+                using (StreamWriter sw = new StreamWriter(Path.Combine(Application.StartupPath, "a.txt"), true))
+                {
+                    sw.WriteLine(e + "");
+                }
             }
+            catch (UnauthorizedAccessException)
+            { }
+            catch (IOException)
+            { }
         }        
 
         #region event hanlders: notify
