@@ -64,7 +64,7 @@ namespace SoldaNex.Biz
             // Shop time is the local epoch seconds minus the shop server's timezone offset in
             // hours times 3600; an offset of 8 subtracts 28800.
             pr.last_modify = ConvertHelper.DateTimeToSeconds(DateTime.Now) - _shopProvider.ShopInfoProvider.GetShopServerTimeZone(_shopProvider.ShopId) * 3600;
-            if (!gr.Issync_stateNull())
+            if (!gr.Issync_stateNull() && (pr.Issync_stateNull() || pr.sync_state != (int)SyncStates.ToBeAdded))
             {
                 pr.sync_state = gr.sync_state;
             }

@@ -80,8 +80,11 @@ namespace SoldaNex.Tests.MainApp
         {
             int shopId = ShopWithGoods();
             DataManager.SDM(shopId).DataProvider.Execute("insert into gimages (gimage_guid, goods_guid, source, sync_state) values ('i1', 'g1', 'a.gif', 0)");
+            DataManager.SDM(shopId).DataProvider.Execute("update products set sync_state=1 where goods_guid='g0'");
             SaveInGrid(shopId, delegate(DataView goods)
             {
+                goods[0]["price"] = 16m;
+                goods[0].EndEdit();
                 goods[1].Delete();
                 DataRowView added = goods.AddNew();
                 added["name"] = "凉鞋";
@@ -94,6 +97,9 @@ namespace SoldaNex.Tests.MainApp
                 Assert.Equal(0, Rows(shopId, table, "goods_guid='g1'").Count);
             }
             Assert.Equal(1, Rows(shopId, "products", "goods_guid='g0'").Count);
+            // the edited goods' product, still waiting to go up, stays to be added
+            ShopDataSet.productsRow waiting = (ShopDataSet.productsRow)Rows(shopId, "products", "goods_guid='g0'")[0];
+            Assert.Equal(new object[] { 16m, (int)SyncStates.Added }, new object[] { waiting.price, waiting.sync_state });
             // the added goods is stored with its one product
             ShopDataSet.goodsRow stored = (ShopDataSet.goodsRow)Rows(shopId, "goods", "name='凉鞋'")[0];
             ShopDataSet.productsRow product = (ShopDataSet.productsRow)Rows(shopId, "products", "goods_guid='" + stored.goods_guid + "'")[0];
