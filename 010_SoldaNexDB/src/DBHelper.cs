@@ -275,9 +275,8 @@ namespace SoldaNex.DB
 		/// <param name="mdwfilename"></param>
 		public static void CompactAccessDatabase(string connectionString, string mdwfilename)
 		{
-			// The compacted copy is written to this fixed path first, so a file already there
-			// makes the compact step fail.
-			const string tempDataFile = @"C:\tempdb.mdb"; // this will become your compacted file 
+			// The compacted copy is written first to a uniquely named file beside the original.
+			string tempDataFile = Path.Combine(Path.GetDirectoryName(Path.GetFullPath(mdwfilename)), Guid.NewGuid().ToString("N") + ".mdb"); // this will become your compacted file 
 
 			// Instantiate Access object
 			Type oJetEngine = Type.GetTypeFromProgID("JRO.JetEngine");
