@@ -313,9 +313,9 @@ namespace SoldaNex.MainApp
             }
             else
             {
-                // Replace removes every occurrence of the text, including inside longer tags. Only
+                // Only whole space-separated tags equal to the text are removed. Only
                 // one pass of double-space collapsing is done.
-                txtTags.Text = txtTags.Text.Replace(chk.Text, "").Trim().Replace("  ", " ");
+                txtTags.Text = Regex.Replace(txtTags.Text, @"(?<!\S)" + Regex.Escape(chk.Text) + @"(?!\S)", "").Trim().Replace("  ", " ");
             }
         }
 
