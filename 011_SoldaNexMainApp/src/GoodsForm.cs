@@ -452,7 +452,7 @@ namespace SoldaNex.MainApp
                         // A relation whose other goods is not found is left off the list.
                         if (dsGoods != null && dsGoods.goods.Count > 0)
                         {
-                            _relGoodsList.Add(new string[] { goods_guid, dsGoods.goods[0].IsnameNull() ? "" : dsGoods.goods[0].name, gr.manual });
+                            _relGoodsList.Add(new string[] { goods_guid, dsGoods.goods[0].IsnameNull() ? "" : dsGoods.goods[0].name, gr.IsmanualNull() ? "" : gr.manual });
                         }
                     }
                 }
@@ -473,7 +473,7 @@ namespace SoldaNex.MainApp
 
                         if (dsGoods != null && dsGoods.goods.Count > 0)
                         {
-                            _relGoodsList.Add(new string[] { goods_guid, dsGoods.goods[0].IsnameNull() ? "" : dsGoods.goods[0].name, gr.manual });
+                            _relGoodsList.Add(new string[] { goods_guid, dsGoods.goods[0].IsnameNull() ? "" : dsGoods.goods[0].name, gr.IsmanualNull() ? "" : gr.manual });
                         }
                         
                     }

@@ -156,7 +156,9 @@ namespace SoldaNex.Tests.MainApp
                 "insert into goods (goods_guid, goods_id, name, bn, cat_guid, cat_id, type_guid, type_id, price, marketable, sync_state) values ('a', 11, 'A', 'A1', 'c1', 1, 't1', 1, 10, 1, 0)",
                 "insert into goods (goods_guid, goods_id, name, bn, cat_guid, cat_id, type_guid, type_id, price, marketable, sync_state) values ('b', 12, 'B', 'B1', 'c1', 1, 't1', 1, 20, 1, 0)",
                 "insert into goods_memo values ('a', 11, 'seo_info', 'a:3:{s:9:\"seo_title\";s:2:\"AA\";s:13:\"meta_keywords\";s:0:\"\";s:16:\"meta_description\";s:0:\"\";}', 0)",
-                "insert into tag_rel values ('a', 11, 0, 'g1', 1)" })
+                "insert into tag_rel values ('a', 11, 0, 'g1', 1)",
+                // a related goods whose manual is not set
+                "insert into goods_rate (goods_guid1, goods_guid2, goods_1, goods_2, rate, sync_state) values ('a', 'b', 11, 12, 100, 0)" })
                 Store(shopId).Execute(sql);
             Menu(shopId, "miEditGoods_Click", Check("A", "B"), delegate(Form f)
             {
