@@ -550,7 +550,7 @@ namespace SoldaNex.MainApp
                 // A single left click flips any bool column, not only "selected". The row bounds
                 // check skips clicks outside the data rows.
                 if (dv.Table.Columns[mapname].DataType.Equals(typeof(bool)))
-                    dv[hit.Row].Row[mapname] = !((bool)dv[hit.Row].Row[mapname]);
+                    dv[hit.Row].Row[mapname] = dv[hit.Row].Row.IsNull(mapname) || !((bool)dv[hit.Row].Row[mapname]);
             }
         }
         #endregion 界面

@@ -553,10 +553,9 @@ namespace SoldaNex.MainApp
             if (ht.Type == DataGrid.HitTestType.Cell && e.Button == MouseButtons.Left && ht.Row >= 0 && ht.Row < dv.Count)
             {
                 string colName = dtg1.TableStyles[0].GridColumnStyles[ht.Column].MappingName;
-                // One click flips any bool column, is_physical as well as selected. The cast
-                // expects the cell to hold a value, not DBNull.
+                // One click flips any bool column, is_physical as well as selected.
                 if (dv.Table.Columns[colName].DataType.Equals(typeof(bool)))
-                    dv[ht.Row].Row[colName] = !(bool)dv[ht.Row].Row[colName];
+                    dv[ht.Row].Row[colName] = dv[ht.Row].Row.IsNull(colName) || !(bool)dv[ht.Row].Row[colName];
             }
         }
 
