@@ -150,6 +150,14 @@ namespace SoldaNex.MainApp
             dtgGoods.TableStyles[0].SelectionForeColor = dtgGoods.SelectionForeColor;
 
             // 根据列配置信息增加列
+            foreach (System.Windows.Forms.DataGridColumnStyle oldcs in dtgGoods.TableStyles[0].GridColumnStyles)
+            {
+                if (oldcs is DataGridButtonColumn)
+                {
+                    dtgGoods.MouseDown -= new MouseEventHandler(((DataGridButtonColumn)oldcs).HandleMouseDown);
+                    dtgGoods.MouseUp -= new MouseEventHandler(((DataGridButtonColumn)oldcs).HandleMouseUp);
+                }
+            }
             dtgGoods.TableStyles[0].GridColumnStyles.Clear();
             // Counts the grid column positions of configured columns. Inserted member price
             // columns also advance it, so a button column gets its real position in the grid. For
