@@ -524,7 +524,7 @@ namespace SoldaNex.MainApp
                     {
                         // A left click on a bool cell flips its value directly, so a checkbox
                         // changes with one click.
-                        dView[hitTest.Row].Row[strColName] = !(bool)(dView[hitTest.Row].Row[strColName]);
+                        dView[hitTest.Row].Row[strColName] = dView[hitTest.Row].Row.IsNull(strColName) || !(bool)(dView[hitTest.Row].Row[strColName]);
                     }
                 }
             }
@@ -537,7 +537,7 @@ namespace SoldaNex.MainApp
 				ShopDataSet.member_lvRow memberLVRow = (ShopDataSet.member_lvRow)e.Row;
 				// Every change to a row still attached to the table, including ticking the
 				// "selected" box, records its guid for the next save.
-				if( memberLVRow.RowState != DataRowState.Detached)
+				if( memberLVRow.RowState != DataRowState.Detached && memberLVRow.RowState != DataRowState.Deleted)
 				{
 					this.changedRows.Add(memberLVRow.member_lv_guid);
 				}
