@@ -433,7 +433,7 @@ namespace SoldaNex.MainApp
                 if (gimagesDS.gimages.Count > 0)
                 {
                     ShopDataSet.gimagesRow gimgrow = gimagesDS.gimages[0];
-                    if (gimgrow.is_remote)
+                    if (!gimgrow.Isis_remoteNull() && gimgrow.is_remote)
                     {
                         bigImgPath = gimgrow.source;
                     }

@@ -188,7 +188,7 @@ namespace SoldaNex.MainApp
 				{
 					ShopDataSet.gimagesRow imgRow = imgDS.gimages[0];
 
-					if (imgRow.is_remote)
+					if (!imgRow.Isis_remoteNull() && imgRow.is_remote)
 						fBigImg = imgRow.source;
 					else
 						fBigImg = Path.Combine(strImgDir, imgRow.source).Replace("/", "\\");

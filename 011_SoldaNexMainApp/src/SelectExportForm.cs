@@ -1050,7 +1050,7 @@ namespace SoldaNex.MainApp
                                                 foreach (ShopDataSet.gimagesRow imgRow in dsImgs.gimages)
                                                 {
                                                     imgs.Add(imgRow.source);
-                                                    if (!imgRow.is_remote)
+                                                    if (!imgRow.Isis_remoteNull() && !imgRow.is_remote)
                                                     {
                                                         string source = Path.Combine(webImagePath, imgRow.source).Replace("/", "\\");
                                                         if (File.Exists(source))
@@ -1428,7 +1428,7 @@ namespace SoldaNex.MainApp
                         // Only the first image is used here, remote or not, unlike the CSV
                         // exporters above, which look for the first local one.
                         ShopDataSet.gimagesRow imgRow = dsImgs.gimages[0];
-                        if (imgRow.is_remote)
+                        if (!imgRow.Isis_remoteNull() && imgRow.is_remote)
                         {
                             imgSource = imgRow.source;
                         }
@@ -1757,7 +1757,7 @@ namespace SoldaNex.MainApp
                 ShopDataSet dsimg = this.SDM.DataProvider.GetGimagesByGoodsGuid(row.goods_guid);
                 foreach (ShopDataSet.gimagesRow imgrow in dsimg.gimages)
                 {
-                    if (imgrow.is_remote)
+                    if (!imgrow.Isis_remoteNull() && imgrow.is_remote)
                     {
                         continue;
                     }

@@ -201,6 +201,8 @@ namespace SoldaNex.Tests.MainApp
                 dp.Execute("delete from products where product_guid='" + first.product_guid + "'");
                 dp.UpdateGoods(ds);
                 dp.Execute("update goods set type_guid=null where name='蓝帽'");
+                // a picture not marked local or remote
+                dp.Execute("update gimages set is_remote=null");
                 form.OpenShop(shopId);
 
                 Assert.Contains("导出成功！", ExportSelected(form, "EX_48", dir.File("spec.csv"), 0, null));
