@@ -357,6 +357,14 @@ namespace SoldaNex.MainApp
 			{
 				_specValues.Remove(tarkey);
 				_specs[specID] = _specValues;
+				foreach (Control ctl in this.tbSpec.SelectedTab.AttachedControl.Controls)
+				{
+					DevComponents.DotNetBar.Controls.CheckBoxX chk = ctl as DevComponents.DotNetBar.Controls.CheckBoxX;
+					if (chk != null && chk.Tag is KeyArrayList && ((KeyArrayList)chk.Tag)["spec_value_id"].ToString() == valueID.ToString())
+					{
+						chk.Checked = false;
+					}
+				}
 				LayoutSelectedSpec();
 			}
 		}
