@@ -159,6 +159,14 @@ namespace SoldaNex.Spider.Steps
                     {
                         FilterAddBaseUrl(arrObj[i]);
                     }
+                    else if (itype == typeof(string))
+                    {
+                        string s = (string)arrObj[i];
+                        if (s != "" && !UrlHelper.IsFormalUrl(s))
+                        {
+                            arrObj[i] = UrlHelper.CombineUrl(_base_root_url, s);
+                        }
+                    }
                 }
             }
             else if (otype == typeof(Hashtable))
