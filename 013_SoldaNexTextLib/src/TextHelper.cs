@@ -212,13 +212,16 @@ namespace SoldaNex.TextLib
         {
             return v1.CompareTo(v2);
         }
+        private static readonly Random _random = new Random();
         /// <summary>
         /// 产生min与max之间的随机数
         /// </summary>
         public static int GetRandomNum(int min,int max)
         {
-            Random r = new Random();
-            return r.Next(min,max);
+            lock (_random)
+            {
+                return _random.Next(min,max);
+            }
         }       
         /// <summary>
         /// 将文本内容编码为HTTP参数
