@@ -19,7 +19,7 @@ namespace SoldaNex.TextLib
         public static string FormatFullPathUrl(string baseurl,string urlpath)
         {
             string url = urlpath;
-            if( !url.StartsWith("http://") )
+            if( !url.StartsWith("http://") && !url.StartsWith("https://") )
             {
                 string p = GetUrlPath(baseurl);
                 url = CombineUrl( p ,url );
@@ -86,7 +86,7 @@ namespace SoldaNex.TextLib
         {
             if( path2.StartsWith("/") && path1.Length>7 )
             {
-                int n1 = path1.IndexOf("/", 7);
+                int n1 = path1.IndexOf("/", path1.StartsWith("https://") ? 8 : 7);
                 if( n1 > 7 )
                 {
                     path1 = path1.Substring(0, n1);
@@ -100,7 +100,7 @@ namespace SoldaNex.TextLib
         public static string FormalUrl(string url)
         {
             string nurl = url;
-            if( !nurl.ToLower().StartsWith("http://") )
+            if( !nurl.ToLower().StartsWith("http://") && !nurl.ToLower().StartsWith("https://") )
             {
                 nurl = "http://" + url;
             }
