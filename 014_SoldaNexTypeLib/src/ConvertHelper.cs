@@ -10,10 +10,9 @@ namespace SoldaNex.TypeLib
 	{
 
         /// <summary>
-        /// Never assigned, so it stays DateTime.MinValue (0001-01-01), which is below the smallest
-        /// SQL Server datetime.
+        /// The smallest SQL Server datetime (1753-01-01).
         /// </summary>
-        public static readonly DateTime MinSqlDateTime;
+        public static readonly DateTime MinSqlDateTime = new DateTime(1753, 1, 1);
 
 		/// <summary>
 		/// 转为bool
