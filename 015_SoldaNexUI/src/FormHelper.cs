@@ -8,7 +8,7 @@ namespace SoldaNex.UI
     {
         public static bool CheckMail(string mailAddr)
         {
-            Regex re = new Regex(@"^([a-z0-9A-Z]+[_|-|\.]?)+[a-z0-9A-Z]@([a-z0-9A-Z]+(-[a-z0-9A-Z]+)?\.)+[a-zA-Z]{2,}$");
+            Regex re = new Regex(@"^[a-z0-9A-Z]([_|-|\.]?[a-z0-9A-Z])+@([a-z0-9A-Z]+(-[a-z0-9A-Z]+)?\.)+[a-zA-Z]{2,}$");
             return re.IsMatch(mailAddr);
         }
         /// <summary>
