@@ -70,6 +70,20 @@ namespace SoldaNex.UI
 		/// </summary>
 		public void LayoutImages()
 		{
+			for(int j=this.panelEx2.Controls.Count-1;j>=0;j--)
+			{
+				Control tile=this.panelEx2.Controls[j];
+				foreach(Control child in tile.Controls)
+				{
+					PictureBox oldpcb=child as PictureBox;
+					if (oldpcb!=null && oldpcb.Image!=null)
+					{
+						oldpcb.Image.Dispose();
+						oldpcb.Image=null;
+					}
+				}
+				tile.Dispose();
+			}
 			this.panelEx2.Controls.Clear();
 			
 			int rowindex=1;
@@ -142,7 +156,7 @@ namespace SoldaNex.UI
 				DevComponents.DotNetBar.SuperTooltipInfo stpRemark = new DevComponents.DotNetBar.SuperTooltipInfo();
 				stpRemark.BodyText="双击查看图片，右键菜单删除图片或打开图片所在文件夹。";
 
-				if (di.ImageFile.ToLower().StartsWith("http://"))
+				if (di.ImageFile.ToLower().StartsWith("http://") || di.ImageFile.ToLower().StartsWith("https://"))
 				{
 					// Removes the picture box just added, so the label is the only child and its
 					// handlers are the only ones that fire.
@@ -255,7 +269,7 @@ namespace SoldaNex.UI
 				if (_curSelImgIndex<_imageItems.Count)
 				{
 					DataGridImageItem di=(DataGridImageItem)_imageItems[_curSelImgIndex];
-					if (di.ImageFile.ToLower().StartsWith("http://"))
+					if (di.ImageFile.ToLower().StartsWith("http://") || di.ImageFile.ToLower().StartsWith("https://"))
 					{
 						WebHelper.GoUrlDefault(di.ImageFile);
 					}
@@ -433,7 +447,7 @@ namespace SoldaNex.UI
 			if (_curSelImgIndex<_imageItems.Count)
 			{
 				DataGridImageItem di=(DataGridImageItem)_imageItems[_curSelImgIndex];
-				if (di.ImageFile.ToLower().StartsWith("http://"))
+				if (di.ImageFile.ToLower().StartsWith("http://") || di.ImageFile.ToLower().StartsWith("https://"))
 				{
 					DevComponents.DotNetBar.MessageBoxEx.Show("该图片不在本地电脑中。");
 				}
