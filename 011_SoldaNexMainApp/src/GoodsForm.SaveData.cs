@@ -25,9 +25,9 @@ namespace SoldaNex.MainApp
         {
             // A null sync_state counts as a new record (1). A record edited in this form that
             // already has another sync state is flagged as changed (2).
-            if (_gr.Issync_stateNull()) _gr.sync_state = 1;
-            if (_editMode == EditMode.Edit && _gr.sync_state != 1)
-                _gr.sync_state = 2;
+            if (_gr.Issync_stateNull()) _gr.sync_state = (int)SyncStates.Added;
+            if (_editMode == EditMode.Edit && _gr.sync_state != (int)SyncStates.Added)
+                _gr.sync_state = (int)SyncStates.Modified;
 
             _gr.cat_guid = FormHelper.GetSelectedItem(cmbCat).GUID;
             _gr.cat_id = FormHelper.GetSelectedItem(cmbCat).ID;
@@ -69,7 +69,7 @@ namespace SoldaNex.MainApp
                     if (!_gr.Isgoods_idNull())
                         r.goods_id = _gr.goods_id;
                     r.keyword = _keyword;
-                    r.sync_state = 1;
+                    r.sync_state = (int)SyncStates.Added;
                     _dsKeywords.goods_keywords.Addgoods_keywordsRow(r);
                 }
             }
@@ -79,10 +79,10 @@ namespace SoldaNex.MainApp
             {
                 if (r.RowState == DataRowState.Unchanged)
                 {
-                    if (r.sync_state == 1)
+                    if (r.sync_state == (int)SyncStates.Added)
                         r.Delete();
                     else
-                        r.sync_state = -1;
+                        r.sync_state = (int)SyncStates.Deleted;
                 }
             }
             #endregion 初始化_dsKeywords
@@ -285,9 +285,9 @@ namespace SoldaNex.MainApp
                         {
                             p = products[0];
                             if (p.Issync_stateNull())
-                                p.sync_state = 1;
-                            if (p.sync_state != 1)
-                                p.sync_state = 2;
+                                p.sync_state = (int)SyncStates.Added;
+                            if (p.sync_state != (int)SyncStates.Added)
+                                p.sync_state = (int)SyncStates.Modified;
                             _goodsBiz.GoodsRow2ProductsRow(_gr, p);
                         }
                         else
@@ -337,9 +337,9 @@ namespace SoldaNex.MainApp
                                     {
                                         _r.price = lvPrice;
                                         if (_r.Issync_stateNull())
-                                            _r.sync_state = 1;
-                                        if (_r.sync_state != 1)
-                                            _r.sync_state = 2;
+                                            _r.sync_state = (int)SyncStates.Added;
+                                        if (_r.sync_state != (int)SyncStates.Added)
+                                            _r.sync_state = (int)SyncStates.Modified;
                                     }
                                 }
                             }
@@ -351,7 +351,7 @@ namespace SoldaNex.MainApp
                                 _r.level_guid = lvGuid;
                                 _r.price = lvPrice;
                                 _r.level_id = lv_id;
-                                _r.sync_state = 1;
+                                _r.sync_state = (int)SyncStates.Added;
                                 // goods_id and product_id are copied only when already known;
                                 // otherwise the rows are linked by guid alone.
                                 if (!_gr.Isgoods_idNull()) _r.goods_id = _gr.goods_id;
@@ -381,9 +381,9 @@ namespace SoldaNex.MainApp
                 {
                     p = _productsDB.products[0];
                     if (p.Issync_stateNull())
-                        p.sync_state = 1;
-                    if (p.sync_state != 1)
-                        p.sync_state = 2;
+                        p.sync_state = (int)SyncStates.Added;
+                    if (p.sync_state != (int)SyncStates.Added)
+                        p.sync_state = (int)SyncStates.Modified;
                     _goodsBiz.GoodsRow2ProductsRow(_gr, p);
                 }
                 else
@@ -412,9 +412,9 @@ namespace SoldaNex.MainApp
                             {
                                 _r.price = lvPrice;
                                 if (_r.Issync_stateNull())
-                                    _r.sync_state = 1;
-                                if (_r.sync_state != 1)
-                                    _r.sync_state = 2;
+                                    _r.sync_state = (int)SyncStates.Added;
+                                if (_r.sync_state != (int)SyncStates.Added)
+                                    _r.sync_state = (int)SyncStates.Modified;
                             }
                         }
                     }
@@ -426,7 +426,7 @@ namespace SoldaNex.MainApp
                         _r.level_guid = lvGuid;
                         _r.price = lvPrice;
                         _r.level_id = lv_id;
-                        _r.sync_state = 1;
+                        _r.sync_state = (int)SyncStates.Added;
                         if (!_gr.Isgoods_idNull()) _r.goods_id = _gr.goods_id;
                         if (!p.Isproduct_idNull()) _r.product_id = p.product_id;
                         _dsGoodsLVPrice.goods_lv_price.Addgoods_lv_priceRow(_r);
@@ -439,11 +439,11 @@ namespace SoldaNex.MainApp
             {
                 if (!products_guids.Contains(p.product_guid))
                 {
-                    if (p.Issync_stateNull()) p.sync_state = 1;
-                    if (p.sync_state == 1)
+                    if (p.Issync_stateNull()) p.sync_state = (int)SyncStates.Added;
+                    if (p.sync_state == (int)SyncStates.Added)
                         p.Delete();
                     else
-                        p.sync_state = -1;
+                        p.sync_state = (int)SyncStates.Deleted;
                 }
             }
             // Member prices whose product is gone follow the same rule as the products themselves.
@@ -451,11 +451,11 @@ namespace SoldaNex.MainApp
             {
                 if (!products_guids.Contains(_r.product_guid))
                 {
-                    if (_r.Issync_stateNull()) _r.sync_state = 1;
-                    if (_r.sync_state == 1)
+                    if (_r.Issync_stateNull()) _r.sync_state = (int)SyncStates.Added;
+                    if (_r.sync_state == (int)SyncStates.Added)
                         _r.Delete();
                     else
-                        _r.sync_state = -1;
+                        _r.sync_state = (int)SyncStates.Deleted;
                 }
             }
             SDM.DataProvider.UpdateGoodsLVPrice(_dsGoodsLVPrice);
@@ -564,7 +564,7 @@ namespace SoldaNex.MainApp
                                 else
                                 {
                                     ShopDataSet.goods_spec_indexRow _goods_spec_indexRow = _dsSpecIndex.goods_spec_index.Newgoods_spec_indexRow();
-                                    _goods_spec_indexRow.sync_state = 1;
+                                    _goods_spec_indexRow.sync_state = (int)SyncStates.Added;
                                     if (!_gr.Istype_idNull()) _goods_spec_indexRow.type_id = _gr.type_id;
                                     _goods_spec_indexRow.spec_id = spec_id;
                                     _goods_spec_indexRow.spec_value_id = specValId;
@@ -592,10 +592,10 @@ namespace SoldaNex.MainApp
             {
                 if (_r.RowState == DataRowState.Unchanged)
                 {
-                    if (_r.sync_state == 1)
+                    if (_r.sync_state == (int)SyncStates.Added)
                         _r.Delete();
                     else
-                        _r.sync_state = -1;
+                        _r.sync_state = (int)SyncStates.Deleted;
                 }
             }
             SDM.DataProvider.UpdateGoodsSpecIndex(this._dsSpecIndex);
@@ -614,9 +614,9 @@ namespace SoldaNex.MainApp
                 {
                     r = rs[0];
                     if (r.Issync_stateNull())
-                        r.sync_state = 1;
-                    if (r.sync_state != 1)
-                        r.sync_state = 2;
+                        r.sync_state = (int)SyncStates.Added;
+                    if (r.sync_state != (int)SyncStates.Added)
+                        r.sync_state = (int)SyncStates.Modified;
                 }
                 else
                 {
@@ -624,7 +624,7 @@ namespace SoldaNex.MainApp
                     r = this._dsGoodsMemo.goods_memo.Newgoods_memoRow();
                     r.goods_guid = _gr.goods_guid;
                     r.p_key = "seo_info";
-                    r.sync_state = 1;
+                    r.sync_state = (int)SyncStates.Added;
                     if (!_gr.Isgoods_idNull()) r.goods_id = _gr.goods_id;
                     _dsGoodsMemo.goods_memo.Addgoods_memoRow(r);
                 }
@@ -662,16 +662,16 @@ namespace SoldaNex.MainApp
                 {
                     r = rs[0];
                     if (r.Issync_stateNull())
-                        r.sync_state = 1;
-                    if (r.sync_state != 1)
-                        r.sync_state = 2;
+                        r.sync_state = (int)SyncStates.Added;
+                    if (r.sync_state != (int)SyncStates.Added)
+                        r.sync_state = (int)SyncStates.Modified;
                 }
                 else
                 {
                     r = _dsGoodsMemo.goods_memo.Newgoods_memoRow();
                     r.goods_guid = _gr.goods_guid;
                     r.p_key = "adjunct";
-                    r.sync_state = 1;
+                    r.sync_state = (int)SyncStates.Added;
                     if (!_gr.Isgoods_idNull()) r.goods_id = _gr.goods_id;
                     _dsGoodsMemo.goods_memo.Addgoods_memoRow(r);
                 }
@@ -714,7 +714,7 @@ namespace SoldaNex.MainApp
                     {
                         ShopDataSet.tagsRow row = _dsTags.tags.NewtagsRow();
                         row.tag_guid = tag_guid = Guid.NewGuid().ToString();
-                        row.sync_state = 1;
+                        row.sync_state = (int)SyncStates.Added;
                         row.tag_type = "goods";
                         row.tag_name = _t;
                         row.rel_count = 0;
@@ -724,9 +724,9 @@ namespace SoldaNex.MainApp
                     if (trow != null && trow.Length > 0)
                     {
                         if (trow[0].Issync_stateNull())
-                            trow[0].sync_state = 1;
-                        if (trow[0].sync_state != 1)
-                            trow[0].sync_state = 2;
+                            trow[0].sync_state = (int)SyncStates.Added;
+                        if (trow[0].sync_state != (int)SyncStates.Added)
+                            trow[0].sync_state = (int)SyncStates.Modified;
                     }
                     else
                     {
@@ -746,11 +746,11 @@ namespace SoldaNex.MainApp
                     if (!guids.Contains(r.tag_guid))
                     {
                         if (r.Issync_stateNull())
-                            r.sync_state = 1;
-                        if (r.sync_state == 1)
+                            r.sync_state = (int)SyncStates.Added;
+                        if (r.sync_state == (int)SyncStates.Added)
                             r.Delete();
                         else
-                            r.sync_state = -1;
+                            r.sync_state = (int)SyncStates.Deleted;
                     }
                 }
                 SDM.DataProvider.UpdateTagRel(this._dsTagRel);
@@ -768,11 +768,11 @@ namespace SoldaNex.MainApp
                     if (row == null)
                     {
                         if (r.Issync_stateNull())
-                            r.sync_state = 1;
-                        if (r.sync_state == 1)
+                            r.sync_state = (int)SyncStates.Added;
+                        if (r.sync_state == (int)SyncStates.Added)
                             r.Delete();
                         else
-                            r.sync_state = -1;
+                            r.sync_state = (int)SyncStates.Deleted;
                     }
                 }
                 foreach (string[] row in _relGoodsList)
@@ -789,9 +789,9 @@ namespace SoldaNex.MainApp
                     if (rs.Length > 0)
                     {
                         if (rs[0].Issync_stateNull())
-                            rs[0].sync_state = 1;
-                        if (rs[0].sync_state != 1)
-                            rs[0].sync_state = 2;
+                            rs[0].sync_state = (int)SyncStates.Added;
+                        if (rs[0].sync_state != (int)SyncStates.Added)
+                            rs[0].sync_state = (int)SyncStates.Modified;
                         rs[0].manual = manual;
                     }
                     else
@@ -804,7 +804,7 @@ namespace SoldaNex.MainApp
                         _newRow.goods_2 = SDM.DataProvider.GetGoodsIdByGuid(guid2);
                         _newRow.rate = 100;
                         _newRow.manual = manual;
-                        _newRow.sync_state = 1;
+                        _newRow.sync_state = (int)SyncStates.Added;
                         _relGoods.goods_rate.Addgoods_rateRow(_newRow);
                     }
                 }

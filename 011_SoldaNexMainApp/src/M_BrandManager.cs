@@ -710,7 +710,7 @@ namespace SoldaNex.MainApp
                         // Other rows stay in the table with sync_state -1 so the deletion itself
                         // gets written by UpdateBrand.
                         if (brandRow.sync_state != (int)SoldaNex.DB.SyncStates.NEW)
-                            brandRow.sync_state = -1; //标记为deleted；
+                            brandRow.sync_state = (int)SyncStates.Deleted; //标记为deleted；
                         else
                             brandRow.Delete();
                     }

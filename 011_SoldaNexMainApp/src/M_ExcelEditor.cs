@@ -262,7 +262,7 @@ namespace SoldaNex.MainApp
             foreach (ShopDataSet.gimagesRow gr in dsGimages.gimages)
             {
                 // Skips images that are deleted locally or marked with sync_state -1.
-                if (gr.RowState == DataRowState.Deleted || gr.sync_state == -1)
+                if (gr.RowState == DataRowState.Deleted || gr.sync_state == (int)SyncStates.Deleted)
                 {
                     continue;
                 }
@@ -701,9 +701,9 @@ namespace SoldaNex.MainApp
                     {
                         rs[0].price = (decimal)gr[column];
                         if (rs[0].Issync_stateNull())
-                            rs[0].sync_state = 1;
-                        if (rs[0].sync_state != 1)
-                            rs[0].sync_state = 2;
+                            rs[0].sync_state = (int)SyncStates.Added;
+                        if (rs[0].sync_state != (int)SyncStates.Added)
+                            rs[0].sync_state = (int)SyncStates.Modified;
                     }
                     else
                     {
@@ -713,7 +713,7 @@ namespace SoldaNex.MainApp
                         r.level_guid = mr.member_lv_guid;
                         r.price = (decimal)gr[column];
                         r.level_id = SDM.DataProvider.GetMemberLevelIdByGuid(mr.member_lv_guid);
-                        r.sync_state = 1;
+                        r.sync_state = (int)SyncStates.Added;
                         if (!gr.Isgoods_idNull()) r.goods_id = gr.goods_id;
                         if (!p.Isproduct_idNull()) r.product_id = p.product_id;
                         dsLVPrice.goods_lv_price.Addgoods_lv_priceRow(r);

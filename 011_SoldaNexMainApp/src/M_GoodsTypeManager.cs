@@ -681,7 +681,7 @@ namespace SoldaNex.MainApp
                         // row stays and gets sync_state -1 before being passed to UpdateGoodsType.
                         if (row.sync_state != (int)SyncStates.New)
                         {
-                            row.sync_state = -1;
+                            row.sync_state = (int)SyncStates.Deleted;
                         }
                         else
                         {
