@@ -252,9 +252,11 @@ namespace SoldaNex.Task
             Object taskObject;
             Thread poolThread;
             int i;
+            ArrayList finished = new ArrayList();
 
             while (!_poolAborted)
             {
+                finished.Clear();
                 lock (_threadList.SyncRoot)
                 {
                     // Walking backwards keeps the remaining indexes valid while items are removed.
@@ -270,7 +272,7 @@ namespace SoldaNex.Task
                                 )
                             {
                                 _threadList.RemoveAt(i);
-                                NotifyTaskPoolComplete(poolObject.PoolObject);
+                                finished.Add(poolObject.PoolObject);
                             }
                         }
                         
@@ -288,6 +290,13 @@ namespace SoldaNex.Task
                             poolThread.Start();
                         }
                     }
+                }
+
+                // Reported once the lock is released, so a handler on the UI thread may read
+                // ThreadCount while this thread waits in Invoke.
+                foreach (object finishedObject in finished)
+                {
+                    NotifyTaskPoolComplete(finishedObject);
                 }
 
                 // The pool ends by itself once the queue is empty and every worker has stopped and

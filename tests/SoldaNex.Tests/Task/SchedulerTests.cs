@@ -92,7 +92,8 @@ namespace SoldaNex.Tests.Task
             Control c = NewNotifier();
             bool complete = false;
             ArrayList finished = new ArrayList();
-            Scheduler s = new Scheduler(c, delegate(Scheduler sc, object o) { finished.Add(o); },
+            // the handler runs on the UI thread and may read the pool's thread count
+            Scheduler s = new Scheduler(c, delegate(Scheduler sc, object o) { int running = sc.ThreadCount; finished.Add(o); },
                 delegate(Scheduler sc) { complete = true; });
             PoolItem low = new PoolItem(); low.Ran = ran; low.Name = "low"; low.TaskPriority = PoolTaskPriority.Low;
             PoolItem normal = new PoolItem(); normal.Ran = ran; normal.Name = "normal";
