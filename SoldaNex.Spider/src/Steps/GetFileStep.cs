@@ -62,9 +62,9 @@ namespace SoldaNex.Spider.Steps
                 bRetOk = false;
                 if (saveDir != null && saveDir != "")
                 {
-                    // When savedir is set, each file is named after the last segment of its URL
-                    // and "file" is ignored.
-                    filePath = System.IO.Path.Combine(saveDir, System.IO.Path.GetFileName(surl));
+                    // When savedir is set, each file is named by the MD5 of its URL plus the
+                    // extension of the URL's path, and "file" is ignored.
+                    filePath = System.IO.Path.Combine(saveDir, TextHelper.MD5(surl).ToLower() + System.IO.Path.GetExtension(surl.Split('?')[0]));
                 }
                 bool is_content_type = true;
                 string fltContentType = (string)GetStepInData(sr, "filter_contenttype");

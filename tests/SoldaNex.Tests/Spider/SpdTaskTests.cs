@@ -5,6 +5,7 @@ using System.Threading;
 using SoldaNex.Data;
 using SoldaNex.Spider;
 using SoldaNex.Task;
+using SoldaNex.TextLib;
 using Xunit;
 
 namespace SoldaNex.Tests.Spider
@@ -50,10 +51,10 @@ namespace SoldaNex.Tests.Spider
             else if (path == "/p2")
                 LocalHttpServer.Reply(c, "<li><a href=\"item3.html\">Three</a></li>");
             else if (path == "/item")
-                LocalHttpServer.Reply(c, "<img src=\"" + u + "a.png\"><img src=\"" + u + "c.htm\"><img src=\"" + u + "b.png\">");
+                LocalHttpServer.Reply(c, "<img src=\"" + u + "a.png\"><img src=\"" + u + "c.htm\"><img src=\"" + u + "b.png?v=2\"><img src=\"" + u + "e/\">");
             else if (path == "/echo")
                 LocalHttpServer.Reply(c, "got " + new StreamReader(c.Request.InputStream).ReadToEnd());
-            else if (path.EndsWith(".png"))
+            else if (path.EndsWith(".png") || path == "/e/")
                 LocalHttpServer.Reply(c, "image/png", new byte[] { 1, 2 });
             else if (path == "/c.htm")
                 LocalHttpServer.Reply(c, "<html/>");
@@ -126,9 +127,11 @@ namespace SoldaNex.Tests.Spider
                 SpdTaskBase task = NewTask(Load(dir, server.Url), dir, "task_get_image", "itemurl", server.Url + "item");
                 task.Args.Set("savedir", dir.Path);
                 task.Run();
-                Assert.Equal(new object[] { dir.File("a.png"), dir.File("b.png") }, ((ArrayList)task.Cache.Get("imgfiles")).ToArray());
+                // each file is named by its address, a query string or a closing slash included
+                System.Func<string, string, string> saved = (url, ext) => dir.File(TextHelper.MD5(server.Url + url).ToLower() + ext);
+                Assert.Equal(new object[] { saved("a.png", ".png"), saved("b.png?v=2", ".png"), saved("e/", "") }, ((ArrayList)task.Cache.Get("imgfiles")).ToArray());
                 Assert.Equal(true, task.Cache.Get("downloadSuccess"));
-                Assert.False(File.Exists(dir.File("c.htm")));
+                Assert.False(File.Exists(saved("c.htm", ".htm")));
             }
         }
     }
