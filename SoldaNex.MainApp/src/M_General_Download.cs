@@ -396,8 +396,9 @@ namespace SoldaNex.MainApp
                     int pgcount = 0;
                     // Page count is the item count divided by page size, rounded up: 45 items at
                     // 20 per page gives 2 plus a remainder of 5, so 3 pages. The first page is
-                    // caturl itself, and pages 2 to 3 are generated below.
-                    if (itemcount > 0)
+                    // caturl itself, and pages 2 to 3 are generated below. Without a page size only
+                    // the first page is read.
+                    if (itemcount > 0 && pgsize > 0)
                     {
                         pgcount = itemcount / pgsize;
                         if ((itemcount % pgsize) > 0)
@@ -543,6 +544,7 @@ namespace SoldaNex.MainApp
                                         // that has never been synced is not demoted to Updated.
                                         if (goodsRow.sync_state != (int)SyncStates.JustCreated)
                                             goodsRow.sync_state = (int)SyncStates.Updated;
+                                        SDM.DataProvider.UpdateGoods(dataset);
                                     }
                                     else
                                     {

@@ -98,6 +98,9 @@ insert into sdb_site_goods values (1, 2, '白瓷杯', 9.5, 12, 10, 200, '个', n
                 Store(shopId).Execute("insert into specification (spec_guid, spec_id, spec_name, spec_type, sync_state) values ('s1', 1, '颜色', 'text', 0)");
                 Store(shopId).Execute("insert into spec_values (spec_value_guid, spec_value_id, spec_guid, spec_id, spec_value, sync_state) values ('v1', 11, 's1', 1, '红', 0), ('v2', 12, 's1', 1, '蓝', 0)");
                 Store(shopId).Execute("insert into goods_type_spec (type_guid, type_id, spec_guid, spec_id, sync_state) values ('t1', 1, 's1', 1, 0)");
+                // the same site, its pager read without the page size
+                string noPageSize = config.Replace(".config", "n.config");
+                File.WriteAllText(noPageSize, File.ReadAllText(config).Replace("<Out name=\"pagesize\" from=\"MatchText:1:2\" store=\"cache\" />", ""));
                 try
                 {
                     using (MainForm form = new MainForm())
@@ -132,11 +135,18 @@ insert into sdb_site_goods values (1, 2, '白瓷杯', 9.5, 12, 10, 200, '个', n
                         Click(this, "Download", Fill());
                         Assert.Equal(new int[] { 2, 3, 4, 2, 3 }, new int[] { Rows(shopId, "goods_cat", "").Rows.Count, Rows(shopId, "goods", "").Rows.Count,
                             Rows(shopId, "products", "").Rows.Count, Rows(shopId, "goods_spec_index", "").Rows.Count, Rows(shopId, "gimages", "").Rows.Count });
+
+                        // with no page size only the first page is read, with no error; its goods, synced meanwhile, are to be synced again
+                        Store(shopId).Execute("update goods set sync_state=0");
+                        Pick((ComboBox)Find(_gd, "cmbSource"), noPageSize);
+                        Assert.IsType<SelectTBCatForm>(Assert.Single(Click(this, "Download", Fill())));
+                        Assert.Equal(new object[] { 2, 2, 0 }, Array.ConvertAll(new string[] { "白瓷杯", "马克杯", "玻璃杯" }, n => Rows(shopId, "goods", "name='" + n + "'").Rows[0]["sync_state"]));
                     }
                 }
                 finally
                 {
                     File.Delete(config);
+                    File.Delete(noPageSize);
                 }
             }
         }
