@@ -20,6 +20,7 @@ namespace SoldaNex.MainApp
         private DevComponents.DotNetBar.Controls.ProgressBarX pgb;
 
         private Scheduler _schd;
+        private System.Threading.ThreadStart _task;
         public int Progress
         {
             get
@@ -39,7 +40,7 @@ namespace SoldaNex.MainApp
 			InitializeComponent();
 
 			_schd = new Scheduler(this,new TaskNotifyHandler(TaskComplete),new TaskExceptionHandler(TaskException));
-			_schd.BeginTaskOnce(task);
+			_task = task;
 		}
 
 		/// <summary>
@@ -113,7 +114,8 @@ namespace SoldaNex.MainApp
 
 		private void WaitingForm_Load(object sender, System.EventArgs e)
 		{
-			
+			// Started once the window exists, so that the completion notice has a window to reach.
+			_schd.BeginTaskOnce(_task);
 		}
 
 		private void WaitingForm_Closed(object sender, System.EventArgs e)

@@ -258,5 +258,20 @@ namespace SoldaNex.Tests.MainApp
                 Assert.Equal(DateTime.MinValue, SysConfig.GetLastTBExportGoodsTime(shopId));
             }
         }
+
+        [Fact]
+        public void AWaitingWindowShownLaterThanItsTasksFirstCheckClosesWhenTheTaskEnds()
+        {
+            using (WaitingForm wait = new WaitingForm(delegate { }))
+            using (System.Windows.Forms.Timer limit = new System.Windows.Forms.Timer())
+            {
+                // the window's thread busy for over a second before the window shows
+                Thread.Sleep(1500);
+                limit.Interval = 10000;
+                limit.Tick += delegate { wait.DialogResult = DialogResult.Abort; };
+                limit.Start();
+                Assert.Equal(DialogResult.Cancel, wait.ShowDialog());
+            }
+        }
     }
 }
